@@ -1,0 +1,633 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Xml;
+using System.Drawing;
+using INM;
+
+namespace nsGARNOTIA
+{
+    /// <summary>
+    /// Property panel for one map connection, stored as an XML node. The user picks one of the two
+    /// devices at the connection's ends and one monitor of that device. Both choices are stored
+    /// together in the "inmid" attribute of the child "monitor" element as "object;monitor", e.g.
+    /// "12;7".
+    /// </summary>
+    class MapConnectionProperties : MapOptionsPanel
+    {
+        GroupBox             m_mapPropertiesGroupbox;
+        Label             m_monitorLabel;
+        ComboBox         m_toObjectCombobox;
+        ComboBox         m_toMonitorCombobox;
+
+        #region methods
+
+        /// <summary>
+        /// The numeric values are not used for lookups. Only From selects "startpoint"; any other
+        /// value, including To, selects "endpoint".
+        /// </summary>
+        public enum LineDirection : int
+        {
+            LineDirection_To = 1,
+            LineDirection_From = 0,
+        };
+        
+        public MapConnectionProperties(ref List<MapEmptyPanel> panelCollection)
+            : base(panelCollection)
+        {
+            // Set to true only as the last step of the constructor. If any step before it throws,
+            // the finally block disposes the half-built panel, and the exception still reaches the
+            // caller.
+            bool bDispose = false;
+            try
+            {
+                Name = "MapConnectionProperties";
+                Text = "Connection properties";
+
+                /*
+                 * Map Properties:
+                 */
+                m_mapPropertiesGroupbox = new System.Windows.Forms.GroupBox();
+                int y;
+
+                m_mapPropertiesGroupbox.Location = new System.Drawing.Point((Margin.Left)
+                    , (Margin.Top));
+                m_mapPropertiesGroupbox.Size = new System.Drawing.Size(256, 256);
+                m_mapPropertiesGroupbox.Name = "groupBox1";
+                m_mapPropertiesGroupbox.Text = "Connection properties";
+                Controls.Add(m_mapPropertiesGroupbox);
+
+                Padding groupBoxMargin = m_mapPropertiesGroupbox.Margin;
+                y = m_mapPropertiesGroupbox.Font.Height + groupBoxMargin.Top;
+                m_monitorLabel = new System.Windows.Forms.Label();
+                m_monitorLabel.Location = new System.Drawing.Point(8, y);
+                m_monitorLabel.AutoSize = true;
+                m_monitorLabel.Name = "label1";
+                m_monitorLabel.Text = "Monitor:";
+                m_mapPropertiesGroupbox.Controls.Add(m_monitorLabel);
+
+                Padding deviceLabelMargin = m_mapPropertiesGroupbox.Margin;
+                y = m_monitorLabel.Height + deviceLabelMargin.Top + y;
+                m_toObjectCombobox = new System.Windows.Forms.ComboBox();
+                m_toObjectCombobox.Location = new System.Drawing.Point(8, y);
+                m_toObjectCombobox.AutoSize = true;
+                m_toObjectCombobox.Size = new System.Drawing.Size(64, 24);
+                m_toObjectCombobox.Name = "combobox1";
+                m_toObjectCombobox.Text = "";
+                m_toObjectCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
+                // SelectionChangeCommitted fires only on a user choice, not when SelectedIndex is
+                // set in code. Refilling the lists in PopulateWithMapEntities therefore never
+                // re-enters this handler.
+                m_toObjectCombobox.SelectionChangeCommitted += new EventHandler(MapConnectionProperties_SelectionChangeCommitted);
+                m_mapPropertiesGroupbox.Controls.Add(m_toObjectCombobox);
+
+                y = m_toObjectCombobox.Height + y;
+                m_toMonitorCombobox = new System.Windows.Forms.ComboBox();
+                m_toMonitorCombobox.Location = new System.Drawing.Point(8, y);
+                m_toMonitorCombobox.AutoSize = true;
+                m_toMonitorCombobox.Size = new System.Drawing.Size(64, 24);
+                m_toMonitorCombobox.Name = "combobox2";
+                m_toMonitorCombobox.Text = "";
+                m_toMonitorCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
+                // The monitor list uses the same handler, but that handler refills the lists only
+                // for the device combobox. Picking a monitor only enables the OK and Cancel
+                // controls.
+                m_toMonitorCombobox.SelectionChangeCommitted += new EventHandler(MapConnectionProperties_SelectionChangeCommitted);
+                m_mapPropertiesGroupbox.Controls.Add(m_toMonitorCombobox);
+
+                /*
+                 * event handlers used
+                 */
+
+                SizeChanged += new EventHandler(MapConnectionProperties_SizeChanged);
+                m_okButton.Click += new EventHandler(MapConnectionProperties_ClickOK);
+                m_cancelButton.Click += new EventHandler(MapConnectionProperties_ClickCancel);
+                m_updateDataDelegate += new UpdateDataDelegate(MapConnectionProperties_UpdateData);
+
+                // The controls stay disabled until the user commits a selection. OK and Cancel
+                // disable them again.
+                EnableControls(false);
+
+                bDispose = true;
+            }
+            finally
+            {
+                if (!bDispose)
+                {
+                    Dispose(true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Resolves the map entity at one end of the connection through the "id" attribute of
+        /// startpoint/position or endpoint/position. Returns null if any step is missing, the id is
+        /// not an integer, or the node found is not an entity.
+        /// </summary>
+        public XmlNode get_EntityNode(LineDirection direction)
+        {
+            if (XmlNode != null)
+            {
+                String strXpath = (direction == LineDirection.LineDirection_From) ?
+                    "startpoint" : "endpoint";
+                XmlNode pointNode = XmlNode[strXpath];
+                if (pointNode != null)
+                {
+                    XmlNode positionNode = pointNode["position"];
+                    if (positionNode != null)
+                    {
+                        XmlAttribute idNode = positionNode.Attributes["id"];
+                        if (idNode != null)
+                        {
+                            MapDocument doc = Program.GetApplicationInstance().ActiveDocument;
+                            int id = 0;
+                            if (int.TryParse(idNode.Value, out id))
+                            {
+                                XmlNode node = doc.FindEntityByInternalID(id);
+                                if (node != null && MapDocument.IsEntityNode(node))
+                                {
+                                    return node;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Binds one end of the connection to an entity by copying the entity's "id" into the
+        /// position element. Nothing happens if the start or end element or its position element is
+        /// missing.
+        /// </summary>
+        public void set_EntityNode(LineDirection direction, XmlNode entityNode)
+        {
+            if (XmlNode != null && entityNode != null)
+            {
+                MapDocument doc = Program.GetApplicationInstance().ActiveDocument;
+                XmlAttribute entityInternalIDNode = entityNode.Attributes["id"];
+                if (entityInternalIDNode != null)
+                {
+                    String id = entityInternalIDNode.Value;
+                    String strXpath = (direction == LineDirection.LineDirection_From) ?
+                        "startpoint" : "endpoint";
+                    XmlNode pointNode = XmlNode[strXpath];
+                    if (pointNode != null)
+                    {
+                        XmlNode positionNode = pointNode["position"];
+                        if (positionNode != null)
+                        {
+                            XmlAttribute idNode = positionNode.Attributes["id"];
+                            if (idNode != null)
+                            {
+                                idNode.Value = id;
+                            }
+                            else
+                            {
+                                idNode = doc.XmlDocument.CreateAttribute("id");
+                                idNode.Value = id;
+                                positionNode.Attributes.Append(idNode);
+                            }
+                            // After this the end is located only by id. The fixed "x" and "y"
+                            // coordinates are removed so they cannot disagree with the entity's
+                            // position.
+                            positionNode.Attributes.RemoveNamedItem("x");
+                            positionNode.Attributes.RemoveNamedItem("y");
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The device half of "inmid", the text before the first ';'. Returns 0 if the element or
+        /// attribute is missing or there is no ';'. int.Parse throws if the text before ';' is not
+        /// an integer.
+        /// </summary>
+        public int CurrentObject {
+            get 
+            {
+                if (XmlNode != null)
+                {
+                    XmlNode alertsObjecNode = XmlNode["monitor"];
+                    if (null == alertsObjecNode)
+                    {
+                        return 0;
+                    }
+                    int objectIndex = 0;
+                    XmlAttribute objecIndextNode = alertsObjecNode.Attributes["inmid"];
+                    if (objecIndextNode != null)
+                    {
+                        string value = objecIndextNode.Value;
+                        objectIndex = value.IndexOf(";");
+                        if (objectIndex != -1)
+                        {
+                            return int.Parse(value.Substring(0, objectIndex));
+                        }
+                    }
+                }
+                return 0;
+            }
+
+            set
+            {
+                if (XmlNode != null)
+                {
+                    XmlNode objectNode = XmlNode["monitor"];
+                    if (null == objectNode)
+                    {
+                        objectNode = XmlNode.OwnerDocument.CreateElement("monitor");
+                        XmlNode.AppendChild(objectNode);
+                    }
+                    // A new attribute is not yet appended when CurrentMonitor is read, so the
+                    // monitor half starts as 0, e.g. "12;0". The rewrite below then keeps that
+                    // half.
+                    XmlAttribute objectIndextNode = objectNode.Attributes["inmid"];
+                    if (objectIndextNode == null)
+                    {
+                        objectIndextNode = XmlNode.OwnerDocument.CreateAttribute("inmid");
+                        objectIndextNode.Value = string.Format("{0};{1}", value, CurrentMonitor);
+                        objectNode.Attributes.Append(objectIndextNode);
+                    }
+                    int objectIndex;
+                    String strValue = objectIndextNode.Value;
+                    objectIndex = strValue.IndexOf(";");
+                    // An existing value without ';' is left unchanged, so the new device id is not
+                    // stored.
+                    if (objectIndex != -1)
+                    {
+                        String strMonitorValue = strValue.Substring(objectIndex + 1);
+                        objectIndextNode.Value = string.Format("{0};{1}", value, strMonitorValue);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The monitor half of "inmid", everything after the first ';'. It has the same defaults of
+        /// 0 as CurrentObject. For "12;7" it returns 7.
+        /// </summary>
+        public int CurrentMonitor
+        {
+            get
+            {
+                if (XmlNode != null)
+                {
+                    XmlNode alertsObjecNode = XmlNode["monitor"];
+                    if (null == alertsObjecNode)
+                    {
+                        return 0;
+                    }
+                    int objectIndex = 0;
+                    XmlAttribute objecIndextNode = alertsObjecNode.Attributes["inmid"];
+                    if (objecIndextNode != null)
+                    {
+                        String value = objecIndextNode.Value;
+                        objectIndex = value.IndexOf(";");
+                        if (objectIndex != -1)
+                        {
+                            return int.Parse(value.Substring(objectIndex + 1));
+                        }
+                    }
+                }
+                return 0;
+            }
+
+            set
+            {
+                if (XmlNode != null)
+                {
+                    XmlNode objectNode = XmlNode["monitor"];
+                    if (null == objectNode)
+                    {
+                        objectNode = XmlNode.OwnerDocument.CreateElement("monitor");
+                        XmlNode.AppendChild(objectNode);
+                    }
+                    XmlAttribute objectIndextNode = objectNode.Attributes["inmid"];
+                    if (objectIndextNode == null)
+                    {
+                        objectIndextNode = XmlNode.OwnerDocument.CreateAttribute("inmid");
+                        objectIndextNode.Value = string.Format("{0};{1}", CurrentObject, value);
+                        objectNode.Attributes.Append(objectIndextNode);
+                    }
+                    int objectIndex;
+                    String strValue = objectIndextNode.Value;
+                    objectIndex = strValue.IndexOf(";");
+                    // Keeps the device half and replaces only the monitor half. Setting the device
+                    // and then the monitor yields "device;monitor".
+                    if (objectIndex != -1)
+                    {
+                        String strMonitorValue = strValue.Substring(0, objectIndex);
+                        objectIndextNode.Value = string.Format("{0};{1}", strMonitorValue, value);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns the raw internal id of one end, without checking that an entity with that id
+        /// exists. Returns 0 when the id is absent or not an integer, and callers treat 0 as "no
+        /// entity".
+        /// </summary>
+        public int get_EntityID(LineDirection direction)
+        {
+            if (XmlNode != null)
+            {
+                String strXpath = (direction == LineDirection.LineDirection_From) ?
+                    "startpoint" : "endpoint";
+                XmlNode pointNode = XmlNode[strXpath];
+                if (pointNode != null)
+                {
+                    XmlNode positionNode = pointNode["position"];
+                    if (positionNode != null)
+                    {
+                        XmlAttribute idNode = positionNode.Attributes["id"];
+                        if (idNode != null)
+                        {
+                            int id = 0;
+                            if (int.TryParse(idNode.Value, out id))
+                            {
+                                return id;
+                            }
+                        }
+                    }
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Read-only display name of the entity at one end, looked up by the entity's node name and
+        /// its "inmid". Returns an empty string when the end cannot be resolved.
+        /// </summary>
+        [System.Runtime.CompilerServices.IndexerName("EntityName")]
+        public String this[LineDirection direction]
+        {
+            get
+            {
+                int id = this.get_EntityID(direction);
+                if (0 != id)
+                {
+                    MapApplication app = Program.GetApplicationInstance();
+                    XmlNode node = app.ActiveDocument.FindEntityByInternalID(id);
+                    if (node != null && MapDocument.IsEntityNode(node))
+                    {
+                        XmlAttribute idNode = node.Attributes["inmid"];
+                        int objId = 0;
+                        if (int.TryParse(idNode.Value, out objId))
+                        {
+                            MapEntityListItem obj = app.GetEntityFromID(node.Name, objId);
+                            if (obj != null)
+                            {
+                                return obj.EntityName;
+                            }
+                        }
+                    }
+                }
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Refills both lists. Devices are limited to those at either end of the connection
+        /// (_fromID, _toID), and monitors to those of the selected device. With _bOverride, the
+        /// selections currently in the comboboxes win over the values stored in XML, so a choice
+        /// the user has not yet saved survives the refill.
+        /// </summary>
+        void PopulateWithMapEntities(
+            MapDocument doc, int _fromID, int _toID, bool _bOverride)
+        {
+            int i;
+            int index;
+            MapApplication app;
+            int objectId = CurrentObject;
+            int monitorId = CurrentMonitor;
+            if (_bOverride)
+            {
+                MapEntityComboboxItem objectCur =  
+                    m_toObjectCombobox.SelectedItem as MapEntityComboboxItem;
+                if (objectCur != null)
+                {
+                    objectId = objectCur.ID;
+                }
+                MapEntityComboboxItem monitorCur =  
+                    m_toMonitorCombobox.SelectedItem as MapEntityComboboxItem;
+                if (monitorCur != null)
+                {
+                    monitorId = monitorCur.ID;
+                }
+            }
+            // Both lists are cleared even when doc is null, which leaves them empty.
+            m_toObjectCombobox.Items.Clear();
+            m_toMonitorCombobox.Items.Clear();
+            if (doc != null)
+            {
+                app = Program.GetApplicationInstance();
+                // Entry 0 has ID 0, the same value the properties return when nothing is stored. A
+                // connection without a device therefore shows this entry.
+                m_toObjectCombobox.Items.Add(new MapEntityComboboxItem(0, "No monitor selected"));
+                bool bObjectFound = false;
+                int[] objectIds = app.GetDeviceIDs();
+                for (i = 0; i < objectIds.Length; ++i)
+                {
+                    int currObjectId = objectIds[i];
+                    DeviceListItem obj = app.GetDeviceFromID(currObjectId);
+                    if (currObjectId == _fromID || currObjectId == _toID)
+                    {
+                        MapEntityComboboxItem value = 
+                            new MapEntityComboboxItem(obj.ID, obj.DeviceName);
+                        int n = m_toObjectCombobox.Items.Add(value);
+                        // If both ends are the same device, that device is added twice. The later
+                        // entry then ends up selected.
+                        if (currObjectId == objectId)
+                        {
+                            bObjectFound = true;
+                            m_toObjectCombobox.SelectedIndex = n;
+                        }
+                    }
+                }
+                // The fallback to entry 0 always applies here, because entry 0 is always present
+                // when doc is not null.
+                if (!bObjectFound)
+                {
+                    if (m_toObjectCombobox.Items.Count != 0)
+                    {
+                        m_toObjectCombobox.SelectedIndex = 0;
+                    }
+                }
+                bool bMonitorFound = false;
+                int[] monitorIds = app.GetMonitorIDs();
+                for (i = 0; i < monitorIds.Length; ++i)
+                {
+                    int currMonitorId = monitorIds[i];
+                    MonitorListItem monitor = app.GetMonitorFromID(currMonitorId);
+                    if (monitor.GetObjectID() == _fromID || monitor.GetObjectID() == _toID)
+                    {
+                        MapEntityComboboxItem value = 
+                            new MapEntityComboboxItem(monitor.ID , monitor.MonitorName);
+                        // Only monitors of the chosen device are listed. When entry 0 is chosen
+                        // (objectId 0), the monitor list stays empty and SelectedIndex stays -1.
+                        if (monitor.GetObjectID() == objectId)
+                        {
+                            index = m_toMonitorCombobox.Items.Add(value);
+
+                            if (monitor.GetMonitorID() == monitorId)
+                            {
+                                m_toMonitorCombobox.SelectedIndex = index;
+                                bMonitorFound = true;
+                            }
+                        }
+                    }
+                }
+                if (!bMonitorFound)
+                {
+                    if (0 != m_toMonitorCombobox.Items.Count)
+                    {
+                        m_toMonitorCombobox.SelectedIndex = 0;
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region event handlers
+
+        /// <summary>
+        /// With saveAndValidate true, the combobox choices are written to XML; a missing selection
+        /// is written as 0. With false, the lists are rebuilt from XML for the two devices at the
+        /// connection's ends.
+        /// </summary>
+        internal void MapConnectionProperties_UpdateData(bool saveAndValidate)
+        {
+            if (saveAndValidate)
+            {
+                int fromID = 0;
+                int toID = 0;
+                int selected = m_toObjectCombobox.SelectedIndex;
+                if (-1 != selected)
+                {
+                    MapEntityComboboxItem item = 
+                        m_toObjectCombobox.Items[selected] as MapEntityComboboxItem;
+                    fromID = (item == null) ? 0 : item.ID;
+                }
+                selected = m_toMonitorCombobox.SelectedIndex;
+                if (-1 != selected)
+                {
+                    MapEntityComboboxItem item = 
+                        m_toMonitorCombobox.Items[selected] as MapEntityComboboxItem;
+                    toID = (item == null) ? 0 : item.ID;
+                }
+                // Object is written first. On a fresh "inmid" this creates "obj;0", and the
+                // monitor setter then replaces the 0.
+                CurrentObject = fromID;
+                CurrentMonitor = toID;
+            }
+            else
+            {
+                MapDocument doc = Program.GetApplicationInstance().ActiveDocument;
+                int entityID1 = this.get_EntityID(LineDirection.LineDirection_From);
+                int entityID2 = this.get_EntityID(LineDirection.LineDirection_To);
+                XmlNode entityNode1 = doc.FindEntityByInternalID(entityID1);
+                XmlNode entityNode2 = doc.FindEntityByInternalID(entityID2);
+                // If either end does not resolve to a node, the lists are left as they were.
+                if (entityNode1 != null && entityNode2 != null) {
+                    XmlAttribute entityNode1Id = entityNode1.Attributes["inmid"];
+                    XmlAttribute entityNode2Id = entityNode2.Attributes["inmid"];
+                    // Exceptions from parsing here reach the caller. When this runs from OK, the
+                    // caller shows them as a validation failure.
+                    int itemIndex1 = int.Parse(entityNode1Id.Value);
+                    int itemIndex2 = int.Parse(entityNode2Id.Value);
+                    PopulateWithMapEntities(doc, itemIndex1, itemIndex2, false);
+                }
+            }
+        }
+
+        void MapConnectionProperties_SizeChanged(Object e, EventArgs g)
+        {
+            PositionSelectionButtons();
+
+            // The shift doubles the left offset so the same gap is kept on the right. For example,
+            // a parent width of 300 and X of 3 gives 294. The height also leaves room for the OK
+            // button row and m_margin.
+            int newWidth = Parent.Width - (m_mapPropertiesGroupbox.Location.X << 1);
+            int newHeight = Parent.Height - (m_mapPropertiesGroupbox.Location.Y << 1)
+                - (m_okButton.Size.Height) - (m_margin.Height);
+            m_mapPropertiesGroupbox.Size = new System.Drawing.Size(newWidth, newHeight);
+
+            int newTTWidth = newWidth - (m_toObjectCombobox.Location.X << 1);
+
+            // Each combobox is narrowed by its own Left on top of the doubled offset, so its right
+            // edge stays inside the group box.
+            m_toObjectCombobox.Width = newTTWidth - (
+                m_toObjectCombobox.Left);
+            m_toMonitorCombobox.Width = newTTWidth - (
+                 m_toMonitorCombobox.Left);
+
+        }
+
+        void MapConnectionProperties_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            MapDocument doc = Program.GetApplicationInstance().ActiveDocument;
+            ComboBox target = sender as ComboBox;
+            if (target != null)
+            {
+                this.EnableControls(true);
+                if (target == m_toObjectCombobox)
+                {
+                    int fromID = this.get_EntityID(LineDirection.LineDirection_From);
+                    int toID = this.get_EntityID(LineDirection.LineDirection_To);
+                    XmlNode entityNode1 = doc.FindEntityByInternalID(fromID);
+                    XmlNode entityNode2 = doc.FindEntityByInternalID(toID);
+                    if (entityNode1 != null && entityNode2 != null) {
+                        XmlAttribute idNode1 = entityNode1.Attributes["inmid"];
+                        XmlAttribute idNode2 = entityNode2.Attributes["inmid"];
+                        int itemIndex1 = int.Parse(idNode1.Value);
+                        int itemIndex2 = int.Parse(idNode2.Value);
+                        // Passing true keeps the device just picked as the selection and lists
+                        // only its monitors.
+                        PopulateWithMapEntities(doc, itemIndex1, itemIndex2, true);
+                    }
+                }
+            }
+        }
+
+        void MapConnectionProperties_ClickOK(Object sender, EventArgs e)
+        {
+            // Any exception while saving or refreshing is shown to the user, and the controls stay
+            // enabled so the entry can be corrected.
+            try
+            {
+                UpdateData(true);
+                EnableControls(false);
+                // The views are refreshed only after the XML has been updated.
+                Program.GetApplicationInstance()[XmlNode].UpdateAllViews();
+            }
+            catch (Exception exp)
+            {
+                MessageBox.Show(
+                    "Validation failed: " + exp.Message,
+                    "QUARALOR Dashboard Map Editor",
+                     MessageBoxButtons.OK,
+                     MessageBoxIcon.Hand,
+                     MessageBoxDefaultButton.Button1, 
+                     MessageBoxOptions.DefaultDesktopOnly, 
+                     false);
+                return;
+            }
+        }
+
+        /// <summary>
+        /// Cancel discards unsaved choices by rebuilding the lists from the XML.
+        /// </summary>
+        void MapConnectionProperties_ClickCancel(Object e, EventArgs g)
+        {
+            this.UpdateData(false);
+            EnableControls(false);
+        }
+
+        #endregion
+       
+    }
+}

@@ -1,0 +1,150 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Web;
+
+
+namespace nsGARNOTIA
+{
+	public class MapTabControl : TabControl
+	{
+		public MapTabControl()
+		{
+		}
+
+		[Browsable(false)]
+		public TabControl.TabPageCollection TabPages    {
+			get{
+				return base.TabPages;
+			}
+		}
+
+		public void AddPage(MapTabPage tabPage)
+		{
+			Controls.Add(tabPage);
+		}
+
+		/// <summary>
+		/// Removes the selected tab; does nothing when no tab is selected (index -1).
+		/// </summary>
+		public void RemovePage()
+		{
+			int index = SelectedIndex;
+			if(index >= 0)
+				RemovePage(index);
+		}
+
+		public void RemovePage(int tabPageIndex)
+		{
+			Controls.RemoveAt(tabPageIndex);
+		}
+
+		public void RemovePage(MapTabPage tabPage)
+		{
+			Controls.Remove(tabPage);
+		}
+
+		public MapTabPage GetCurrentPage()
+		{
+			return (MapTabPage)SelectedTab;
+		}
+
+		public MapTabPage AddView(MapView view)
+		{
+				MapTabPage ctr = new MapTabPage(view);
+				AddPage(ctr);
+			
+			return ctr;
+		}
+		
+		/// <summary>
+		/// Matches are gathered first and removed afterwards, because removing while enumerating
+		/// Controls would invalidate the enumeration.
+		/// </summary>
+		public void RemoveView(MapView view)
+		{
+			List<MapTabPage> list = new List<MapTabPage>();
+			foreach(MapTabPage mtp in Controls)
+			{
+				MapTabPage mtpSlave = (MapTabPage)mtp;
+				foreach(Control ctr in mtpSlave.Controls)
+				{
+					// Every child of a page is assumed to be a MapView; any other control makes
+					// the cast throw.
+					MapView mwSlave = (MapView)ctr;
+					if(mwSlave == view)
+					{
+						list.Add(mtpSlave);
+					}
+				}
+			}
+			foreach(MapTabPage page in list)
+			{
+				RemovePage(page);
+			}
+		}
+
+		public MapView CreateView(MapDocument doc)
+		{
+			return new MapView(doc);
+		}
+		
+		/// <summary>
+		/// Returns the first child of the selected page as the view, or null when no page is
+		/// selected or the page is empty.
+		/// </summary>
+		public MapView GetCurrentView()
+		{
+			MapTabPage page = GetCurrentPage();
+			if(page != null)
+			{
+				foreach(Control ctr in page.Controls )
+				{
+					MapView mapView = (MapView)ctr;
+					return mapView;
+				}
+			}
+			return null;
+		}
+
+		public MapDocument GetCurrentDocument()
+		{
+			MapView view = GetCurrentView();
+			if(view != null)
+				return view.Document;
+			return null;
+		}
+
+		/// <summary>
+		/// Keeps the application's active document and the tree view's selection in step with the
+		/// selected tab. Null is passed on as the active document, but the tree view is only
+		/// updated for a real document.
+		/// </summary>
+		protected override void OnSelected(TabControlEventArgs e)
+		{
+			MapApplication.Log(new object[] { "void MapTabControl::OnSelected(System::Windows::Forms::TabControlEventArgs^ e=\"", e, "\")" });
+			
+			MainFrame mainFrame = Module1.dqc();
+			if(mainFrame != null)
+			{
+				MapApplication mapApplication = Module1.dqd();
+				MapDocument activeDocument = GetCurrentDocument();
+				mapApplication.ActiveDocument = activeDocument;
+				if(activeDocument != null)
+					mainFrame.TreeView.SelectMapNode(activeDocument);
+			}
+		}
+
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			MapApplication.Log(new object[] { "void MapTabControl::OnControlAdded(System::Windows::Forms::ControlEventArgs^ e=\"", e, "\")" });
+			// Refreshes the active document from the selected tab whenever a control is added;
+			// this runs before any base handling.
+			Module1.dqd().ActiveDocument = GetCurrentDocument();
+		}
+
+		private void InitializeComponent()
+		{
+		}
+	}
+}

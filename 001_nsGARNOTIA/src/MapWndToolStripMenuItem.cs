@@ -1,0 +1,67 @@
+using System;
+using System.Windows.Forms;
+
+namespace nsGARNOTIA
+{
+    /// <summary>
+    /// Window menu with one drop-down item per document. Each item is keyed by the document ID
+    /// string and holds the document in Tag.
+    /// </summary>
+    class MapWndToolStripMenuItem : ToolStripMenuItem
+    {
+        public MapWndToolStripMenuItem()
+        {
+        }
+
+        public void AddDocument(MapDocument doc)
+        {
+            ToolStripItem menuItem = DropDownItems.Add(doc.Name, null, MapWndToolStripMenuItem_EventHandler);
+            menuItem.Name = doc.ID.ToString();
+            menuItem.Tag = doc;
+        }
+        
+        /// <summary>
+        /// RemoveByKey matches on the item Name, so it depends on that Name still equalling the
+        /// document's current ID.
+        /// </summary>
+        public void RemoveDocument(MapDocument doc)
+        {
+            DropDownItems.RemoveByKey(doc.ID.ToString());
+        }
+
+        /// <summary>
+        /// Re-applies ID and name to every item, so the keys stay in step after a document's ID or
+        /// name changes.
+        /// </summary>
+        public void UpdateHandler()
+        {
+            foreach (ToolStripItem menuItem in this.DropDownItems)
+            {
+                MapDocument doc = (MapDocument)menuItem.Tag;
+                menuItem.Name = doc.ID.ToString();
+                menuItem.Text = doc.Name;
+            }
+        }
+
+#region << Event Handlers >>
+
+        /// <summary>
+        /// Clears the selection in the current tab view, then selects the document's tree node.
+        /// </summary>
+        private void MapWndToolStripMenuItem_EventHandler(object sender, EventArgs e)
+        {
+            MainFrame mainFrm;
+            MapApplication app = Module1.GetApplication();
+            mainFrm = Module1.GetMainFrame();
+            MapDocument doc = (MapDocument)((ToolStripMenuItem)sender).Tag;
+            MapTreeView treeView = mainFrm.TreeView;
+            TabView tabViews = mainFrm.TabViews;
+            MapView mapView = tabViews.GetCurrentView();
+            mapView.SelectedEntities = null;
+            TreeNode node = app.LookupTreeNodeByXmlNode(doc.RootNode);
+            treeView.SelectedNode = node;
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,1113 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace nsGARNOTIA
+{
+    // ------------------------------------------------------------------------
+    class MapLineProperties : MapOptionsPanel
+    {
+        // ------------------------------------------------------------------------
+        public MapLineProperties(ref List<MapEmptyPanel> panelCollection)
+            : base(panelCollection)
+        {
+            // Set to true only on the last line of the try block. If any step before it throws,
+            // the finally block disposes the partly built panel while the exception still
+            // propagates.
+            bool destroyPanel = false;
+
+            try
+            {
+                this.Name = "MapLineProperties";
+                Text = "Line properties";
+
+                m_mapPropertiesGroupbox = new GroupBox();
+
+                int PosX;
+                int PosY;
+
+                m_mapPropertiesGroupbox.Location = new Point(Margin.Left, Margin.Top);
+                m_mapPropertiesGroupbox.Size = new Size(256, 256);
+                m_mapPropertiesGroupbox.Name = "groupBox1";
+                m_mapPropertiesGroupbox.Text = "Line Properties";
+                this.Controls.Add(m_mapPropertiesGroupbox);
+
+                // In this constructor PosX holds the vertical coordinate and PosY the horizontal
+                // one. Each control row moves PosX down by the previous control's height plus a
+                // margin.
+                PosX = m_mapPropertiesGroupbox.Font.Height; // add font height as a top margin;
+
+                m_colourLabel = new Label();
+                m_colourLabel.Location = new Point(8, PosX);
+                m_colourLabel.AutoSize = true;
+                m_colourLabel.Name = "label1";
+                m_colourLabel.Text = "Colour:";
+                m_mapPropertiesGroupbox.Controls.Add(m_colourLabel);
+
+                PosX = m_colourLabel.Height + m_mapPropertiesGroupbox.Margin.Top + PosX;
+                m_colourTextbox = new TextBox();
+                m_colourTextbox.Location = new Point(8, PosX);
+                m_colourTextbox.Size = new Size(64, m_colourLabel.Height);
+                m_colourTextbox.Name = "textBox1";
+                m_colourTextbox.Text = "0";
+                m_colourTextbox.KeyUp += new KeyEventHandler(MapOptionsPanel_KeyUp);
+                m_colourTextbox.TextChanged += new EventHandler(MapOptionsPanel_TextChanged);
+                m_mapPropertiesGroupbox.Controls.Add(m_colourTextbox);
+
+                PosY = m_mapPropertiesGroupbox.Margin.Left + m_colourTextbox.Width + 8;
+                m_colourSelectionButton = new Button();
+                m_colourSelectionButton.Location = new Point(PosY, PosX);
+                m_colourSelectionButton.Name = "button1";
+                m_colourSelectionButton.Text = "...";
+                m_colourSelectionButton.Size = new Size(System.Windows.Forms.TextRenderer.MeasureText(m_colourSelectionButton.Text, m_colourSelectionButton.Font).Width + 8, m_colourTextbox.Height);
+                m_mapPropertiesGroupbox.Controls.Add(m_colourSelectionButton);
+
+                PosX = m_colourSelectionButton.Height + PosX + m_mapPropertiesGroupbox.Margin.Top;
+                int tmpIntSmall;
+                int tmpIntLarge = 0;
+
+                // Builds the same set of controls twice: pass 0 for the from endpoint and pass 1
+                // for the to endpoint. The temporary controls are stored in the matching fields
+                // first, and the shared code below then lays them out.
+                for (int propGroup = 0; propGroup < 2; ++propGroup)
+                {
+                    GroupBox tmpGroupbox = new GroupBox();
+
+                    RadioButton tmpButton = new RadioButton();
+                    ComboBox tmpCombobox = new ComboBox();
+                    RadioButton tmpRadiobutton1 = new RadioButton();
+                    ComboBox tmpCombobox2 = new ComboBox();
+                    Label tmpOrLabel = new Label();
+                    RadioButton tmpPositionRadiobutton = new RadioButton();
+                    TextBox tmpTextbox = new TextBox();
+                    TextBox tmpTextbox2 = new TextBox();
+
+                    switch (propGroup)
+                    {
+                        case 0:
+                            {
+                                m_fromGroupbox = tmpGroupbox;
+                                m_fromDeviceRadiobutton = tmpButton;
+                                m_fromDeviceCombobox = tmpCombobox;
+                                m_fromGroupRadiobutton = tmpRadiobutton1;
+                                m_fromGroupCombobox = tmpCombobox2;
+                                m_fromOrLabel = tmpOrLabel;
+                                m_fromPositionRadiobutton = tmpPositionRadiobutton;
+                                m_fromXPositionTextbox = tmpTextbox;
+                                m_fromYPositionTextbox = tmpTextbox2;
+
+                                m_fromGroupbox.Location = new Point(8, PosX);
+                                m_fromGroupbox.Text = "From Properties";
+
+                                break;
+                            }
+
+                        case 1:
+                            {
+                                m_toGroupbox = tmpGroupbox;
+                                m_toDeviceRadiobutton = tmpButton;
+                                m_toDeviceCombobox = tmpCombobox;
+                                m_toGroupRadiobutton = tmpRadiobutton1;
+                                m_toGroupCombobox = tmpCombobox2;
+                                m_toOrLabel = tmpOrLabel;
+                                m_toPositionRadiobutton = tmpPositionRadiobutton;
+                                m_toXPositionTextbox = tmpTextbox;
+                                m_toYPositionTextbox = tmpTextbox2;
+
+                                // The to box is placed below the from box's default 256 height.
+                                // MapLineProperties_SizeChanged later moves and resizes both.
+                                PosX = m_fromGroupbox.Height + m_fromGroupbox.Location.Y;
+                                m_toGroupbox.Location = new Point(8, PosX);
+                                m_toGroupbox.Text = "To Properties";
+
+                                break;
+                            }
+
+                        default:
+                            {
+                                Debug.Assert(false, "Impossible integer loop value encountered!");
+                                break;
+                            }
+                    }
+
+                    tmpGroupbox.Size = new Size(256, 256);
+                    tmpGroupbox.Name = "groupBox" + propGroup;
+                    m_mapPropertiesGroupbox.Controls.Add(tmpGroupbox);
+
+                    // PosX restarts at the top of each inner group box because the controls that
+                    // follow are positioned inside it.
+                    PosX = tmpGroupbox.Font.Height; // add font height as a top margin;
+
+                    tmpButton.Location = new Point(8, PosX);
+                    tmpButton.Name = "radiobutton1";
+                    tmpButton.Text = "Device:";
+                    tmpButton.AutoCheck = true;
+                    tmpButton.Click += new EventHandler(MapLineProperties_ClickRadio);
+                    tmpGroupbox.Controls.Add(tmpButton);
+
+                    tmpIntSmall = tmpGroupbox.Margin.Left + tmpButton.Width + 8;
+                    // Tracks the widest radio button across both endpoints, so all four combo
+                    // boxes can start at one shared X after the loop.
+                    tmpIntLarge = Math.Max(tmpIntSmall, tmpIntLarge);
+
+                    tmpCombobox.Location = new Point(tmpIntSmall, PosX);
+                    tmpCombobox.AutoSize = true;
+                    tmpCombobox.Size = new Size(64, tmpButton.Height);
+                    tmpCombobox.Name = "combobox1";
+                    tmpCombobox.Text = "";
+                    tmpCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
+                    tmpCombobox.SelectionChangeCommitted += new EventHandler(MapLineProperties_SelectionChangeCommitted);
+                    tmpGroupbox.Controls.Add(tmpCombobox);
+
+                    PosX = tmpCombobox.Height + tmpGroupbox.Margin.Top + PosX;
+
+                    tmpRadiobutton1.Location = new Point(8, PosX);
+                    tmpRadiobutton1.Name = "radiobutton2";
+                    tmpRadiobutton1.Text = "Group:";
+                    tmpRadiobutton1.AutoCheck = true;
+                    tmpRadiobutton1.Click += new EventHandler(MapLineProperties_ClickRadio);
+                    tmpGroupbox.Controls.Add(tmpRadiobutton1);
+
+                    tmpIntSmall = tmpGroupbox.Margin.Left + tmpRadiobutton1.Width + 8;
+                    tmpIntLarge = Math.Max(tmpIntSmall, tmpIntLarge);
+
+                    tmpCombobox2.Location = new Point(tmpIntSmall, PosX);
+                    tmpCombobox2.AutoSize = true;
+                    tmpCombobox2.Size = new Size(64, tmpRadiobutton1.Height);
+                    tmpCombobox2.Name = "combobox2";
+                    tmpCombobox2.Text = "";
+                    tmpCombobox2.DropDownStyle = ComboBoxStyle.DropDownList;
+                    tmpCombobox2.SelectionChangeCommitted += new EventHandler(MapLineProperties_SelectionChangeCommitted);
+                    tmpGroupbox.Controls.Add(tmpCombobox2);
+
+                    PosX = tmpCombobox2.Height + tmpGroupbox.Margin.Top + PosX;
+
+                    tmpOrLabel.Location = new Point(8, PosX);
+                    tmpOrLabel.AutoSize = true;
+                    tmpOrLabel.Name = "label4";
+                    tmpOrLabel.Text = "-or-";
+                    tmpGroupbox.Controls.Add(tmpOrLabel);
+
+                    PosX = tmpOrLabel.Height + tmpGroupbox.Margin.Top + PosX;
+
+                    tmpPositionRadiobutton.Location = new Point(8, PosX);
+                    tmpPositionRadiobutton.Name = "radiobutton4";
+                    tmpPositionRadiobutton.Text = "Position (X, Y):";
+                    tmpPositionRadiobutton.AutoCheck = true;
+                    tmpPositionRadiobutton.Click += new EventHandler(MapLineProperties_ClickRadio);
+                    tmpGroupbox.Controls.Add(tmpPositionRadiobutton);
+
+                    PosY = tmpGroupbox.Margin.Left + tmpPositionRadiobutton.Width + 8;
+
+                    tmpTextbox.Location = new Point(PosY, PosX);
+                    tmpTextbox.Size = new Size(64, tmpPositionRadiobutton.Height);
+                    tmpTextbox.Name = "textBox1";
+                    tmpTextbox.Text = "0";
+                    tmpTextbox.KeyUp += new KeyEventHandler(MapOptionsPanel_KeyUp);
+                    tmpTextbox.TextChanged += new EventHandler(MapOptionsPanel_TextChanged);
+                    tmpGroupbox.Controls.Add(tmpTextbox);
+
+                    PosY = tmpTextbox.Width + tmpGroupbox.Margin.Left + PosY;
+
+                    tmpTextbox2.Location = new Point(PosY, PosX);
+                    tmpTextbox2.Size = new Size(64, tmpPositionRadiobutton.Height);
+                    tmpTextbox2.Name = "textBox2";
+                    tmpTextbox2.Text = "0";
+                    tmpTextbox2.KeyUp += new KeyEventHandler(MapOptionsPanel_KeyUp);
+                    tmpTextbox2.TextChanged += new EventHandler(MapOptionsPanel_TextChanged);
+                    tmpGroupbox.Controls.Add(tmpTextbox2);
+                }
+
+                // All four combo boxes are lined up at the widest radio-button right edge, keeping
+                // only their own row positions.
+                PosY = tmpIntLarge;
+
+                PosX = m_fromDeviceCombobox.Location.Y;
+                m_fromDeviceCombobox.Location = new Point(PosY, PosX);
+                PosX = m_fromGroupCombobox.Location.Y;
+                m_fromGroupCombobox.Location = new Point(PosY, PosX);
+
+                PosX = m_toDeviceCombobox.Location.Y;
+                m_toDeviceCombobox.Location = new Point(PosY, PosX);
+                PosX = m_toGroupCombobox.Location.Y;
+                m_toGroupCombobox.Location = new Point(PosY, PosX);
+
+                m_colourSelectionButton.Click += new EventHandler(MapLineProperties_ColourClick);
+
+                this.SizeChanged += new EventHandler(MapLineProperties_SizeChanged);
+                m_okButton.Click += new EventHandler(MapLineProperties_ClickOK);
+                m_cancelButton.Click += new EventHandler(MapLineProperties_ClickCancel);
+
+                m_updateDataDelegate += new UpdateDataDelegate(MapLineProperties_UpdateData);
+
+                // The panel starts with its controls disabled. A colour pick or a radio click
+                // calls EnableControls(true), while OK and Cancel call it with false again.
+                EnableControls(false);
+                destroyPanel = true;
+            }
+            finally
+            {
+                if (false == destroyPanel)
+                {
+                    base.Dispose(true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads or writes the "color" child of the line node. Reading falls back to Black when
+        /// there is no node or no "color" element. Writing creates the element if it is missing,
+        /// and does nothing when XmlNode is null.
+        /// </summary>
+        public Color Colour
+        {
+            get
+            {
+                Color tmpColour = Color.Black;
+
+                if (null != XmlNode)
+                {
+                    XmlNode tmpNode = XmlNode["color"];
+                    if (null != tmpNode)
+                    {
+                        tmpColour = ConversionTools.StringToColour(tmpNode.InnerXml);
+                    }
+                }
+                return tmpColour;
+            }
+
+            set
+            {
+                XmlNode tmpNode;
+                XmlNode tmpNode2 = XmlNode;
+                if (null != tmpNode2)
+                {
+                    tmpNode = tmpNode2["color"];
+                    if (null != tmpNode)
+                    {
+                        tmpNode.InnerXml = ConversionTools.ColourToString(value);
+                    }
+                    else
+                    {
+                        tmpNode = XmlNode.OwnerDocument.CreateElement("color");
+                        tmpNode.InnerXml = ConversionTools.ColourToString(value);
+                        XmlNode.AppendChild(tmpNode);
+                    }
+                }
+            }
+        }
+
+        // ------------------------------------------------------------------------
+        public int get_EntityID(LineDirection direction)
+        {
+            if (null != XmlNode)
+            {
+                // From maps to "startpoint". Any other value, including To, maps to "endpoint".
+                string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
+                XmlNode tmpNode = XmlNode[key];
+                if (null != tmpNode)
+                {
+                    XmlNode tmpNode2 = tmpNode["position"];
+                    if (null != tmpNode2)
+                    {
+                        XmlAttribute tmpIDAttribute = tmpNode2.Attributes["id"];
+                        if (null != tmpIDAttribute)
+                        {
+                            int id = 0;
+                            if (int.TryParse(tmpIDAttribute.Value, out id))
+                            {
+                                return id;
+                            }
+                        }
+                    }
+                }
+            }
+            return 0;
+        }
+
+        // ------------------------------------------------------------------------
+        public string get_EntityName(LineDirection direction)
+        {
+            int id = get_EntityID(direction);
+            // Get name from entity id
+            if (0 != id)
+            {
+                MapApplication doc = Module1.dqd();
+                XmlNode tmpNode = doc.ActiveDocument.FindEntityByInternalID(id);
+                if ((null != tmpNode) && MapDocument.IsEntityNode(tmpNode))
+                {
+                    XmlAttribute tmpIDAttribute = tmpNode.Attributes["inmid"];
+                    int entityid = 0;
+                    if (int.TryParse(tmpIDAttribute.Value, out entityid))
+                    {
+                        MapEntityListItem entityItem = doc.GetEntityFromID(tmpNode.Name, entityid);
+                        if (null != entityItem)
+                        {
+                            return entityItem.EntityName;
+                        }
+                    }
+                }
+            }
+
+            return string.Empty;
+        }
+
+        // ------------------------------------------------------------------------
+        public int get_PosX(LineDirection direction)
+        {
+            if (null != XmlNode)
+            {
+                string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
+                XmlNode tmpNode = XmlNode[key];
+                if (null != tmpNode)
+                {
+                    XmlNode tmpNode2 = tmpNode["position"];
+                    if (null != tmpNode2)
+                    {
+                        XmlAttribute tmpAttribute = (tmpNode2.Attributes["x"]);
+                        if (null != tmpAttribute)
+                        {
+                            int tmpSmall = 0;
+                            if (int.TryParse(tmpAttribute.Value, out tmpSmall))
+                            {
+                                return tmpSmall;
+                            }
+                        }
+                    }
+                }
+            }
+            return 0;
+        }
+
+        // ------------------------------------------------------------------------
+        public void set_PosX(LineDirection direction, int x)
+        {
+            if (null != XmlNode)
+            {
+                XmlNode tmpNode;
+
+                string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
+                XmlNode tmpNode3 = XmlNode[key];
+                if (null != tmpNode3)
+                {
+                    tmpNode = (tmpNode3["position"]);
+
+                    if (null == tmpNode)
+                    {
+                        tmpNode = XmlNode.OwnerDocument.CreateElement("position");
+                    }
+
+                    XmlAttribute tmpIdAttr = (tmpNode.Attributes["x"]);
+
+                    if (null == tmpIdAttr)
+                    {
+                        tmpIdAttr = XmlNode.OwnerDocument.CreateAttribute("x");
+                        tmpNode.Attributes.Append(tmpIdAttr);
+                    }
+
+                    tmpIdAttr.Value = x.ToString();
+
+                    // Get rid of the internal ID attribute
+                    tmpNode.Attributes.RemoveNamedItem("id");
+                }
+            }
+        }
+
+        // ------------------------------------------------------------------------
+        [IndexerName("PosY")]
+        public int this[LineDirection direction]
+        {
+            get
+            {
+                if (null != XmlNode)
+                {
+                    XmlNode tmpNode;
+
+                    string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
+                    XmlNode tmpNode3 = XmlNode[key];
+                    if (null != tmpNode3)
+                    {
+                        tmpNode = (tmpNode3["position"]);
+                        if (null != tmpNode)
+                        {
+                            XmlAttribute tmpAttribute = (tmpNode.Attributes["y"]);
+                            if (null != tmpAttribute)
+                            {
+                                int tmpSmall = 0;
+                                if (int.TryParse(tmpAttribute.Value, out tmpSmall))
+                                {
+                                    return tmpSmall;
+                                }
+                            }
+                        }
+                    }
+                }
+
+                return 0;
+            }
+
+            set
+            {
+                if (null != XmlNode)
+                {
+                    XmlNode tmpNode;
+
+                    string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
+                    XmlNode tmpNode3 = XmlNode[key];
+                    if (null != tmpNode3)
+                    {
+                        tmpNode = tmpNode3["position"];
+
+                        if (null == tmpNode)
+                        {
+                            tmpNode = XmlNode.OwnerDocument.CreateElement("position");
+                        }
+
+                        XmlAttribute tmpIdAttr = tmpNode.Attributes["y"];
+
+                        if (null == tmpIdAttr)
+                        {
+                            tmpIdAttr = XmlNode.OwnerDocument.CreateAttribute("y");
+                            tmpNode.Attributes.Append(tmpIdAttr);
+                        }
+
+                        tmpIdAttr.Value = value.ToString();
+
+                        // Get rid of the internal ID attribute
+                        tmpNode.Attributes.RemoveNamedItem("id");
+                    }
+                }
+            }
+        }
+
+        // ------------------------------------------------------------------------
+        public XmlNode get_EntityNode(LineDirection direction)
+        {
+            if (null != XmlNode)
+            {
+                string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
+
+                XmlNode tmpNode = XmlNode[key];
+
+                if (null != tmpNode)
+                {
+                    XmlNode tmpNode2 = tmpNode["position"];
+                    if (null != tmpNode2)
+                    {
+                        XmlAttribute tmpIdAttr = tmpNode2.Attributes["id"];
+                        if (null != tmpIdAttr)
+                        {
+                            MapDocument doc = Module1.dqd().ActiveDocument;
+
+                            int internalId = 0;
+                            if (int.TryParse(tmpIdAttr.Value, out internalId))
+                            {
+                                XmlNode tmpNode3 = doc.FindEntityByInternalID(internalId);
+                                if ((null != tmpNode3) && MapDocument.IsEntityNode(tmpNode3))
+                                {
+                                    return tmpNode3;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+            return null;
+        }
+
+        // ------------------------------------------------------------------------
+        public void set_EntityNode(LineDirection direction, XmlNode entityNode)
+        {
+            if ((null != XmlNode) && (null != entityNode))
+            {
+                MapDocument doc = Module1.dqd().ActiveDocument;
+
+                // The value copied is the entity's internal "id" attribute, not its "inmid".
+                // get_EntityNode and get_EntityID resolve the endpoint through this same value. If
+                // the entity has no "id", nothing changes.
+                XmlAttribute internalIdAttribute = entityNode.Attributes["id"];
+                if (null != internalIdAttribute)
+                {
+                    string strId = internalIdAttribute.Value;
+
+                    string strKey = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
+
+                    XmlNode tmpNode = XmlNode[strKey];
+                    if (null != tmpNode)
+                    {
+                        XmlNode tmpNode2 = tmpNode["position"];
+                        if (null != tmpNode2)
+                        {
+                            XmlAttribute tmpIdAttr = tmpNode2.Attributes["id"];
+                            if (null != tmpIdAttr)
+                            {
+                                tmpIdAttr.Value = strId;
+                            }
+                            else
+                            {
+                                tmpIdAttr = doc.XmlDocument.CreateAttribute("id");
+                                tmpIdAttr.Value = strId;
+                                tmpNode2.Attributes.Append(tmpIdAttr);
+                            }
+
+                            // Tying the endpoint to an entity removes any stored coordinates. The
+                            // x and y text boxes are then refilled from 0 the next time the panel
+                            // loads with this endpoint.
+                            tmpNode2.Attributes.RemoveNamedItem("x");
+                            tmpNode2.Attributes.RemoveNamedItem("y");
+                        }
+                    }
+                }
+            }
+        }
+
+        // ------------------------------------------------------------------------
+        private void PopulateWithMapEntities(MapDocument doc)
+        {
+            // All four lists are cleared even when doc is null, leaving empty lists for a panel
+            // without an active document.
+            m_fromDeviceCombobox.Items.Clear();
+            m_toDeviceCombobox.Items.Clear();
+
+            m_fromGroupCombobox.Items.Clear();
+            m_toGroupCombobox.Items.Clear();
+
+            if (null != doc)
+            {
+                // Get devices and add to comboboxes
+                List<XmlNode> deviceList = doc.DeviceNodes;
+
+                foreach (XmlNode current in deviceList)
+                {
+                    // The same item object is added to both endpoint lists, so from and to share
+                    // the instances for each device and group.
+                    ListboxXmlItemObject tmpObj = new ListboxXmlItemObject(current);
+                    m_fromDeviceCombobox.Items.Add(tmpObj);
+                    m_toDeviceCombobox.Items.Add(tmpObj);
+                }
+
+                // Get groups and add to comboboxes
+                List<XmlNode> groupList = doc.GroupNodes;
+
+                foreach (XmlNode current2 in groupList)
+                {
+                    ListboxXmlItemObject tmpObj2 = new ListboxXmlItemObject(current2);
+                    m_fromGroupCombobox.Items.Add(tmpObj2);
+                    m_toGroupCombobox.Items.Add(tmpObj2);
+                }
+            }
+        }
+
+        // ------------------------------------------------------------------------
+        internal void MapLineProperties_UpdateData(bool saveAndValidate)
+        {
+            LineDirection[] directions = new LineDirection[2];
+            directions[0] = LineDirection.LineDirection_From;
+            directions[1] = LineDirection.LineDirection_To;
+
+            ComboBox[] tmpComboBoxes1 = new ComboBox[2];
+            tmpComboBoxes1[0] = m_fromDeviceCombobox;
+            tmpComboBoxes1[1] = m_toDeviceCombobox;
+
+            ComboBox[] tmpComboBoxes2 = new ComboBox[2];
+            tmpComboBoxes2[0] = m_fromGroupCombobox;
+            tmpComboBoxes2[1] = m_toGroupCombobox;
+
+            TextBox[] tmpPosXboxes = new TextBox[2];
+            tmpPosXboxes[0] = m_fromXPositionTextbox;
+            tmpPosXboxes[1] = m_toXPositionTextbox;
+
+            TextBox[] tmpPosYboxes = new TextBox[2];
+            tmpPosYboxes[0] = m_fromYPositionTextbox;
+            tmpPosYboxes[1] = m_toYPositionTextbox;
+
+            const int Count = 2;
+
+            // With saveAndValidate true the controls are written to the XML. With false the XML is
+            // read back into the controls, and the combo boxes are rebuilt first.
+            if (saveAndValidate)
+            {
+                int tmpPos = 0;
+                // The colour is written before the endpoints. If a later step throws,
+                // MapLineProperties_ClickOK reports it and the colour stays saved.
+                Color tmpColour1 = ConversionTools.StringToColour(m_colourTextbox.Text);
+                Colour = tmpColour1;
+
+                // Per endpoint, a device selection wins over a group selection, and a coordinate
+                // pair is written only when neither combo box has a selection.
+                // MapLineProperties_ClickRadio and the load path clear the other combo box's
+                // selection, so only the chosen radio button's input takes effect.
+                for (int i = 0; i < Count; i++)
+                {
+                    int intCombobox1Sel = tmpComboBoxes1[i].SelectedIndex;
+                    int intCombobox2Sel = tmpComboBoxes2[i].SelectedIndex;
+                    if (intCombobox1Sel >= 0)
+                    {
+                        ListboxXmlItemObject tmpXmlObj = (ListboxXmlItemObject)tmpComboBoxes1[i].Items[intCombobox1Sel];
+                        if (null != tmpXmlObj)
+                        {
+                            set_EntityNode(directions[i], tmpXmlObj.XmlNode);
+                        }
+                    }
+                    else if (intCombobox2Sel >= 0)
+                    {
+                        ListboxXmlItemObject tmpXmlObj = (ListboxXmlItemObject)tmpComboBoxes2[i].Items[intCombobox2Sel];
+                        if (null != tmpXmlObj)
+                        {
+                            set_EntityNode(directions[i], tmpXmlObj.XmlNode);
+                        }
+                    }
+                    else
+                    {
+                        tmpPos = 0;
+                        // Text that does not parse as an int leaves that coordinate unchanged in
+                        // the XML instead of writing 0.
+                        if (int.TryParse(tmpPosXboxes[i].Text, out tmpPos))
+                        {
+                            set_PosX(directions[i], tmpPos);
+                        }
+
+                        tmpPos = 0;
+                        if (int.TryParse(tmpPosYboxes[i].Text, out tmpPos))
+                        {
+                            this[directions[i]] = tmpPos;
+                        }
+                    }
+                }
+            }
+            else
+            {
+                MapApplication tmpApp = Module1.dqd();
+
+                // The combo boxes are refilled on every load, so the selected indices found below
+                // refer to the current device and group lists.
+                PopulateWithMapEntities(tmpApp.ActiveDocument);
+
+                Color tmpColour1 = Colour;
+                m_colourTextbox.Text = ConversionTools.ColourToString(tmpColour1);
+
+                // get_EntityID returns 0 when the endpoint has no usable "id". That ID falls
+                // through to the position branch unless a listed item also reports ID 0.
+                int[] elementIDs = new int[2];
+                elementIDs[0] = get_EntityID(directions[0]);
+                elementIDs[1] = get_EntityID(directions[1]);
+
+                RadioButton[] tmpRadioBtns1 = new RadioButton[2];
+                tmpRadioBtns1[0] = m_fromDeviceRadiobutton;
+                tmpRadioBtns1[1] = m_toDeviceRadiobutton;
+
+                RadioButton[] tmpRadioBtns2 = new RadioButton[2];
+                tmpRadioBtns2[0] = m_fromGroupRadiobutton;
+                tmpRadioBtns2[1] = m_toGroupRadiobutton;
+
+                RadioButton[] tmpRadioBtns3 = new RadioButton[2];
+                tmpRadioBtns3[0] = m_fromPositionRadiobutton;
+                tmpRadioBtns3[1] = m_toPositionRadiobutton;
+
+                int[] devices_index = new int[2];
+                devices_index[0] = -1;
+                devices_index[1] = -1;
+
+                int[] groups_index = new int[2];
+                groups_index[0] = -1;
+                groups_index[1] = -1;
+
+                for (int i = 0; i < Count; i++)
+                {
+                    int currIdToCheckOff = elementIDs[i];
+
+                    int currCount1 = tmpComboBoxes1[i].Items.Count;
+                    int currCount2 = tmpComboBoxes2[i].Items.Count;
+
+                    int found_deviceIdx = -1; // start search at beginning
+                    // The device list and the group list are searched by the same ID. When both
+                    // match, the device branch below is the one used.
+                    for (int j = 0; j < currCount1; j++)
+                    {
+                        ListboxXmlItemObject deviceItem = ((ListboxXmlItemObject)tmpComboBoxes1[i].Items[j]);
+                        if (deviceItem.ID == currIdToCheckOff)
+                        {
+                            found_deviceIdx = j;
+                            break;
+                        }
+                    }
+
+                    int found_groupIdx = -1; // start search at beginning
+                    for (int j = 0; j < currCount2; j++)
+                    {
+                        ListboxXmlItemObject groupItem = ((ListboxXmlItemObject)tmpComboBoxes2[i].Items[j]);
+                        if (groupItem.ID == currIdToCheckOff)
+                        {
+                            found_groupIdx = j;
+                            break;
+                        }
+                    }
+
+                    if (found_deviceIdx >= 0)
+                    {
+                        tmpRadioBtns1[i].Checked = true;
+                        tmpRadioBtns2[i].Checked = false;
+                        tmpRadioBtns3[i].Checked = false;
+
+                        tmpComboBoxes1[i].Enabled = true;
+                        tmpComboBoxes2[i].Enabled = false;
+                        tmpPosXboxes[i].Enabled = false;
+                        tmpPosYboxes[i].Enabled = false;
+
+                        // SelectedIndex is set in code here, so it does not raise
+                        // SelectionChangeCommitted and the duplicate check is not run on load.
+                        tmpComboBoxes1[i].SelectedIndex = found_deviceIdx;
+                        tmpComboBoxes2[i].SelectedItem = null;
+                    }
+                    else if (found_groupIdx >= 0)
+                    {
+                        tmpRadioBtns1[i].Checked = false;
+                        tmpRadioBtns2[i].Checked = true;
+                        tmpRadioBtns3[i].Checked = false;
+
+                        tmpComboBoxes1[i].Enabled = false;
+                        tmpComboBoxes2[i].Enabled = true;
+                        tmpPosXboxes[i].Enabled = false;
+                        tmpPosYboxes[i].Enabled = false;
+
+                        tmpComboBoxes1[i].SelectedItem = null;
+                        tmpComboBoxes2[i].SelectedIndex = found_groupIdx;
+                    }
+                    else
+                    {
+                        tmpRadioBtns1[i].Checked = false;
+                        tmpRadioBtns2[i].Checked = false;
+                        tmpRadioBtns3[i].Checked = true;
+
+                        tmpComboBoxes1[i].Enabled = false;
+                        tmpComboBoxes2[i].Enabled = false;
+                        tmpPosXboxes[i].Enabled = true;
+                        tmpPosYboxes[i].Enabled = true;
+
+                        tmpComboBoxes1[i].SelectedItem = null;
+                        tmpComboBoxes2[i].SelectedItem = null;
+
+                        int currPos = get_PosX(directions[i]);
+                        tmpPosXboxes[i].Text = currPos.ToString();
+
+                        currPos = this[directions[i]];
+                        tmpPosYboxes[i].Text = currPos.ToString();
+                    }
+
+                    // Both indices are kept, including -1 for no match.
+                    // MapLineProperties_SelectionChangeCommitted uses them to restore a combo box
+                    // after a rejected duplicate.
+                    devices_index[i] = found_deviceIdx;
+                    groups_index[i] = found_groupIdx;
+                }
+
+                // With Count = 2, index Count - 2 is the from endpoint (0) and Count - 1 is the to
+                // endpoint (1), matching the order of directions.
+                m_fromDeviceComboboxInitialIndex = devices_index[(Count - 2)];
+                m_fromGroupComboboxInitialIndex = groups_index[(Count - 2)];
+
+                m_toDeviceComboboxInitialIndex = devices_index[(Count - 1)];
+                m_toGroupComboboxInitialIndex = groups_index[(Count - 1)];
+            }
+        }
+
+        // ------------------------------------------------------------------------
+        private void MapLineProperties_ColourClick(object sender, EventArgs e)
+        {
+            // The chosen colour is written to the XML as soon as the dialog closes with OK, and
+            // the views are redrawn, before OK on the panel is pressed.
+            ColorDialog tmpDialog = new ColorDialog();
+
+            MapApplication tmpObj = Module1.dqd();
+            MapDocument tmpDoc2 = tmpObj[XmlNode];
+
+            Color tmpColour2 = Colour;
+            tmpDialog.Color = tmpColour2;
+
+            if (tmpDialog.ShowDialog(m_colourSelectionButton) == DialogResult.OK)
+            {
+                Color tmpColour3 = tmpDialog.Color;
+                Colour = tmpColour3;
+
+                EnableControls(true);
+                tmpDoc2.UpdateAllViews();
+            }
+        }
+
+        // ------------------------------------------------------------------------
+        private void MapLineProperties_ClickRadio(object sender, EventArgs e)
+        {
+            RadioButton tmpRadio = sender as RadioButton;
+
+            if (tmpRadio == m_fromDeviceRadiobutton)
+            {
+                m_fromDeviceCombobox.Enabled = true;
+                m_fromGroupCombobox.Enabled = false;
+                m_fromGroupCombobox.SelectedItem = null;
+                m_fromXPositionTextbox.Enabled = false;
+                m_fromYPositionTextbox.Enabled = false;
+            }
+            else if (tmpRadio == m_fromGroupRadiobutton)
+            {
+                m_fromDeviceCombobox.Enabled = false;
+                m_fromDeviceCombobox.SelectedItem = null;
+                m_fromGroupCombobox.Enabled = true;
+                m_fromXPositionTextbox.Enabled = false;
+                m_fromYPositionTextbox.Enabled = false;
+            }
+            else if (tmpRadio == m_fromPositionRadiobutton)
+            {
+                m_fromDeviceCombobox.Enabled = false;
+                m_fromDeviceCombobox.SelectedItem = null;
+                m_fromGroupCombobox.Enabled = false;
+                m_fromGroupCombobox.SelectedItem = null;
+                m_fromXPositionTextbox.Enabled = true;
+                m_fromYPositionTextbox.Enabled = true;
+            }
+            else if (tmpRadio == m_toDeviceRadiobutton)
+            {
+                m_toDeviceCombobox.Enabled = true;
+                m_toGroupCombobox.Enabled = false;
+                m_toGroupCombobox.SelectedItem = null;
+                m_toXPositionTextbox.Enabled = false;
+                m_toYPositionTextbox.Enabled = false;
+            }
+            else if (tmpRadio == m_toGroupRadiobutton)
+            {
+                m_toDeviceCombobox.Enabled = false;
+                m_toDeviceCombobox.SelectedItem = null;
+                m_toGroupCombobox.Enabled = true;
+                m_toXPositionTextbox.Enabled = false;
+                m_toYPositionTextbox.Enabled = false;
+            }
+            else if (tmpRadio == m_toPositionRadiobutton)
+            {
+                m_toDeviceCombobox.Enabled = false;
+                m_toDeviceCombobox.SelectedItem = null;
+                m_toGroupCombobox.Enabled = false;
+                m_toGroupCombobox.SelectedItem = null;
+                m_toXPositionTextbox.Enabled = true;
+                m_toYPositionTextbox.Enabled = true;
+            }
+
+            EnableControls(true);
+        }
+
+        // ------------------------------------------------------------------------
+        private void MapLineProperties_SizeChanged(object sender, EventArgs e)
+        {
+            // Anchor the OK and Cancel buttons first, because the height below subtracts
+            // m_okButton's height.
+            PositionSelectionButtons();
+
+            // The left offset is doubled with "<< 1" so the same gap is left on both sides. For
+            // example, a parent 300 wide with the group box at X = 3 gives a width of 300 - 6 =
+            // 294. The height also leaves room below for the OK button row and m_margin.
+            int tmpSmall = Parent.Width - (m_mapPropertiesGroupbox.Location.X << 1);
+            int tmpHeight = Parent.Height - (m_mapPropertiesGroupbox.Location.Y << 1) - m_okButton.Size.Height - m_margin.Height;
+
+            m_mapPropertiesGroupbox.Size = new Size(tmpSmall, tmpHeight);
+
+            tmpSmall = tmpSmall - (m_fromGroupbox.Location.X << 1);
+            // The space left under the from box's top edge is split in half, one half for the from
+            // box and one for the to box. The to box is then placed directly below the from box,
+            // so together they fill the outer group box.
+            int tmpHeight2 = (tmpHeight - m_fromGroupbox.Location.Y - m_fromGroupbox.Margin.Top - m_fromGroupbox.Margin.Bottom) / 2;
+
+            m_fromGroupbox.Size = new Size(tmpSmall, tmpHeight2);
+            int tmpWidth3 = tmpSmall - m_fromDeviceCombobox.Left;
+            // Each combo box stretches to the right edge of its group box. The radio button's left
+            // offset is subtracted again so the right-hand gap matches the left-hand one.
+            m_fromDeviceCombobox.Width = tmpWidth3 - m_fromDeviceRadiobutton.Left;
+            int tmpWidth4 = tmpSmall - m_fromGroupCombobox.Left;
+            m_fromGroupCombobox.Width = tmpWidth4 - m_fromGroupRadiobutton.Left;
+
+            m_toGroupbox.Location = new Point(m_fromGroupbox.Location.X, m_fromGroupbox.Location.Y + tmpHeight2);
+            m_toGroupbox.Size = new Size(tmpSmall, tmpHeight2);
+
+            int tmpWidth2 = tmpSmall - m_toDeviceCombobox.Left;
+            m_toDeviceCombobox.Width = tmpWidth2 - m_toDeviceRadiobutton.Left;
+            tmpWidth2 = tmpSmall - m_toGroupCombobox.Left;
+            m_toGroupCombobox.Width = tmpWidth2 - m_toGroupRadiobutton.Left;
+        }
+
+        // ------------------------------------------------------------------------
+        private void MapLineProperties_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            ComboBox tmpCombobox = (ComboBox)sender;
+
+            int intComboBoxIdx = tmpCombobox.SelectedIndex;
+            string senderString;
+            if (intComboBoxIdx != -1)
+            {
+                // Items are compared by their ToString text, not by reference or ID. Two different
+                // items with identical display text count as the same entity.
+                senderString = tmpCombobox.Items[intComboBoxIdx].ToString();
+            }
+            else
+            {
+                senderString = string.Empty;
+            }
+
+            string otherString = string.Empty; // now, figure out the other one
+
+            if (intComboBoxIdx != -1)
+            {
+                if (tmpCombobox == m_fromDeviceCombobox)
+                {
+                    int i1 = m_toDeviceCombobox.SelectedIndex;
+                    if (i1 != -1)
+                    {
+                        otherString = m_toDeviceCombobox.Items[i1].ToString();
+                    }
+                    else
+                    {
+                        otherString = string.Empty;
+                    }
+                }
+                else if (tmpCombobox == m_toDeviceCombobox)
+                {
+                    int i2 = m_fromDeviceCombobox.SelectedIndex;
+                    if (i2 != -1)
+                    {
+                        otherString = m_fromDeviceCombobox.Items[i2].ToString();
+                    }
+                    else
+                    {
+                        otherString = string.Empty;
+                    }
+                }
+                else if (tmpCombobox == m_fromGroupCombobox)
+                {
+                    int i3 = m_toGroupCombobox.SelectedIndex;
+                    if (i3 != -1)
+                    {
+                        otherString = m_toGroupCombobox.Items[i3].ToString();
+                    }
+                    else
+                    {
+                        otherString = string.Empty;
+                    }
+                }
+                else if (tmpCombobox == m_toGroupCombobox)
+                {
+                    int i4 = m_fromGroupCombobox.SelectedIndex;
+                    if (i4 != -1)
+                    {
+                        otherString = m_fromGroupCombobox.Items[i4].ToString();
+                    }
+                    else
+                    {
+                        otherString = string.Empty;
+                    }
+                }
+            }
+
+            // An empty string on either side means one of the combo boxes has no selection, so
+            // there is nothing to clash with.
+            if (!string.IsNullOrEmpty(senderString) && (!string.IsNullOrEmpty(otherString)) && senderString == otherString)
+            {
+                MessageBox.Show("You are not allowed to select the same entity as the start- and endpoint of the line.", "QUARALOR Dashboard Map Editor");
+
+                if (tmpCombobox == m_fromDeviceCombobox)
+                {
+                    // The combo box reverts to the index recorded at the last load. That may be
+                    // -1, which leaves it empty.
+                    tmpCombobox.SelectedIndex = m_fromDeviceComboboxInitialIndex;
+                }
+                else if (tmpCombobox == m_toDeviceCombobox)
+                {
+                    tmpCombobox.SelectedIndex = m_toDeviceComboboxInitialIndex;
+                }
+                else if (tmpCombobox == m_fromGroupCombobox)
+                {
+                    tmpCombobox.SelectedIndex = m_fromGroupComboboxInitialIndex;
+                }
+                else if (tmpCombobox == m_toGroupCombobox)
+                {
+                    tmpCombobox.SelectedIndex = m_toGroupComboboxInitialIndex;
+                }
+            }
+            else
+            {
+                // Only an accepted selection is passed on to the base panel handler.
+                MapOptionsPanel_SelectionChangeCommitted(sender, e);
+            }
+        }
+
+        // ------------------------------------------------------------------------
+        private void MapLineProperties_ClickOK(object sender, EventArgs e)
+        {
+            try
+            {
+                // If saving throws, the message box is shown and the controls stay enabled, so the
+                // input can be corrected and saved again.
+                UpdateData(true);
+                EnableControls(false);
+
+                MapApplication tmpApp = Module1.dqd();
+                MapDocument tmpDoc = tmpApp[XmlNode];
+                tmpDoc.UpdateAllViews();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show("Validation failed: " + exception.Message, "QUARALOR Dashboard Map Editor", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, false);
+            }
+        }
+
+        // ------------------------------------------------------------------------
+        private void MapLineProperties_ClickCancel(object sender, EventArgs e)
+        {
+            // Cancel reloads the controls from the XML. Values already written, such as a colour
+            // picked with the dialog, stay in the XML.
+            UpdateData(false);
+            EnableControls(false);
+        }
+
+        // Class members
+        GroupBox m_mapPropertiesGroupbox;
+
+        Label m_colourLabel;
+        TextBox m_colourTextbox;
+        Button m_colourSelectionButton;
+
+        GroupBox m_fromGroupbox;
+        RadioButton m_fromDeviceRadiobutton;
+        ComboBox m_fromDeviceCombobox;
+        RadioButton m_fromGroupRadiobutton;
+        ComboBox m_fromGroupCombobox;
+        Label m_fromOrLabel;
+        RadioButton m_fromPositionRadiobutton;
+        TextBox m_fromXPositionTextbox;
+        TextBox m_fromYPositionTextbox;
+
+        GroupBox m_toGroupbox;
+        RadioButton m_toDeviceRadiobutton;
+        ComboBox m_toDeviceCombobox;
+        RadioButton m_toGroupRadiobutton;
+        ComboBox m_toGroupCombobox;
+        Label m_toOrLabel;
+        RadioButton m_toPositionRadiobutton;
+        TextBox m_toXPositionTextbox;
+        TextBox m_toYPositionTextbox;
+
+        int m_fromDeviceComboboxInitialIndex;
+        int m_fromGroupComboboxInitialIndex;
+        int m_toDeviceComboboxInitialIndex;
+        int m_toGroupComboboxInitialIndex;
+
+        public enum LineDirection
+        {
+            LineDirection_From, // 0
+            LineDirection_To // 1
+        }
+    }
+
+}
