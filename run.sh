@@ -35,6 +35,8 @@ test)
 	build tests/Tests.csproj
 	display
 	RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
+	# the tests keep their settings and cache in a folder of their own
+	export XDG_DATA_HOME=$(mktemp -d)
 	set +e
 	mono "$RUNNER" tests/bin/Debug/net48/Tests.dll -parallel none -noshadow | tee /tmp/xunit.$$.log
 	rc=${PIPESTATUS[0]}
