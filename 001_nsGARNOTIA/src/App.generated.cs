@@ -802,7 +802,7 @@ namespace nsGARNOTIA {
         /// stay on the entry point.
         /// </summary>
         [global::System.STAThreadAttribute()]
-        internal static global::System.Int32 main(global::System.String[] args) {
+        internal static global::System.Int32 Main(global::System.String[] args) {
             // SafetyNet is set up first so that it is already in place for every later step,
             // including the rest of startup.
             SafetyNet.Initialize();

@@ -231,7 +231,7 @@ namespace nsGARNOTIA
             int x;
             int y;
 
-            MapDocument mapDocument = MapEditorApp.GetInstance().ActiveDocument;
+            MapDocument mapDocument = Module1.FindApplication().ActiveDocument;
             System.Drawing.Point pt;
             XmlNode gfxNode;
             XmlNode node;
@@ -272,7 +272,7 @@ namespace nsGARNOTIA
         /// <param name="e">The event arguments.</param>
         private void trackBar1_ValueChanged(object sender, System.EventArgs e)
         {
-            MapDocument mapDocument = MapEditorApp.GetInstance().ActiveDocument;
+            MapDocument mapDocument = Module1.FindApplication().ActiveDocument;
             // A change of radius is applied immediately with the current start angle. There is no
             // preview buffer, so the XML is rewritten on every tick.
             CalculateLayout();
@@ -286,7 +286,7 @@ namespace nsGARNOTIA
         /// <param name="e">The event arguments</param>
         private void trackBar2_ValueChanged(object sender, System.EventArgs e)
         {
-            MapDocument mapDocument = MapEditorApp.GetInstance().ActiveDocument;
+            MapDocument mapDocument = Module1.FindApplication().ActiveDocument;
 
             // The slider value is taken as degrees from 0 to 360. 0 and 360 give the same layout.
             m_fStartAngle = trackBar2.Value;
@@ -359,7 +359,7 @@ namespace nsGARNOTIA
 
             // The active document is read on every call. The attributes below are created by that
             // document's XmlDocument, and the selected nodes are expected to belong to it.
-            MapDocument mapDocument = MapEditorApp.GetInstance().ActiveDocument;
+            MapDocument mapDocument = Module1.FindApplication().ActiveDocument;
 
             //---------------------
             // count number of selected nodes
@@ -452,7 +452,7 @@ namespace nsGARNOTIA
         /// </summary>
         private void OnInitializeComponent()
         {
-            MapDocument mapDocument = MapEditorApp.GetInstance().ActiveDocument;
+            MapDocument mapDocument = Module1.FindApplication().ActiveDocument;
 
             this.m_InitialPositions = new Dictionary<System.Xml.XmlNode, System.Drawing.Point>();
             this.m_SelectedItems = mapDocument.SelectedEntityNodes;
@@ -544,6 +544,11 @@ namespace nsGARNOTIA
 		    this.m_from = from;  
 		    this.m_to = to;  
         }
+
+        public Line(int x1, int y1, int x2, int y2) : this(new Point(x1, y1), new Point(x2, y2)) { }
+
+        public static bool operator ==(Line a, Line b) { return a.op_Equality(ref b); }
+        public static bool operator !=(Line a, Line b) { return a.op_Inequality(ref b); }
 	    
         /// <summary>
         /// Equal operator.
@@ -552,9 +557,8 @@ namespace nsGARNOTIA
         /// <returns>Returns true if equal, otherwise false.</returns>
         public bool op_Equality (ref Line line)
         { 
-            // This is an ordinary method called with ref. It does not overload ==, so a == b on
-            // two Line values does not compile. Both endpoints must match in order, so a line and
-            // its reverse are not equal.
+            // The == and != operators above call this. Both endpoints must match in order, so a
+            // line and its reverse are not equal.
             return (m_from == line.m_from && m_to == line.m_to) ? true : false; 
         }
 	    

@@ -17,6 +17,7 @@ namespace nsGARNOTIA {
 			MultiSelectionType_SingleEntity,
 			MultiSelectionType_Devices,
 			MultiSelectionType_Groups,
+			MultiSelectionType_None,
 		};
 		MultiSelectionType m_multiSelectionType;
 		XmlDocument m_xmlDoc;

@@ -83,7 +83,7 @@ namespace nsGARNOTIA
     {
       get
       {
-        MapApplication mapApp = MapGlobals.GetMapApplication();
+        MapApplication mapApp = Module1.FindApplication();
         MapDocument doc = mapApp.GetDocumentFromXmlDocument(m_xmlNode.OwnerDocument);
 
         if (doc != null)

@@ -391,7 +391,7 @@ namespace nsGARNOTIA
         {
             Bitmap img = null;
             FileInfo fi;
-            MapApplication app = Module1.GetApplication();
+            MapApplication app = Module1.FindApplication();
             MapPictureListItem pictureItem;
             Exception invalidFileEx = null;
             byte[] bytedata = null;
@@ -613,7 +613,7 @@ namespace nsGARNOTIA
         {
             MapView mapView;
             int defX, defY;
-            List<MapView> views = Module1.GetApplication().ActiveDocument.Views;
+            List<MapView> views = Module1.FindApplication().ActiveDocument.Views;
             if (views.Count > 0)
             {
                 mapView = views[0];
@@ -630,7 +630,7 @@ namespace nsGARNOTIA
         {
             MapView mapView;
             int defX, defY;
-            List<MapView> views = Module1.GetApplication().ActiveDocument.Views;
+            List<MapView> views = Module1.FindApplication().ActiveDocument.Views;
             if (views.Count > 0)
             {
                 mapView = views[0];
@@ -647,7 +647,7 @@ namespace nsGARNOTIA
         {
             MapView mapView;
             int defX, defY;
-            List<MapView> views = Module1.GetApplication().ActiveDocument.Views;
+            List<MapView> views = Module1.FindApplication().ActiveDocument.Views;
             if (views.Count > 0)
             {
                 mapView = views[0];

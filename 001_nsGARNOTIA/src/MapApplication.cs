@@ -11,44 +11,6 @@ using System.Text;
 
 namespace nsGARNOTIA
 {
-    public struct LogParams
-    {
-        public bool HirarchySet;
-        public bool HirarchyIncrease;
-        public int NewLevel;
-        public int NewIndentLevel;
-
-        /// <summary>
-        /// Sets only the override flag. The direction defaults to increase and both levels to 0.
-        /// </summary>
-        public LogParams(bool x) {
-            HirarchySet = x;
-            HirarchyIncrease = true;
-            NewLevel = 0;
-            NewIndentLevel = 0;
-        }
-
-        /// <summary>
-        /// A negative argument means decrease. Its magnitude becomes the indent, so -2 gives
-        /// HirarchyIncrease false and NewIndentLevel 2.
-        /// </summary>
-        public LogParams(int x) {
-            HirarchySet = true;
-            if (x < 0)  {
-                HirarchyIncrease = false;
-            } else {
-                HirarchyIncrease = true;
-            } 
-            NewLevel = 0;
-            NewIndentLevel = System.Math.Abs(x);
-        }
-
-        public void SetOverride(bool doOverride, bool value) 
-            { HirarchySet = doOverride; HirarchyIncrease = value; }
-
-        public void SetLevel(int level) { NewLevel = level; }
-    }
-
     // Represents the Map Design Editor application
     public class MapApplication
     {
@@ -143,7 +105,7 @@ namespace nsGARNOTIA
             hirarchy.SetOverride(true, true);
 
             // Fetch main frame
-            MainFrame mf = AppGlobals.GetMainFrame();
+            MainFrame mf = Module1.FindMainFrame();
 
             int retries = 5;
 
@@ -240,7 +202,7 @@ namespace nsGARNOTIA
                             {
                                 MapDocument doc = nwLink.QueryMapData(m_sessionMgr, i);
 
-                                MainFrame mf2 = AppGlobals.GetMainFrame();
+                                MainFrame mf2 = Module1.FindMainFrame();
                                 MapView view = mf2.TabViews.CreateView(doc);
                                 mf2.TabViews.AddView(view);
                                 AddDocument(doc);
@@ -249,7 +211,7 @@ namespace nsGARNOTIA
                                 doc.OpenDocumentHandler(filePath);
                             }
 
-                            MainFrame mf3 = AppGlobals.GetMainFrame();
+                            MainFrame mf3 = Module1.FindMainFrame();
                             MapTreeView treeView = mf3.TreeView;
                             treeView.MapsNode.Expand();
                             if (m_documents.Count > 0)
@@ -579,7 +541,7 @@ namespace nsGARNOTIA
                 m_activeDocument = value;
                 if (null != value)
                 {
-                    MainFrame mf = AppGlobals.GetMainFrame();
+                    MainFrame mf = Module1.FindMainFrame();
                     Form frm = (Form)mf;
                     frm.Text = value.Name;
                     value.DisplayView();
@@ -650,7 +612,7 @@ namespace nsGARNOTIA
         {
             m_documents.Add(doc);
 
-            MainFrame mf = AppGlobals.GetMainFrame();
+            MainFrame mf = Module1.FindMainFrame();
             mf.AddDocumentToWindowMenu(doc);
         }
         /// <summary>
@@ -658,7 +620,7 @@ namespace nsGARNOTIA
         /// </summary>
         public void RemoveDocument(MapDocument doc)
         {
-            MainFrame mf = AppGlobals.GetMainFrame();
+            MainFrame mf = Module1.FindMainFrame();
             mf.RemoveDocumentFromWindowMenu(doc);
 
             m_documents.Remove(doc);
@@ -670,7 +632,7 @@ namespace nsGARNOTIA
         /// </summary>
         public void CreateNewDocument()
         {
-            MainFrame mf = AppGlobals.GetMainFrame();
+            MainFrame mf = Module1.FindMainFrame();
             MapDocument doc = MapDocument.Factory();
 
             // QUARALOR will auto-rename the file (but not the tree node that we're inserting and referring to below...
@@ -1980,10 +1942,10 @@ namespace nsGARNOTIA
             object[] param = { "void MapApplication::UpdateStatusMessages" +
                     "(Object^ myObject=\"", myObject, "\", EventArgs^ myEventArgs=\"", myEventArgs, "\")" };
 
-            MapApplication app = AppGlobals.GetApplication();
+            MapApplication app = Module1.FindApplication();
             if (app.GetNextStatusMessage(ref msg))
             {
-                MainFrame mf = AppGlobals.GetMainFrame();
+                MainFrame mf = Module1.FindMainFrame();
                 ToolStripStatusLabel statusLabel = mf.GetStatusLabel();
                 statusLabel.Text = msg;
             }

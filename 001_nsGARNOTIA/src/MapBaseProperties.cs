@@ -32,7 +32,7 @@ namespace nsGARNOTIA
     private TextBox m_mapCanvasBackgroundTextbox;
     private Button m_colourSelectionButton;
 
-		public MapBaseProperties(ref List<MapEmptyPanel> panelCollection) : base(ref panelCollection)
+		public MapBaseProperties(ref List<MapEmptyPanel> panelCollection) : base(panelCollection)
 		{
 			// Dynamic control initialisation
 			Name = "MapBaseProperties";
@@ -472,7 +472,7 @@ namespace nsGARNOTIA
       {
 		if (XmlNode != null)
 		{
-  		  MapApplication app = Module1.dqd();
+  		  MapApplication app = Module1.FindApplication();
 		  System.Xml.XmlNode theNode = app[XmlNode].BackgroundNode;
 		  if(theNode != null)
 		  {
@@ -490,7 +490,7 @@ namespace nsGARNOTIA
 		XmlNode theXmlNode = XmlNode;
 		if (theXmlNode != null)
 		{
-		  MapApplication app = Module1.dqd();
+		  MapApplication app = Module1.FindApplication();
           System.Xml.XmlNode theNode = app[theXmlNode].BackgroundNode;
           if(theNode != null)
           {
@@ -577,7 +577,7 @@ namespace nsGARNOTIA
     /// </summary>
     private void PopulateWithImageItems()
     {
-      MapApplication app = Module1.dqd();
+      MapApplication app = Module1.FindApplication();
       string[] array;
       int index, i;
 	  string existing;
@@ -669,7 +669,7 @@ namespace nsGARNOTIA
 		System.Xml.XmlNode theXmlNode = XmlNode;
         // The document is looked up before the dialog opens. After OK, its views are redrawn right
         // away with the new colour.
-        MapDocument doc = Module1.dqd()[theXmlNode];
+        MapDocument doc = Module1.FindApplication()[theXmlNode];
 		Color currentColour = Colour;
 		cd.Color = currentColour;
 		if(cd.ShowDialog(m_colourSelectionButton) == DialogResult.OK)
@@ -717,8 +717,8 @@ namespace nsGARNOTIA
         UpdateData(true);
         EnableControls(false);
 
-        MapApplication app = Module1.dqd();
-        MainFrame mf = Module1.dqc();
+        MapApplication app = Module1.FindApplication();
+        MainFrame mf = Module1.FindMainFrame();
 
         MapTreeView treeView = mf.TreeView;
         TreeNode selectedNode = treeView.SelectedNode;

@@ -52,7 +52,7 @@ namespace nsGARNOTIA
     /// the referenced entity's position. Unparsable or missing coordinates default to 0, and an
     /// unresolved id gives (0,0).
     /// </summary>
-    public Connection Connection
+    public Line Connection
     {
       get
       {
@@ -60,7 +60,7 @@ namespace nsGARNOTIA
         Point tempFromPoint = new Point(0, 0);
         Point tempToPoint = new Point(0, 0);
 
-        Connection con = new Connection(tempFromPoint, tempToPoint);
+        Line con = new Line(tempFromPoint, tempToPoint);
 
         XmlNode xmlMapTreeNode = m_xmlNode;
 
@@ -144,7 +144,7 @@ namespace nsGARNOTIA
       // Only a local copy is modified, so the XML is not updated by this setter.
       set
       {
-        Connection line = Connection;
+        Line line = Connection;
         line.From = value;
       }
     }
@@ -158,7 +158,7 @@ namespace nsGARNOTIA
 
       set
       {
-        Connection line = this.Connection;
+        Line line = this.Connection;
         line.To = value;
       }
     }
@@ -197,13 +197,13 @@ namespace nsGARNOTIA
     
     public bool Contains(Point point, int tolerance)
     {
-      Connection con= this.Connection;
+      Line con= this.Connection;
       return con.Contains(point, tolerance);
     }
 
     public override string ToString()
     {
-      Connection con = this.Connection;
+      Line con = this.Connection;
       return con.ToString();
     }
 

@@ -60,8 +60,8 @@ namespace nsGARNOTIA {
         /// </summary>
         public override bool IsPointInside(Point point)
         {
-            Connection conn = m_connection.Connection;
-            Connection line = CalculateAnchorPoints(conn);
+            Line conn = m_connection.Connection;
+            Line line = CalculateAnchorPoints(conn);
             // The anchored result is overwritten here, so the test runs on the unshifted stored
             // endpoints.
             line = m_connection.Connection;
@@ -93,14 +93,14 @@ namespace nsGARNOTIA {
             Rectangle hotspot2Rect;
             Point hotspot2;
 
-            Connection conn = m_connection.Connection;
-            Connection connection = CalculateAnchorPoints(conn);
+            Line conn = m_connection.Connection;
+            Line connection = CalculateAnchorPoints(conn);
             // As in IsPointInside, the stored endpoints are used, not the anchored ones.
             connection = m_connection.Connection;
 
             Point endPoint, startPoint;
             Size extent;
-            Connection line = new Connection();
+            Line line = new Line();
             bool drawLine = true;
             // The four diagonal cases map the line into a box whose top-left is the smaller X and
             // smaller Y. Example: From (10,50), To (40,20) is NorthEast, giving a 30x30 box at
@@ -110,7 +110,7 @@ namespace nsGARNOTIA {
                 extent = new Size {
                     Width = connection.To.X - connection.From.X, Height = connection.To.Y - connection.From.Y
                 };
-                line = new Connection {
+                line = new Line {
                     From = new Point {X = 0, Y = 0},
                     To = new Point {X = extent.Width, Y = extent.Height}
                 };
@@ -122,7 +122,7 @@ namespace nsGARNOTIA {
                 extent = new Size {
                     Width = connection.To.X - connection.From.X, Height = connection.From.Y - connection.To.Y
                 };
-                line = new Connection {
+                line = new Line {
                     From = new Point {X = 0, Y = extent.Height},
                     To = new Point {X = extent.Width, Y = 0}
                 };
@@ -134,7 +134,7 @@ namespace nsGARNOTIA {
                 extent = new Size {
                     Width = connection.From.X - connection.To.X, Height = connection.To.Y - connection.From.Y
                 };
-                line = new Connection {
+                line = new Line {
                     From = new Point {X = extent.Width, Y = 0},
                     To = new Point {X = 0, Y = extent.Height}
                 };
@@ -146,7 +146,7 @@ namespace nsGARNOTIA {
                 extent = new Size {
                     Width = connection.From.X - connection.To.X, Height = connection.From.Y - connection.To.Y
                 };
-                line = new Connection {
+                line = new Line {
                     From = new Point {X = extent.Width, Y = extent.Height},
                     To = new Point {X = 0, Y = 0}
                 };
@@ -166,7 +166,7 @@ namespace nsGARNOTIA {
                 extent = new Size {Width = (int) (pen.Width + 0.5), Height = length};
                 startPoint = new Point {X = 0, Y = (0)};
                 endPoint = new Point {X = 0, Y = (extent.Height)};
-                line = new Connection {
+                line = new Line {
                     From = startPoint,
                     To = endPoint
                 };
@@ -195,7 +195,7 @@ namespace nsGARNOTIA {
                 extent = new Size {Width = length, Height = (int) (pen.Width + 0.5)};
                 startPoint = new Point {X = (0 + extent.Width), Y = (0)};
                 endPoint = new Point {X = (0), Y = (0)};
-                line = new Connection {
+                line = new Line {
                     From = startPoint,
                     To = endPoint
                 };
@@ -280,7 +280,7 @@ namespace nsGARNOTIA {
         /// centre. Example: a 32x24 icon moves the end by (16,12). Ends whose icon is missing from
         /// the view stay as they are.
         /// </summary>
-        public Connection CalculateAnchorPoints(Connection line)
+        public Line CalculateAnchorPoints(Line line)
         {
             // test for line to be maximally centered starting/ending at respective icon
 
@@ -328,7 +328,7 @@ namespace nsGARNOTIA {
                 Size offset = new Size(3, 3); // half the area of the hotspot
 
                 Size size = new Size(6, 6);
-                Connection connection = m_connection.Connection;
+                Line connection = m_connection.Connection;
                 // Handle squares here are built around the stored endpoints in view coordinates,
                 // where the pointer point also lives.
                 Point hotSpot1Start = connection.From - offset;
@@ -369,14 +369,14 @@ namespace nsGARNOTIA {
                 if ((HotSpot.HotSpot_From != m_hotSpot) && (HotSpot.HotSpot_To != m_hotSpot)) {
                     // not hotspot involved
                     {
-                        Connection connection = m_connection.Connection;
+                        Line connection = m_connection.Connection;
 
                         Point normalize = connection.From;
                         // Moving the whole line: both ends move by the same amount, so its length
                         // and direction do not change.
                         offset = new Size(new_point.X - normalize.X, new_point.Y - normalize.Y);
 
-                        Connection new_connection = new Connection {
+                        Line new_connection = new Line {
                             From = connection.From + offset, To = connection.To + offset
                         };
                         connection.From = new_connection.From;
@@ -409,7 +409,7 @@ namespace nsGARNOTIA {
                 }
 
                 // Refreshes the property page so shown coordinates follow the drag.
-                MapApplication.application().PropertyView.UpdatePropertyPage(View.Document.SelectedNodes);
+                Module1.FindMainFrame().PropertyView.UpdatePropertyPage(View.Document.SelectedNodes);
             }
         }
 

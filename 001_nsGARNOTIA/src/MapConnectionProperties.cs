@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using System.Drawing;
-using INM;
 
 namespace nsGARNOTIA
 {
@@ -139,7 +138,7 @@ namespace nsGARNOTIA
                         XmlAttribute idNode = positionNode.Attributes["id"];
                         if (idNode != null)
                         {
-                            MapDocument doc = Program.GetApplicationInstance().ActiveDocument;
+                            MapDocument doc = Module1.FindApplication().ActiveDocument;
                             int id = 0;
                             if (int.TryParse(idNode.Value, out id))
                             {
@@ -165,7 +164,7 @@ namespace nsGARNOTIA
         {
             if (XmlNode != null && entityNode != null)
             {
-                MapDocument doc = Program.GetApplicationInstance().ActiveDocument;
+                MapDocument doc = Module1.FindApplication().ActiveDocument;
                 XmlAttribute entityInternalIDNode = entityNode.Attributes["id"];
                 if (entityInternalIDNode != null)
                 {
@@ -369,7 +368,7 @@ namespace nsGARNOTIA
                 int id = this.get_EntityID(direction);
                 if (0 != id)
                 {
-                    MapApplication app = Program.GetApplicationInstance();
+                    MapApplication app = Module1.FindApplication();
                     XmlNode node = app.ActiveDocument.FindEntityByInternalID(id);
                     if (node != null && MapDocument.IsEntityNode(node))
                     {
@@ -423,7 +422,7 @@ namespace nsGARNOTIA
             m_toMonitorCombobox.Items.Clear();
             if (doc != null)
             {
-                app = Program.GetApplicationInstance();
+                app = Module1.FindApplication();
                 // Entry 0 has ID 0, the same value the properties return when nothing is stored. A
                 // connection without a device therefore shows this entry.
                 m_toObjectCombobox.Items.Add(new MapEntityComboboxItem(0, "No monitor selected"));
@@ -526,7 +525,7 @@ namespace nsGARNOTIA
             }
             else
             {
-                MapDocument doc = Program.GetApplicationInstance().ActiveDocument;
+                MapDocument doc = Module1.FindApplication().ActiveDocument;
                 int entityID1 = this.get_EntityID(LineDirection.LineDirection_From);
                 int entityID2 = this.get_EntityID(LineDirection.LineDirection_To);
                 XmlNode entityNode1 = doc.FindEntityByInternalID(entityID1);
@@ -569,7 +568,7 @@ namespace nsGARNOTIA
 
         void MapConnectionProperties_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            MapDocument doc = Program.GetApplicationInstance().ActiveDocument;
+            MapDocument doc = Module1.FindApplication().ActiveDocument;
             ComboBox target = sender as ComboBox;
             if (target != null)
             {
@@ -602,7 +601,7 @@ namespace nsGARNOTIA
                 UpdateData(true);
                 EnableControls(false);
                 // The views are refreshed only after the XML has been updated.
-                Program.GetApplicationInstance()[XmlNode].UpdateAllViews();
+                Module1.FindApplication()[XmlNode].UpdateAllViews();
             }
             catch (Exception exp)
             {

@@ -31,7 +31,7 @@ namespace nsGARNOTIA
                 XmlAttribute inmIDAttribute = XmlNode.Attributes["inmid"];
                 if (int.TryParse(inmIDAttribute.Value, out deviceID))
                 {
-                    MapApplication app = Module1.dqd();
+                    MapApplication app = Module1.FindApplication();
                     DeviceListItem device = app.GetDeviceFromID(deviceID);
                     if (null != device)
                     {
@@ -46,7 +46,7 @@ namespace nsGARNOTIA
         {
             if (null != XmlNode)
             {
-                MapApplication app = Module1.dqd();
+                MapApplication app = Module1.FindApplication();
                 DeviceListItem device = app.GetDeviceFromName(newEntityName);
                 // Writes inmid only when a device with exactly this name exists; otherwise the old
                 // ID stays.
@@ -74,7 +74,7 @@ namespace nsGARNOTIA
         /// </summary>
         protected override void PopulateWithEntityItems()
         {
-            MapApplication app = Module1.dqd();
+            MapApplication app = Module1.FindApplication();
 
             ClearEntityNameComboBox();
             ClearEntityLinkComboBox();

@@ -93,7 +93,7 @@ namespace nsGARNOTIA
             mapXml.AppendChild(mapNameXml);
 
             // the map node contains a status element
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
             XmlNode mapStatusXml = aDocument.m_xmlDocument.CreateElement("statusmode");
             mapStatusXml.InnerXml = ConversionTools.IntToStr(1);
             mapXml.AppendChild(mapStatusXml);
@@ -380,7 +380,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 		/// </summary>
 		public void UpdateImage()
 		{
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
             // The bitmap is loaded from the image cache folder using the background image name. A
             // missing file makes the Bitmap constructor throw.
             string imagePathname = thisApplication.ImageCacheFolder + "\\" + FileName;
@@ -848,16 +848,17 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         #region Document Factory Methods
         public XmlNode CreateNewLayer(string _layerName, string _layerType)
         {
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
 
             // create the XmlNode for the new layer
             XmlNode newLayerXmlNode = m_xmlDocument.CreateElement("layer");
             // A new layer has no zindex attribute, so the Zindex indexer reports 0 for its
             // entities until one is set.
-            newLayerXmlNode.Attributes.Append(m_xmlDocument.CreateAttribute("name", _layerName));
-            newLayerXmlNode.Attributes.Append(m_xmlDocument.CreateAttribute("type", _layerType));
+            newLayerXmlNode.Attributes.Append(m_xmlDocument.CreateAttribute("name")).Value = _layerName;
+            newLayerXmlNode.Attributes.Append(m_xmlDocument.CreateAttribute("type")).Value = _layerType;
             XmlNode newLayerEntitiesXml = m_xmlDocument.CreateElement("mapentities");
             newLayerXmlNode.AppendChild(newLayerEntitiesXml);
+            RootNode.AppendChild(newLayerXmlNode);
 
             // create the TreeNode for the new layer
             TreeNode documentTreeNode = thisApplication.LookupTreeNodeByXmlNode(RootNode);
@@ -870,7 +871,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 
 		public XmlNode CreateNewDevice(XmlNode layerNode)
 		{
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the new device is embedded
             XmlNode entitiesNode = get_EntitiesNode(layerNode);
@@ -915,7 +916,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 
 		public XmlNode CreateNewGroup(XmlNode layerNode)
 		{
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the new group is embedded
             XmlNode entitiesNode = get_EntitiesNode(layerNode);
@@ -956,7 +957,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         /// <param name="toNode">Can be null.</param>
         public XmlNode CreateNewConnection(XmlNode layerNode, XmlNode fromNode, XmlNode toNode)
 		{
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the newly created object is embedded
             XmlNode entitiesNode = get_EntitiesNode(layerNode);
@@ -1015,7 +1016,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 
         public XmlNode CreateNewLine(XmlNode layerNode, Line line)
         {
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the newly created object is embedded
             XmlNode entitiesNode = get_EntitiesNode(layerNode);
@@ -1072,7 +1073,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         /// <param name="toNode">'null' means the primitive is unconnected to a device or group</param>
         public XmlNode CreateNewLine(XmlNode layerNode, XmlNode fromNode, XmlNode toNode)
         {
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the newly created object is embedded
             XmlNode entitiesNode = get_EntitiesNode(layerNode);
@@ -1318,13 +1319,12 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         {
             if (IsMapEntityNode(xmlNode))
             {
-                MapApplication thisApplication = Module1.Application();
+                MapApplication thisApplication = Module1.FindApplication();
                 //Delete the treenode associated to it
                 TreeNode node0 = thisApplication.LookupTreeNodeByXmlNode(xmlNode);
                 if(node0 != null)
                 {
-                    MainFrame thisMainFrame = Module1.MainFrame();
-                    thisMainFrame.TreeView.Nodes.Remove(node0);
+                    node0.Remove();
                 }
 				
                 thisApplication.UnbindXmlNode(xmlNode);
@@ -1892,7 +1892,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         static private void ParseAndValidateCanvasNode(XmlDocument newXmlDoc, XmlElement newRootNode, XmlNode canvasNode)
         {
             XmlElement newCanvasNode = newXmlDoc.CreateElement(canvasNode.Name);
-            MapApplication aMapApp = Module1.Application();
+            MapApplication aMapApp = Module1.FindApplication();
             newCanvasNode.Attributes.Append(newXmlDoc.CreateAttribute("width"));
             newCanvasNode.Attributes["width"].Value = aMapApp.DefaultCanvasSize.Width.ToString();
             newCanvasNode.Attributes.Append(newXmlDoc.CreateAttribute("height"));
@@ -2474,7 +2474,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                 return defaultID;
             }
 
-            return Module1.Application().GetDefaultDeviceID();
+            return Module1.FindApplication().GetDefaultDeviceID();
         }
         private int GetDefaultGroupID()
         {
@@ -2486,11 +2486,11 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                 return defaultID;
             }
 
-            return Module1.Application().GetDefaultGroupID();
+            return Module1.FindApplication().GetDefaultGroupID();
         }
         private int GetDefaultEntityIDs(string xmlTag)
         {
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
 
             // The candidate external ids come from the application. The first candidate not
             // already used as an inmid on an element of this tag in the document is returned, and
@@ -2536,7 +2536,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 
         private DialogResult ConfirmDeleteMapEntity(XmlNode xmlNode)
         {
-            MapApplication thisApplication = Module1.Application();
+            MapApplication thisApplication = Module1.FindApplication();
             XmlAttribute inmIdAttribute = xmlNode.Attributes["inmid"];
             int inmId = 0;
             if (inmIdAttribute == null || !int.TryParse(inmIdAttribute.Value, out inmId))
@@ -2557,7 +2557,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 
         private void InitialUpdateAllViews()
         {
-            MainFrame thisMainFrame = Module1.MainFrame();
+            MainFrame thisMainFrame = Module1.FindMainFrame();
 
             // update the document
             thisMainFrame.TreeView.InitialDocumentUpdateHandler(this);
@@ -2575,7 +2575,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         /// </summary>
         private void UpdateAllViewsHelper(Control sender)
         {
-            MainFrame thisMainFrame = Module1.MainFrame();
+            MainFrame thisMainFrame = Module1.FindMainFrame();
 
             // update the document
             thisMainFrame.TreeView.DocumentUpdateHandler(sender as MapTreeView, this);

@@ -254,7 +254,7 @@ namespace nsGARNOTIA
             entityNode = this.Node.ParentNode;
             inmidAttr = entityNode.Attributes["inmid"];
             labelNode = entityNode["label"];
-            app = Module1.GetApplication();
+            app = Module1.FindApplication();
 
             // The text stays empty unless this is an entity node with an integer inmid. It uses
             // the label element first, then the entity list name, then "<NOT FOUND>".
@@ -374,7 +374,7 @@ namespace nsGARNOTIA
             // only for tracing and debugging purpose.
             MapApplication.Log(new object[] { "void MapIconPanel::Draw(System::Windows::Forms::Panel^ _parent=\"", _parent, "\", System::Drawing::Graphics^ g=\"", g, "\", System::Drawing::Font^ font=\"", font, "\")" });
 
-            int _statusMode = Module1.GetApplication().ActiveDocument.MapStatusMode;
+            int _statusMode = Module1.FindApplication().ActiveDocument.MapStatusMode;
             if (_statusMode == GARNOTIA_EDIT_MODE)
             {
                 DrawBackground(_parent, g, GARNOTIA_EDIT_MODE);
@@ -470,7 +470,7 @@ namespace nsGARNOTIA
             this.MousePointerOffset = Size.Empty;
             MapDocument curDoc = this.View.Document;
 
-            MapPropertyView propView = Module1.GetMainFrame().PropertyView;
+            MapPropertyView propView = Module1.FindMainFrame().PropertyView;
             propView.UpdatePropertyPage(curDoc.SelectedNodes);
         }
 

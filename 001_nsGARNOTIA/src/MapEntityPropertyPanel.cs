@@ -552,7 +552,7 @@ namespace nsGARNOTIA
 
 		void PopulateWithIconItems()
 		{
-			MapApplication app = Module1.GetApplication();
+			MapApplication app = Module1.FindApplication();
 			MapDocument doc = app.ActiveDocument;
 
 			int selectedItemIndex = m_iconFileNameCombobox.SelectedIndex;
@@ -600,7 +600,7 @@ namespace nsGARNOTIA
 
 		void PopulateWithMapItems()
 		{
-			MapApplication theApp = Module1.GetApplication();
+			MapApplication theApp = Module1.FindApplication();
 			List<MapDocument> docs = theApp.Documents;
 
 			// Populate with Map items
@@ -627,7 +627,7 @@ namespace nsGARNOTIA
 			int groupID = GetComboboxGroupID();
 			if (groupID != 0)
 			{
-				return Module1.GetApplication().GetGroupFromID(groupID);
+				return Module1.FindApplication().GetGroupFromID(groupID);
 			}
 			return null;
 		}
@@ -650,7 +650,7 @@ namespace nsGARNOTIA
 		{
 			if (m_groupNameCombobox != null)
 			{
-				MapApplication theApp = Module1.GetApplication();
+				MapApplication theApp = Module1.FindApplication();
 
 				int[] groupIDs = theApp.GetGroupIDs();
 				m_groupNameCombobox.Items.Clear();
@@ -723,8 +723,8 @@ namespace nsGARNOTIA
 
 			if (entityNameCombotreebox != null)
 			{
-				MapTabControl tabview = Module1.GetMainForm().TabViews;
-				MapTab tab = tabview.GetCurrentPage();
+				MapTabControl tabview = Module1.FindMainFrame().TabViews;
+				MapTabPage tab = tabview.GetCurrentPage();
 				MapView mapview = tabview.GetCurrentView();
 
 				m_entityNameCombotreebox.Width = width - (m_entityNameCombotreebox.Left << 1);
@@ -956,7 +956,7 @@ namespace nsGARNOTIA
 			{
 				UpdateData(true);
 				EnableControls(false);
-				Module1.GetApplication()[XmlNode].UpdateAllViews();
+				Module1.FindApplication()[XmlNode].UpdateAllViews();
 			}
 			catch (Exception e)
 			{

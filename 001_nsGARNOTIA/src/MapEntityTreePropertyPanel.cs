@@ -49,7 +49,7 @@ namespace nsGARNOTIA
         {
             if (null != EntityNameCombotreebox)
             {
-                MapApplication mapApp = Module1.dqd();
+                MapApplication mapApp = Module1.FindApplication();
 
                 // Stays InvalidGuid when the type is none of the three handled below.
                 UInt64 parentGuid = GuidListItem.InvalidGuid;

@@ -31,7 +31,7 @@ namespace nsGARNOTIA
                 // A non-numeric inmid yields an empty name rather than an error.
                 if (int.TryParse(inmIDAttribute.Value, out groupID))
                 {
-                    MapApplication app = Module1.dqd();
+                    MapApplication app = Module1.FindApplication();
                     GroupListItem group = app.GetGroupFromID(groupID);
                     if (null != group)
                     {
@@ -46,7 +46,7 @@ namespace nsGARNOTIA
         {
             if (null != XmlNode)
             {
-                MapApplication app = Module1.dqd();
+                MapApplication app = Module1.FindApplication();
                 GroupListItem group = app.GetGroupFromName(newEntityName);
                 // Writes inmid only when a group with exactly this name exists; otherwise the old
                 // ID stays.
@@ -73,7 +73,7 @@ namespace nsGARNOTIA
         /// </summary>
         protected override void PopulateWithEntityItems()
         {
-            MapApplication app = Module1.dqd();
+            MapApplication app = Module1.FindApplication();
 
             ClearEntityNameComboBox();
             ClearEntityLinkComboBox();

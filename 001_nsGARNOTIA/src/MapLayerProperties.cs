@@ -208,7 +208,7 @@ namespace nsGARNOTIA
                 EnableControls(false);
                 // Assumes the tree's selected node is the one bound to this panel; with no
                 // selection this throws and lands in the message box below.
-                Module1.dqc().TreeView.SelectedNode.Text = this.LayerName;  // TreeViewName-Änderung weitergeben an TV-Node
+                Module1.FindMainFrame().TreeView.SelectedNode.Text = this.LayerName;  // TreeViewName-Änderung weitergeben an TV-Node
             }
             catch (Exception ex)
             {

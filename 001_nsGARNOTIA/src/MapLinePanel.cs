@@ -58,7 +58,7 @@ namespace nsGARNOTIA
 
         public override void InitDraw(Font font)
         {
-            MapApplication.Log("void MapLinePanel::InitDraw(System::Drawing::Font^ font=\"", font, "\")");
+            MapApplication.Log(new object[] {"void MapLinePanel::InitDraw(System::Drawing::Font^ font=\"", font, "\")"});
 
             Color color = Color.Black;
             XmlNode colorAttribute = Node["color"];
@@ -249,9 +249,10 @@ namespace nsGARNOTIA
 
         public override void Draw(Panel _parent, Graphics g, Font font)
         {
-            MapApplication.Log("void MapLinePanel::Draw(System::Windows::Forms::Panel^ _parent=\"", _parent, "\", System::Drawing::Graphics^ g=\"", g, "\", System::Drawing::Font^ font=\"", font, "\")");
+            MapApplication.Log(new object[] {"void MapLinePanel::Draw(System::Windows::Forms::Panel^ _parent=\"", _parent, "\", System::Drawing::Graphics^ g=\"", g, "\", System::Drawing::Font^ font=\"", font, "\")"});
 
             Rectangle rectangle = new Rectangle(this.Location, Image.Size);
+            rectangle.Offset(-_parent.HorizontalScroll.Value, -_parent.VerticalScroll.Value);
             g.DrawImage(Image, rectangle);
         }//Draw
 
@@ -433,7 +434,7 @@ namespace nsGARNOTIA
                 } //switch
                 // Runs after every move while not connected, even when no position was written, so
                 // the property page keeps up with the XML.
-                MapApplication.GetInstance().PropertyView.UpdatePropertyPage(View.Document.SelectedNodes);
+                Module1.FindMainFrame().PropertyView.UpdatePropertyPage(View.Document.SelectedNodes);
             }//not connected
         }//MouseMove
 

@@ -42,7 +42,7 @@ namespace nsGARNOTIA
         {
             if (!String.IsNullOrEmpty(m_iconID))
             {
-                MapApplication app = Module1.dqd();
+                MapApplication app = Module1.FindApplication();
                 IconListItem icon = app.GetIconFromID(m_iconID);
                 if (null != icon)
                 {
@@ -54,7 +54,7 @@ namespace nsGARNOTIA
 
         protected override void SetFileName(string filename)
         {
-            MapApplication app = Module1.dqd();
+            MapApplication app = Module1.FindApplication();
             IconListItem icon = app.GetIconFromName(filename);
             if (null != icon)
             {
@@ -66,7 +66,7 @@ namespace nsGARNOTIA
         {
             if (0 != m_entityID)
             {
-                MapApplication app = Module1.dqd();
+                MapApplication app = Module1.FindApplication();
                 MapEntityListItem entity = app.GetEntityFromID(this.XmlTag, m_entityID);
                 if (null != entity)
                 {
@@ -78,7 +78,7 @@ namespace nsGARNOTIA
 
         protected override void SetEntityName(string newEntityName)
         {
-            MapApplication app = Module1.dqd();
+            MapApplication app = Module1.FindApplication();
             MapEntityListItem entity = app.GetEntityFromName(this.XmlTag, newEntityName);
             // The lookup result is checked for an exact name match, so a name that isn't matched
             // exactly leaves the current ID as it is.
@@ -116,7 +116,7 @@ namespace nsGARNOTIA
                 UpdateData(true);
                 EnableControls(false);
 
-                foreach (MapDocument doc in Module1.dqd().Documents)
+                foreach (MapDocument doc in Module1.FindApplication().Documents)
                 {
                     foreach (XmlNode node in doc.SelectedNodes)
                     {

@@ -26,6 +26,22 @@ namespace nsGARNOTIA
 
     protected UpdateDataDelegate m_updateDataDelegate;
 
+    public MapOptionsPanel(List<MapEmptyPanel> panelCollection)
+      : base(panelCollection)
+    {
+      m_margin = new Size(8, 8);
+
+      m_okButton = new Button();
+      m_okButton.Name = "okButton";
+      m_okButton.Text = "OK";
+      this.Controls.Add(m_okButton);
+
+      m_cancelButton = new Button();
+      m_cancelButton.Name = "cancelButton";
+      m_cancelButton.Text = "Cancel";
+      this.Controls.Add(m_cancelButton);
+    }
+
     /// <summary>
     /// Runs the data transfer first and then clears every Modified flag, so later edits count as
     /// new changes.

@@ -165,6 +165,13 @@ namespace nsGARNOTIA
     {
         MapEmptyPanel m_emptyPanel;
         XmlDocument m_xmlDoc;
+        public DevicesNodeDecriptor(MapEmptyPanel emptyPanel, XmlDocument xmlDoc)
+            : base(new ContextMenuStrip())
+        {
+            m_emptyPanel = emptyPanel;
+            m_xmlDoc = xmlDoc;
+            ContextMenuStrip.Items.Add(MenuItem_Consts.CreateDevice, null, ObjectsNodeDecriptor_NewEventHandler);
+        }
 
         /// <summary>
         /// Folder entry: selecting it shows only the shared empty panel.
@@ -183,6 +190,13 @@ namespace nsGARNOTIA
     class MapDeviceTreeNodeDesc : TreeNodeDescriptor
     {
         XmlNode m_xmlNode;
+
+        public MapDeviceTreeNodeDesc(MapDeviceProperties propPage, XmlNode xmlNode)
+            : base(propPage, new ContextMenuStrip())
+        {
+            m_xmlNode = xmlNode;
+            ContextMenuStrip.Items.Add("Delete", null, MapObjectTreeNodeDesc_DeleteEventHandler);
+        }
 
         public XmlNode XmlNode
         {
@@ -219,7 +233,7 @@ namespace nsGARNOTIA
                     int id = 0;
                     if (int.TryParse(inmidNode.Value, out id))
                     {
-                        DeviceListItem obj = Program.GetApplicationInstance().GetDeviceFromID(id);
+                        DeviceListItem obj = Module1.FindApplication().GetDeviceFromID(id);
                         if (obj != null)
                         {
                             return obj.EntityName;
@@ -241,6 +255,13 @@ namespace nsGARNOTIA
     {
         MapEmptyPanel m_emptyPanel;
         XmlDocument m_xmlDoc;
+        public GroupsNodeDecriptor(MapEmptyPanel emptyPanel, XmlDocument xmlDoc)
+            : base(new ContextMenuStrip())
+        {
+            m_emptyPanel = emptyPanel;
+            m_xmlDoc = xmlDoc;
+            ContextMenuStrip.Items.Add(MenuItem_Consts.CreateGroup, null, NetworksNodeDecriptor_NewEventHandler);
+        }
 
         public override void UpdatePropertyPage()
         {
@@ -256,6 +277,12 @@ namespace nsGARNOTIA
     class MapGroupTreeNodeDesc : TreeNodeDescriptor
     {
         XmlNode m_xmlNode;
+        public MapGroupTreeNodeDesc(MapGroupProperties propPage, XmlNode xmlNode)
+            : base(propPage, new ContextMenuStrip())
+        {
+            m_xmlNode = xmlNode;
+            ContextMenuStrip.Items.Add("Delete", null, MapNetworkTreeNodeDesc_DeleteEventHandler);
+        }
         public XmlNode XmlNode
         {
             get { return m_xmlNode; }
@@ -288,7 +315,7 @@ namespace nsGARNOTIA
                     int id = 0;
                     if (int.TryParse(inmidNode.Value, out id))
                     {
-                        GroupListItem obj = Program.GetApplicationInstance().GetGroupFromID(id);
+                        GroupListItem obj = Module1.FindApplication().GetGroupFromID(id);
                         if (obj != null)
                         {
                             return obj.EntityName;
@@ -309,6 +336,13 @@ namespace nsGARNOTIA
     {
         MapEmptyPanel m_emptyPanel;
         XmlDocument m_xmlDoc;
+        public LinesNodeDecriptor(MapEmptyPanel emptyPanel, XmlDocument xmlDoc)
+            : base(new ContextMenuStrip())
+        {
+            m_emptyPanel = emptyPanel;
+            m_xmlDoc = xmlDoc;
+            ContextMenuStrip.Items.Add(MenuItem_Consts.CreateLine, null, LinesNodeDecriptor_NewEventHandler);
+        }
 
         public override void UpdatePropertyPage()
         {
@@ -324,6 +358,13 @@ namespace nsGARNOTIA
     {
         MapEmptyPanel m_emptyPanel;
         XmlDocument m_xmlDoc;
+        public ConnectionsNodeDecriptor(MapEmptyPanel emptyPanel, XmlDocument xmlDoc)
+            : base(new ContextMenuStrip())
+        {
+            m_emptyPanel = emptyPanel;
+            m_xmlDoc = xmlDoc;
+            ContextMenuStrip.Items.Add("Create connection", null, ConnectionsNodeDecriptor_NewEventHandler);
+        }
 
         public override void UpdatePropertyPage()
         {

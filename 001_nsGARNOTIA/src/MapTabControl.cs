@@ -124,10 +124,10 @@ namespace nsGARNOTIA
 		{
 			MapApplication.Log(new object[] { "void MapTabControl::OnSelected(System::Windows::Forms::TabControlEventArgs^ e=\"", e, "\")" });
 			
-			MainFrame mainFrame = Module1.dqc();
+			MainFrame mainFrame = Module1.FindMainFrame();
 			if(mainFrame != null)
 			{
-				MapApplication mapApplication = Module1.dqd();
+				MapApplication mapApplication = Module1.FindApplication();
 				MapDocument activeDocument = GetCurrentDocument();
 				mapApplication.ActiveDocument = activeDocument;
 				if(activeDocument != null)
@@ -140,7 +140,7 @@ namespace nsGARNOTIA
 			MapApplication.Log(new object[] { "void MapTabControl::OnControlAdded(System::Windows::Forms::ControlEventArgs^ e=\"", e, "\")" });
 			// Refreshes the active document from the selected tab whenever a control is added;
 			// this runs before any base handling.
-			Module1.dqd().ActiveDocument = GetCurrentDocument();
+			Module1.FindApplication().ActiveDocument = GetCurrentDocument();
 		}
 
 		private void InitializeComponent()

@@ -32,7 +32,7 @@ namespace nsGARNOTIA
             MapApplication.Log(new object[] { "MapTreeView::SelectMapNode(MapDocument^ doc=\"", doc, "\")" });
             if (doc != null)
             {
-                TreeNode mapNode = AppGlobals.GetApplication().LookupTreeNodeByXmlNode(doc.RootNode);
+                TreeNode mapNode = Module1.FindApplication().LookupTreeNodeByXmlNode(doc.RootNode);
                 // If no tree node is bound to the document root, this clears the selection and
                 // nothing is expanded.
                 SelectedNode = mapNode;
@@ -110,8 +110,8 @@ namespace nsGARNOTIA
         internal void InitialDocumentUpdateHandler(MapDocument doc)
         {
             MapApplication.Log(new object[] { "void MapTreeView::InitialDocumentUpdateHandler(MapDocument^ doc=\"", doc, "\")" });
-            MapApplication app = AppGlobals.GetApplication();
-            MapPropertyView propertyView = AppGlobals.GetMainForm().PropertyView;
+            MapApplication app = Module1.FindApplication();
+            MapPropertyView propertyView = Module1.FindMainFrame().PropertyView;
             TreeNode mapsNode = MapsNode;
 
             XmlAttribute idAttribute = doc.RootNode.Attributes["id"];
@@ -327,7 +327,7 @@ namespace nsGARNOTIA
                 return;
             }
 
-            MapApplication app = AppGlobals.GetApplication();
+            MapApplication app = Module1.FindApplication();
             List<XmlNode> documentSelection = doc.SelectedNodes;
             List<TreeNode> newSelection = new List<TreeNode>();
 
@@ -461,7 +461,7 @@ namespace nsGARNOTIA
         private void SynchronizeSelection(bool fetchDocumentSelection)
         {
             MapApplication.Log(new object[] { "void MapTreeView::SynchronizeSelection(bool fetchDocumentSelection=\"", fetchDocumentSelection, "\")" });
-            MapApplication app = AppGlobals.GetApplication();
+            MapApplication app = Module1.FindApplication();
             // This can be reached while the control is still being built, before an application
             // exists.
             if (app == null)
@@ -534,7 +534,7 @@ namespace nsGARNOTIA
                 }
                 else
                 {
-                    AppGlobals.GetMainForm().PropertyView.UpdatePropertyPage();
+                    Module1.FindMainFrame().PropertyView.UpdatePropertyPage();
                 }
             }
         }

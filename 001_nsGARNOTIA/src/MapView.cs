@@ -299,7 +299,7 @@ namespace nsGARNOTIA {
 				}
 				doc.UpdateAllViews();
 			} else if (e.Button == MouseButtons.Right) {
-				var mapViewPopupMenu = Module1.dqc().CreateContextMenu(doc);
+				var mapViewPopupMenu = Module1.FindMainFrame().CreateContextMenu(doc);
 				mapViewPopupMenu.Show(this, point);
 			}
 		}

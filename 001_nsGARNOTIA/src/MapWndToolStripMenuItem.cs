@@ -51,11 +51,11 @@ namespace nsGARNOTIA
         private void MapWndToolStripMenuItem_EventHandler(object sender, EventArgs e)
         {
             MainFrame mainFrm;
-            MapApplication app = Module1.GetApplication();
-            mainFrm = Module1.GetMainFrame();
+            MapApplication app = Module1.FindApplication();
+            mainFrm = Module1.FindMainFrame();
             MapDocument doc = (MapDocument)((ToolStripMenuItem)sender).Tag;
             MapTreeView treeView = mainFrm.TreeView;
-            TabView tabViews = mainFrm.TabViews;
+            MapTabControl tabViews = mainFrm.TabViews;
             MapView mapView = tabViews.GetCurrentView();
             mapView.SelectedEntities = null;
             TreeNode node = app.LookupTreeNodeByXmlNode(doc.RootNode);

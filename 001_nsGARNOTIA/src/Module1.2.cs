@@ -1,3 +1,4 @@
+namespace nsGARNOTIA {
 internal partial class Module1
 {
     /// <summary>
@@ -2968,4 +2969,5 @@ internal partial class Module1
     {
         caz = 8;
     }
+}
 }

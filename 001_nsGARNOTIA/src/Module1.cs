@@ -6,6 +6,7 @@ using System.Security;
 using vc_attributes;
 using State = b.Progress.State;
 
+namespace nsGARNOTIA {
 internal partial class Module1
 {
 	/// <summary>
@@ -4367,4 +4368,5 @@ internal partial class Module1
 	[DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void _invoke_watson(char* p0, char* p1, char* p2, uint p3, uint p4);
+}
 }

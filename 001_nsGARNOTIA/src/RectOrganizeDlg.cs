@@ -177,7 +177,7 @@ namespace nsGARNOTIA
         private void button2_Click(object sender, EventArgs e)
         {
             XmlNode positionNode = null;
-            MapDocument curDoc = Module1.GetApplication().ActiveDocument;
+            MapDocument curDoc = Module1.FindApplication().ActiveDocument;
 
             foreach (XmlNode node in m_SelectedItems)
             {
@@ -197,7 +197,7 @@ namespace nsGARNOTIA
 
         private void trackBarWidth_ValueChanged(object sender, EventArgs e)
         {
-            MapDocument curDoc = Module1.GetApplication().ActiveDocument;
+            MapDocument curDoc = Module1.FindApplication().ActiveDocument;
 
             CalculateLayout();
 
@@ -213,7 +213,7 @@ namespace nsGARNOTIA
         /// </summary>
         private void CalculateLayout()
         {
-            MapDocument curDoc = Module1.GetApplication().ActiveDocument;
+            MapDocument curDoc = Module1.FindApplication().ActiveDocument;
 
             XmlNode curItem;
             XmlNode itemPosition;
@@ -274,7 +274,7 @@ namespace nsGARNOTIA
         /// </summary>
         private void OnInitializeComponent()
         {
-            MapDocument curDoc = Module1.GetApplication().ActiveDocument;
+            MapDocument curDoc = Module1.FindApplication().ActiveDocument;
             XmlNode positionNode = null;
             XmlNode curNode;
             m_InitialPositions = new Dictionary<XmlNode, Point>();
@@ -329,7 +329,7 @@ namespace nsGARNOTIA
 
         private void trackBarSpacing_ValueChanged(object sender, EventArgs e)
         {
-            MapDocument curDoc = Module1.GetApplication().ActiveDocument;
+            MapDocument curDoc = Module1.FindApplication().ActiveDocument;
 
             CalculateLayout();
 

@@ -338,7 +338,7 @@ namespace nsGARNOTIA
             // Get name from entity id
             if (0 != id)
             {
-                MapApplication doc = Module1.dqd();
+                MapApplication doc = Module1.FindApplication();
                 XmlNode tmpNode = doc.ActiveDocument.FindEntityByInternalID(id);
                 if ((null != tmpNode) && MapDocument.IsEntityNode(tmpNode))
                 {
@@ -503,7 +503,7 @@ namespace nsGARNOTIA
                         XmlAttribute tmpIdAttr = tmpNode2.Attributes["id"];
                         if (null != tmpIdAttr)
                         {
-                            MapDocument doc = Module1.dqd().ActiveDocument;
+                            MapDocument doc = Module1.FindApplication().ActiveDocument;
 
                             int internalId = 0;
                             if (int.TryParse(tmpIdAttr.Value, out internalId))
@@ -527,7 +527,7 @@ namespace nsGARNOTIA
         {
             if ((null != XmlNode) && (null != entityNode))
             {
-                MapDocument doc = Module1.dqd().ActiveDocument;
+                MapDocument doc = Module1.FindApplication().ActiveDocument;
 
                 // The value copied is the entity's internal "id" attribute, not its "inmid".
                 // get_EntityNode and get_EntityID resolve the endpoint through this same value. If
@@ -684,7 +684,7 @@ namespace nsGARNOTIA
             }
             else
             {
-                MapApplication tmpApp = Module1.dqd();
+                MapApplication tmpApp = Module1.FindApplication();
 
                 // The combo boxes are refilled on every load, so the selected indices found below
                 // refer to the current device and group lists.
@@ -825,7 +825,7 @@ namespace nsGARNOTIA
             // the views are redrawn, before OK on the panel is pressed.
             ColorDialog tmpDialog = new ColorDialog();
 
-            MapApplication tmpObj = Module1.dqd();
+            MapApplication tmpObj = Module1.FindApplication();
             MapDocument tmpDoc2 = tmpObj[XmlNode];
 
             Color tmpColour2 = Colour;
@@ -1052,7 +1052,7 @@ namespace nsGARNOTIA
                 UpdateData(true);
                 EnableControls(false);
 
-                MapApplication tmpApp = Module1.dqd();
+                MapApplication tmpApp = Module1.FindApplication();
                 MapDocument tmpDoc = tmpApp[XmlNode];
                 tmpDoc.UpdateAllViews();
             }
