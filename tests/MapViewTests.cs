@@ -16,11 +16,13 @@ namespace Tests
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-		// The view reads the pointer and the Ctrl key from Mono's X11 driver, not from the event.
+		// At a map point. The view reads the pointer and the Ctrl key from the X server and Mono's
+		// X11 driver, not from the event.
 		static void Mouse(MapView v, string handler, Point at, bool ctrl = false, MouseButtons button = MouseButtons.Left)
 		{
+			at.Offset(-v.HorizontalScroll.Value, -v.VerticalScroll.Value);
+			Cursor.Position = v.PointToScreen(at);
 			object driver = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetField("driver", Any).GetValue(null);
-			driver.GetType().GetField("mouse_position", Any).SetValue(driver, v.PointToScreen(at));
 			object keyboard = driver.GetType().GetField("Keyboard", Any).GetValue(null);
 			((byte[])Reflect.Get(keyboard, "key_state_table"))[(int)Keys.ControlKey] = (byte)(ctrl ? 0x80 : 0);
 			typeof(Control).GetMethod(handler, Any).Invoke(v, new object[] { new MouseEventArgs(button, 1, at.X, at.Y, 0) });
@@ -161,18 +163,22 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AFreeLineEndIsDragged()
+		public void AFreeLineAndItsEndAreDraggedInAScrolledView()
 		{
 			using (Editor ed = Editor.Start())
 			{
 				MapDocument doc = ed.App.ActiveDocument;
 				MapView v = doc.Views[0];
-				XmlNode line = doc.CreateNewLine(doc.FindDefaultGraphicLayer(), new Line(new Point(500, 400), new Point(700, 500)));
-				Click(v, new Point(500, 400));
+				XmlNode line = doc.CreateNewLine(doc.FindDefaultGraphicLayer(), new Line(new Point(700, 500), new Point(500, 400)));
+				v.AutoScrollPosition = new Point(50, 60);
+				Click(v, new Point(600, 450));
 				Assert.Equal(new[] { line }, doc.SelectedNodes);
-				Drag(v, new Point(500, 400), new Point(520, 380));
-				Assert.Equal(new Point(520, 380), Pos(line["startpoint"]));
-				Assert.Equal(new Point(700, 500), Pos(line["endpoint"]));
+				Drag(v, new Point(600, 450), new Point(580, 420));
+				Assert.Equal(new Point(680, 470), Pos(line["startpoint"]));
+				Assert.Equal(new Point(480, 370), Pos(line["endpoint"]));
+				Drag(v, new Point(480, 370), new Point(450, 380));
+				Assert.Equal(new Point(680, 470), Pos(line["startpoint"]));
+				Assert.Equal(new Point(450, 380), Pos(line["endpoint"]));
 			}
 		}
 

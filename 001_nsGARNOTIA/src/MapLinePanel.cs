@@ -311,10 +311,12 @@ namespace nsGARNOTIA
         {
             Point mousePos = System.Windows.Forms.Control.MousePosition;
             Point sMousePos = View.PointToClient(mousePos);
+            // In scrolled content coordinates, like the stored points.
+            sMousePos.Offset(View.HorizontalScroll.Value, View.VerticalScroll.Value);
 
-            // Grab point relative to the panel's top-left, so a whole-line drag keeps the cursor
-            // at the same spot on the line.
-            MousePointerOffset = new Size(sMousePos.X - this.Location.X, sMousePos.Y - this.Location.Y);
+            // Grab point relative to the From end, which a whole-line drag puts on the cursor less
+            // this offset, so the cursor keeps the same spot on the line.
+            MousePointerOffset = new Size(sMousePos.X - m_line.From.X, sMousePos.Y - m_line.From.Y);
 
             // Hot spots are only chosen when neither end is attached. An attached line keeps the
             // hot spot it had before.
@@ -359,6 +361,7 @@ namespace nsGARNOTIA
             {
                 Point mousePos = System.Windows.Forms.Control.MousePosition;
                 Point sMousePos = View.PointToClient(mousePos);
+                sMousePos.Offset(View.HorizontalScroll.Value, View.VerticalScroll.Value);
 
                 Size offset = MousePointerOffset;
                 Point correctedPos = sMousePos - offset;
