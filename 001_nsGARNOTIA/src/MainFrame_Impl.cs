@@ -189,7 +189,7 @@ namespace nsGARNOTIA
                     System.Windows.Forms.TreeNode docNode = m_application.LookupTreeNodeByXmlNode(doc.RootNode);
                     if (docNode != null)
                     {
-                        m_mainFrame.TreeView.Nodes.Remove(docNode);
+                        docNode.Remove();
                     }
                     doc.RemoveAllViews();
                     if (doc.ID != 0)
