@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 using nsGARNOTIA;
 using Xunit;
@@ -9,31 +8,29 @@ namespace Tests
 	public class CrashTests
 	{
 		// Main hands UI-thread exceptions to UnhandledExceptions.OnUnhandled: the user is told
-		// (the message box gets its default answer, OK) and the form keeps running.
+		// (OK answers the message box) and the form keeps running.
 		[Fact]
 		public void UiThreadExceptionIsToldAndTheProgramGoesOn()
 		{
 			Modal.Reset();
+			Modal.Answer(f => { f.DialogResult = DialogResult.OK; return true; });
 			Form form = new Form();
-			int paints = 0;
-			form.Paint += (s, e) => { if (paints++ == 0) throw new InvalidOperationException("paint failed"); };
+			int resizes = 0;
+			form.Resize += (s, e) => { if (resizes++ == 0) throw new InvalidOperationException("resize failed"); };
 			Application.ThreadException += UnhandledExceptions.OnUnhandled;
 			try
 			{
 				form.Show();
-				for (int i = 0; i < 200 && paints < 2; i++)
-				{
-					form.Invalidate();
-					Application.DoEvents();
-					Thread.Sleep(20);
-				}
+				Application.DoEvents();
+				form.Width += 50; // the window procedure raises Resize
+				form.Width += 50;
 			}
 			finally
 			{
 				Application.ThreadException -= UnhandledExceptions.OnUnhandled;
 			}
-			Assert.Contains("The reason was \"paint failed\"", Modal.Seen[0]);
-			Assert.True(paints >= 2 && form.Visible);
+			Assert.Contains("The reason was \"resize failed\"", Modal.Seen[0]);
+			Assert.True(resizes >= 2 && form.Visible);
 			form.Close();
 			Assert.Throws<InvalidOperationException>(Modal.ThrowError);
 		}
