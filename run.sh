@@ -38,7 +38,7 @@ test)
 	# the tests keep their settings and cache in a folder of their own
 	export XDG_DATA_HOME=$(mktemp -d)
 	set +e
-	mono "$RUNNER" tests/bin/Debug/net48/Tests.dll -parallel none -noshadow | tee /tmp/xunit.$$.log
+	mono "$RUNNER" tests/bin/Debug/net48/Tests.dll -parallel none -noshadow -noappdomain | tee /tmp/xunit.$$.log
 	rc=${PIPESTATUS[0]}
 	[ -n "$XVFB_PID" ] && kill $XVFB_PID
 	line=$(grep -E "Total: [0-9]+" /tmp/xunit.$$.log | tail -1)
@@ -55,8 +55,18 @@ test)
 start)
 	shift
 	deps
-	echo "The editor does not compile yet (see the open issues)."
-	exit 1
+	build 001_nsGARNOTIA/GARNOTIA.csproj
+	build stubs/QUARALORServer/QUARALORServer.csproj
+	display
+	mono stubs/QUARALORServer/bin/Debug/net48/QUARALORServer.exe 8080 &
+	SERVER_PID=$!
+	sleep 1
+	set +e
+	mono 001_nsGARNOTIA/bin/Debug/net48/GARNOTIA.exe "$@"
+	rc=$?
+	kill $SERVER_PID
+	[ -n "$XVFB_PID" ] && kill $XVFB_PID
+	exit $rc
 	;;
 example)
 	deps

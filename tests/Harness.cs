@@ -4,13 +4,10 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
-#if !SCRATCH
 using nsGARNOTIA;
-#endif
 
 namespace Tests
 {
-#if !SCRATCH
     /// <summary>
     /// The editor as the program runs it, logged in to a fresh in-process stand-in server.
     /// </summary>
@@ -25,10 +22,9 @@ namespace Tests
 
         /// <summary>
         /// Starts a server, saves settings pointing at it (with an empty cache folder of its own in
-        /// Folder),
-        /// builds and shows MainFrame, whose Load runs MapApplication.Startup; the LoginDlg gets
-        /// the README user and the server's port unless a handler registered before answers it.
-        /// Returns after Startup.
+        /// Folder), builds and shows MainFrame, whose Load runs MapApplication.Startup; the LoginDlg
+        /// gets the README user and the server's port unless a handler registered before answers
+        /// it. Returns after Startup.
         /// </summary>
         public static Editor Start(params string[] args)
         {
@@ -94,26 +90,31 @@ namespace Tests
         public void Dispose()
         {
             Modal.Clear();
-            Timer statusTimer = (Timer)Reflect.Get(typeof(MapApplication), "m_StatusMessageTimer");
-            if (statusTimer != null)
-                statusTimer.Stop();
-            if (Frame != null && !Frame.IsDisposed)
-                Frame.Close();
-            Modal.CloseAll();
-            if (Server != null)
-                Server.Stop();
             try
             {
-                if (Folder != null)
-                    Directory.Delete(Folder, true);
+                Timer statusTimer = (Timer)Reflect.Get(typeof(MapApplication), "m_StatusMessageTimer");
+                if (statusTimer != null)
+                    statusTimer.Stop();
+                if (Frame != null && !Frame.IsDisposed)
+                    Frame.Close();
+                Modal.CloseAll();
             }
-            catch (IOException)
+            finally
             {
+                if (Server != null)
+                    Server.Stop();
+                try
+                {
+                    if (Folder != null)
+                        Directory.Delete(Folder, true);
+                }
+                catch (IOException)
+                {
+                }
             }
             Modal.ThrowError();
         }
     }
-#endif
 
     /// <summary>
     /// Answers modal forms (dialogs, message boxes) from a timer that ticks inside their message
@@ -195,41 +196,40 @@ namespace Tests
 
         private static void Tick(object sender, EventArgs e)
         {
-            List<Form> forms = new List<Form>();
             foreach (Form f in Application.OpenForms)
-                if (f.Modal && f.Visible && !s_answered.Contains(f))
-                    forms.Add(f);
-            foreach (Form f in forms)
-            {
-                s_answered.Add(f);
-                string text = f.GetType().Name == "MessageBoxForm" ? (string)Reflect.Get(f, "msgbox_text") : null;
-                if (text != null)
-                    Seen.Add(text);
-                bool answered = false;
-                foreach (Func<Form, bool> handler in s_handlers.ToArray())
+                if (f.Modal && f.Visible && s_answered.Add(f))
                 {
-                    try
-                    {
-                        answered = handler(f);
-                    }
-                    catch (Exception exc)
-                    {
-                        if (s_error == null)
-                            s_error = exc;
-                    }
-                    if (answered)
+                    Form form = f;
+                    // Answered outside the tick, so that a modal form opened by a handler gets answered too.
+                    form.BeginInvoke(new MethodInvoker(delegate { Offer(form); }));
+                }
+        }
+
+        private static void Offer(Form f)
+        {
+            string text = f.GetType().Name == "MessageBoxForm" ? (string)Reflect.Get(f, "msgbox_text") : null;
+            if (text != null)
+                Seen.Add(text);
+            foreach (Func<Form, bool> handler in s_handlers.ToArray())
+            {
+                try
+                {
+                    if (handler(f))
                     {
                         s_handlers.Remove(handler);
-                        break;
+                        return;
                     }
                 }
-                if (!answered)
+                catch (Exception exc)
                 {
-                    MessageBoxButtons buttons = text != null ? (MessageBoxButtons)Reflect.Get(f, "msgbox_buttons") : MessageBoxButtons.RetryCancel;
-                    f.DialogResult = buttons == MessageBoxButtons.OK || buttons == MessageBoxButtons.OKCancel ? DialogResult.OK :
-                        buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
+                    if (s_error == null)
+                        s_error = exc;
+                    break;
                 }
             }
+            MessageBoxButtons buttons = text != null ? (MessageBoxButtons)Reflect.Get(f, "msgbox_buttons") : MessageBoxButtons.RetryCancel;
+            f.DialogResult = buttons == MessageBoxButtons.OK || buttons == MessageBoxButtons.OKCancel ? DialogResult.OK :
+                buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
         }
     }
 

@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using nsGARNOTIA;
 using Xunit;
@@ -127,7 +129,16 @@ namespace Tests
             return f =>
             {
                 FileDialog dlg = (FileDialog)Reflect.Get(f, "owner");
-                ((ComboBox)Reflect.Get(dlg, "fileNameComboBox")).Text = string.Join(" ", files.Select(n => "\"" + Path.Combine(folder, n) + "\""));
+                // Mono's dialog deadlocks when it closes while making thumbnails: stop them first.
+                object maker = Reflect.Get(Reflect.Get(dlg, "mwfFileView"), "thumbCreator");
+                object gate = maker == null ? new object() : Reflect.Get(maker, "lockobject");
+                while (!Monitor.TryEnter(gate))
+                    Application.DoEvents();
+                if (maker != null)
+                    maker.GetType().GetField("stopped", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(maker, true);
+                Monitor.Exit(gate);
+                string[] paths = files.Select(n => Path.Combine(folder, n)).ToArray();
+                ((ComboBox)Reflect.Get(dlg, "fileNameComboBox")).Text = paths.Length == 1 ? paths[0] : "\"" + string.Join("\" \"", paths) + "\"";
                 ((Button)Reflect.Get(dlg, "openSaveButton")).PerformClick();
                 return true;
             };
@@ -195,7 +206,7 @@ namespace Tests
         {
             using (Editor ed = Editor.Start())
             {
-                Timer timer = (Timer)Reflect.Get(typeof(MapApplication), "m_StatusMessageTimer");
+                System.Windows.Forms.Timer timer = (System.Windows.Forms.Timer)Reflect.Get(typeof(MapApplication), "m_StatusMessageTimer");
                 Assert.True(timer.Enabled);
                 Assert.Equal(5000, timer.Interval);
                 ed.App.AddStatusMessage("first");
