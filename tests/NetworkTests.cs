@@ -81,6 +81,7 @@ namespace Tests
                 ed.Impl.FileDeleteHandler();
                 Assert.Empty(ed.Server.Maps);
                 Assert.Empty(ed.App.Documents);
+                Assert.Empty(((ToolStripMenuItem)Reflect.Get(ed.Frame, "windowToolStripMenuItem")).DropDownItems);
             }
         }
 

@@ -175,7 +175,7 @@ namespace nsGARNOTIA
         internal void FileSaveAllHandler() { }
         internal void FileCloseHandler() { }
         /// <summary>
-        /// The order is: tree node, views, server copy, XML content, then the application's list.
+        /// The order is: tree node, views, server copy, the application's list, then XML content.
         /// The server is asked to delete the map only when its ID is non-zero.
         /// </summary>
         internal void FileDeleteHandler() 
@@ -196,8 +196,9 @@ namespace nsGARNOTIA
                     {
                         m_application.DeleteDashboardMap(doc);
                     }
-                    doc.XmlDocument.RemoveAll();
+                    // The Window menu entry is found by the map's id, which the XML holds.
                     m_application.RemoveDocument(doc);
+                    doc.XmlDocument.RemoveAll();
                     // Once no document is active, selecting the maps root keeps the tree from
                     // pointing at the removed node.
                     if (null == m_application.ActiveDocument)

@@ -234,14 +234,16 @@ namespace nsGARNOTIA
                         {
                             int interfaceVer = nwLink.InterfaceVersion;
                             System.Windows.Forms.MessageBox.Show(@"Error validating QUARALOR interface version - please upgrade this application (to interface version #" + interfaceVer.ToString() + @") before attempting to login to this version of QUARALOR again.", "QUARALOR Dashboard Map Editor", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, false);
-                            System.Windows.Forms.Application.Exit();
+                            // Deferred until the main frame has finished loading: Mono cannot exit from within Load.
+                            mf.BeginInvoke(new MethodInvoker(System.Windows.Forms.Application.Exit));
                         }
                         #endregion
                     }
                     else
                     {
                         System.Windows.Forms.MessageBox.Show("Error retrieving QUARALOR interface version" + @": " + nwLink.StatusMessage, "QUARALOR Dashboard Map Editor", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, false);
-                        System.Windows.Forms.Application.Exit();
+                        // Deferred until the main frame has finished loading: Mono cannot exit from within Load.
+                        mf.BeginInvoke(new MethodInvoker(System.Windows.Forms.Application.Exit));
                     }
                 }
                 catch (WebException webexc)
@@ -252,7 +254,8 @@ namespace nsGARNOTIA
             }
             else
             {
-                System.Windows.Forms.Application.Exit();
+                // Deferred until the main frame has finished loading: Mono cannot exit from within Load.
+                mf.BeginInvoke(new MethodInvoker(System.Windows.Forms.Application.Exit));
             }
         }
 
@@ -389,6 +392,8 @@ namespace nsGARNOTIA
 
                     // What we're going to do is to call the QUARALORNetworkLink and let it auto-magically publish the map...
                     doc.PublishDocumentHandler(m_sessionMgr, nwLink);
+                    // A new map has its server id now; the Window menu entry is keyed by it.
+                    Module1.FindMainFrame().UpdateDocumentsOnWindowMenu();
                     if (nwLink.StatusCode != 1)
                         MessageBox.Show(@"Publication of map """ + doc.Name + @""" failed: " + nwLink.StatusMessage, @"QUARALOR Dashboard Map Editor");
                     else

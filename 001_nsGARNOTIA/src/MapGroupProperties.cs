@@ -68,9 +68,6 @@ namespace nsGARNOTIA
             SetEntityLink("networklink", newLinkID);
         }
 
-        /// <summary>
-        /// No link entries are added here, so the link combo box is left empty after clearing.
-        /// </summary>
         protected override void PopulateWithEntityItems()
         {
             MapApplication app = Module1.FindApplication();
@@ -86,6 +83,7 @@ namespace nsGARNOTIA
                 int groupID = groupIDs[indexGroup];
                 GroupListItem group = app.GetGroupFromID(groupID);
                 AddEntityNameToComboTreeBox(group);
+                AddEntityLinkToComboBox(groupID, group.EntityName);
             }
         }
 
