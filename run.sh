@@ -36,7 +36,8 @@ test)
 	display
 	RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 	# the tests keep their settings and cache in a folder of their own
-	export XDG_DATA_HOME=$(mktemp -d)
+	# and a home of their own, so that no earlier run's file dialog settings (~/.mono) carry over
+	export XDG_DATA_HOME=$(mktemp -d) HOME=$(mktemp -d)
 	set +e
 	mono "$RUNNER" tests/bin/Debug/net48/Tests.dll -parallel none -noshadow -noappdomain | tee /tmp/xunit.$$.log
 	rc=${PIPESTATUS[0]}

@@ -19,6 +19,8 @@ namespace Tests
         internal MainFrame_Impl Impl;
         public QUARALORServer.Server Server;
         public string Folder, CacheFolder;
+        // Tab pages the program removed (a deleted map's) stay alive and get painted later under Mono.
+        private readonly List<Control> removedPages = new List<Control>();
 
         /// <summary>
         /// Starts a server, saves settings pointing at it (with an empty cache folder of its own in
@@ -53,6 +55,7 @@ namespace Tests
                 ed.Frame = new MainFrame();
                 ed.App = ed.Frame.Application;
                 ed.Impl = (MainFrame_Impl)Reflect.Get(ed.Frame, "m_pImpl");
+                ed.Frame.TabViews.ControlRemoved += delegate (object sender, ControlEventArgs e) { ed.removedPages.Add(e.Control); };
                 ed.Frame.Show();
                 Application.DoEvents();
                 Modal.ThrowError();
@@ -98,6 +101,8 @@ namespace Tests
                 if (Frame != null && !Frame.IsDisposed)
                     Frame.Close();
                 Modal.CloseAll();
+                foreach (Control page in removedPages)
+                    page.Dispose();
             }
             finally
             {
