@@ -863,7 +863,8 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             // create the TreeNode for the new layer
             TreeNode documentTreeNode = thisApplication.LookupTreeNodeByXmlNode(RootNode);
             TreeNode newTreeNode = new TreeNode(_layerName);
-            thisApplication.BindXmlNodeWithTreeNode(newLayerXmlNode, newTreeNode);
+            newTreeNode.Name = "layer";
+            thisApplication.BindXmlNodeWithTreeNode(newLayerXmlNode, newTreeNode, Module1.FindMainFrame().PropertyView.CreateMapLayerTag(newLayerXmlNode));
             documentTreeNode.Nodes.Add(newTreeNode);
             
             return newLayerXmlNode;

@@ -257,23 +257,16 @@ namespace nsGARNOTIA
         }
 
         /// <summary>
-        /// Adds a generic layer to the active map. MapDocument.CreateNewLayer makes the layer and
-        /// its tree node; here the tree node gets the layer page.
+        /// Adds a generic layer, with its tree node, to the active map.
         /// </summary>
         public static XmlNode CreateNewLayer()
         {
-            MapApplication app = Module1.FindApplication();
-            MapDocument doc = app.ActiveDocument;
+            MapDocument doc = Module1.FindApplication().ActiveDocument;
             if (doc == null)
             {
                 return null;
             }
-            XmlNode layerNode = doc.CreateNewLayer(TreeNode_Consts.DefaultNewLayerText, XmlVal_Consts.LayerTypeGeneric);
-            TreeNode layerTreeNode = app.LookupTreeNodeByXmlNode(layerNode);
-            layerTreeNode.Name = "layer";
-            app.UnbindXmlNode(layerNode);
-            app.BindXmlNodeWithTreeNode(layerNode, layerTreeNode, Module1.FindMainFrame().PropertyView.CreateMapLayerTag(layerNode));
-            return layerNode;
+            return doc.CreateNewLayer(TreeNode_Consts.DefaultNewLayerText, XmlVal_Consts.LayerTypeGeneric);
         }
 
         /// <summary>
