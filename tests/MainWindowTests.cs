@@ -164,6 +164,7 @@ namespace Tests
 				Assert.Null(Entity(ed, 1));
 				Assert.Null(node.TreeView);
 				Assert.Empty(doc.ConnectionNodes);
+				Assert.Equal("100,120", Pos(Entity(ed, 4)["startpoint"]["position"]));
 
 				doc.SelectedNode = Entity(ed, 2);
 				MapPropertyView.DeleteSelectedNodes(false);
@@ -258,6 +259,7 @@ namespace Tests
 			{
 				MapDocument first = ed.App.ActiveDocument;
 				ed.Impl.FileNewHandler();
+				ed.App.ActiveDocument.XmlDocument["map"]["canvas"]["background"]["image"].InnerText = ""; // a map without an image
 				ToolStripItemCollection items = ((ToolStripMenuItem)Reflect.Get(ed.Frame, "windowToolStripMenuItem")).DropDownItems;
 				Assert.Equal(2, items.Count);
 				foreach (ToolStripItem item in items)
@@ -269,6 +271,7 @@ namespace Tests
 					Assert.Same(Node(ed, doc.RootNode), ed.Frame.TreeView.SelectedNode);
 					Assert.Equal(doc.Name, ed.Frame.Text);
 					Assert.IsType<MapBaseProperties>(Page(ed));
+					Assert.Equal(doc == first ? "floor.png" : "", Text(Page(ed), "combobox1", 0));
 				}
 				Assert.Same(first, items[0].Tag);
 			}

@@ -76,12 +76,18 @@ namespace Tests
         {
             using (Editor ed = Editor.Start())
             {
-                ed.App.ActiveDocument = ed.App.Documents[0];
-                Modal.Answer(f => { f.DialogResult = DialogResult.Yes; return true; });
-                ed.Impl.FileDeleteHandler();
+                ed.Impl.FileNewHandler();
+                ed.Impl.FileNewHandler();
+                MapDocument kept = ed.App.Documents[1];
+                foreach (MapDocument doc in new[] { ed.App.Documents[2], ed.App.Documents[0] })
+                {
+                    ed.App.ActiveDocument = doc;
+                    Modal.Answer(f => { f.DialogResult = DialogResult.Yes; return true; });
+                    ed.Impl.FileDeleteHandler();
+                }
                 Assert.Empty(ed.Server.Maps);
-                Assert.Empty(ed.App.Documents);
-                Assert.Empty(((ToolStripMenuItem)Reflect.Get(ed.Frame, "windowToolStripMenuItem")).DropDownItems);
+                Assert.Same(kept, ed.App.Documents.Single());
+                Assert.Same(kept, ((ToolStripMenuItem)Reflect.Get(ed.Frame, "windowToolStripMenuItem")).DropDownItems.Cast<ToolStripItem>().Single().Tag);
             }
         }
 
@@ -178,9 +184,13 @@ namespace Tests
             using (Editor ed = Editor.Start())
             {
                 ed.App.Documents[0].XmlDocument["map"]["name"].InnerText = "Main office";
+                ed.Impl.FileNewHandler();
+                ed.App.Documents[1].XmlDocument["map"]["name"].InnerText = "Branch";
+                Modal.Answer(f => { f.DialogResult = DialogResult.No; return true; });
                 Modal.Answer(f => { f.DialogResult = DialogResult.Cancel; return true; });
                 ed.Frame.Close();
                 Assert.False(ed.Frame.IsDisposed);
+                Assert.True(ed.App.Documents[0].Modified);
                 Modal.Answer(f => { f.DialogResult = DialogResult.Yes; return true; });
                 ed.Frame.Close();
                 Assert.True(ed.Frame.IsDisposed);

@@ -365,6 +365,7 @@ namespace nsGARNOTIA
 				int clientWidth = this.Width - border * 2;
 				m_textBox.TextBox.Width = clientWidth - itemMarginRight - itemMarginLeft - textBoxX - buttonWidth;
 				m_labelBox.Width = clientWidth - labelMarginRight - labelMarginLeft - labelX - buttonWidth - 3;
+				m_toolStrip.PerformLayout();
 			}
 		}
 

@@ -132,8 +132,8 @@ namespace nsGARNOTIA
 
         /// <summary>
         /// Asks about each modified document in turn. Yes publishes before closing, No closes
-        /// without publishing, and Cancel stops the exit by returning false. Documents handled
-        /// before the one that was cancelled have already had CloseDocumentHandler called.
+        /// without publishing, and Cancel stops the exit by returning false. The documents are
+        /// closed only once none was cancelled.
         /// </summary>
         internal bool FormTryUnloadHandler()
         {
@@ -151,6 +151,9 @@ namespace nsGARNOTIA
                         m_application.PublishDocument(doc);
                     }
                 }
+            }
+            foreach (MapDocument doc in m_application.Documents)
+            {
                 doc.CloseDocumentHandler();
             }
             return true;

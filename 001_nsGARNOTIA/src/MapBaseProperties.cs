@@ -645,11 +645,10 @@ namespace nsGARNOTIA
 		  // images can be matched.
 		  PopulateWithImageItems();
 		  m_mapNameTextbox.Text = MapName;
-		  // If the stored image is not in the list, the previous selection stays as it was and is
-		  // not cleared.
+		  // If the stored image is not in the list, FindStringExact returns -1 and that clears the
+		  // previous selection.
 		  index = m_mapFileNameCombobox.FindStringExact(MapFileName);
-          if(index >= 0)
-		    m_mapFileNameCombobox.SelectedIndex = index;
+		  m_mapFileNameCombobox.SelectedIndex = index;
 		  m_mapCanvasWidthTextbox.Text = CanvasSize.Width.ToString();
 		  m_mapCanvasHeightTextbox.Text = CanvasSize.Height.ToString();
           this.m_mapPublishedCheckbox.Checked = this.Published;

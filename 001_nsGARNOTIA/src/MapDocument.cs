@@ -1379,11 +1379,10 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             	
                 //===============================XML=====================================
                 XmlNode parentNode1 = xmlNode.ParentNode;
-                // Before the entity is removed, lines in the same mapentities that point at its
-                // internal id are converted from id-linked to pinned at the entity's last x/y.
-                // They then keep a visible position instead of a dangling id. Lines in other
-                // layers are not touched.
-                for (IEnumerator deviceCol1 = parentNode1.ChildNodes.GetEnumerator(); deviceCol1.MoveNext(); )
+                // Before the entity is removed, the document's lines (in whatever layer) that point
+                // at its internal id are converted from id-linked to pinned at the entity's last x/y.
+                // They then keep a visible position instead of a dangling id.
+                for (IEnumerator deviceCol1 = LineNodes.GetEnumerator(); deviceCol1.MoveNext(); )
                 {
                     XmlNode node1 = (XmlNode) deviceCol1.Current;
                     if (node1.Name == "lineprimitive")

@@ -21,12 +21,18 @@ namespace nsGARNOTIA
         }
         
         /// <summary>
-        /// RemoveByKey matches on the item Name, so it depends on that Name still equalling the
-        /// document's current ID.
+        /// Removes the item that holds the document in Tag (unpublished documents all have ID 0).
         /// </summary>
         public void RemoveDocument(MapDocument doc)
         {
-            DropDownItems.RemoveByKey(doc.ID.ToString());
+            foreach (ToolStripItem menuItem in DropDownItems)
+            {
+                if (menuItem.Tag == doc)
+                {
+                    DropDownItems.Remove(menuItem);
+                    break;
+                }
+            }
         }
 
         /// <summary>

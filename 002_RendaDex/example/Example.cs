@@ -18,6 +18,7 @@ class Example
 		Console.WriteLine("Host: " + dlg.GetHostname());
 		try { Console.WriteLine("Port: " + dlg.GetPort()); }
 		catch (FormatException) { Console.WriteLine("Port: (not a number)"); }
+		catch (OverflowException) { Console.WriteLine("Port: (not a number)"); }
 		Console.WriteLine("SSL: " + dlg.GetSSL());
 		Console.WriteLine("API key: " + dlg.GetAPIKey());
 		Console.WriteLine("Alert sound: " + dlg.GetAlertSoundPath());
