@@ -205,6 +205,13 @@ namespace Tests
 				foreach (int id in new[] { 1, 3 })
 				{
 					page = Show(ed, Entity(ed, id));
+					// the entity picker: its arrow beside the name, and the list opens at the first press
+					Control picker = page.Controls.Find("combotreebox1", true)[0];
+					ToolStripDropDownButton arrow = (ToolStripDropDownButton)Reflect.Get(picker, "m_dropDownButton");
+					Assert.True(arrow.Bounds.X >= ((ToolStripItem)Reflect.Get(picker, "m_labelBox")).Bounds.Right);
+					arrow.ShowDropDown();
+					Assert.True(arrow.DropDown.Visible);
+					arrow.HideDropDown();
 					string y = Entity(ed, id)["position"].Attributes["y"].Value;
 					Type(page, "textBox2", 0, "55");
 					Type(page, "textBox3", 0, "down");

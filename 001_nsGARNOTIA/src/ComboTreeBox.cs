@@ -309,8 +309,9 @@ namespace nsGARNOTIA
 		private void TreeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
 		{
 			// Only a mouse click on a node whose text differs from the current text arms the
-			// commit. Selecting by keyboard or through SelectedTreeNode only closes the list and
-			// raises no event.
+			// commit. Selecting by keyboard only closes the list and raises no event; a selection
+			// no user made (SelectedTreeNode, or the tree re-selecting its node when the list
+			// first opens and the tree's handle is created) leaves the list as it is.
 			m_modified = Text != e.Node.Text;
 		}
 
@@ -323,7 +324,7 @@ namespace nsGARNOTIA
 				m_dropDownButton.HideDropDown();
 				OnSelectionChangeCommitted(new EventArgs());
 			}
-			else
+			else if (e.Action != TreeViewAction.Unknown)
 			{
 				m_dropDownButton.HideDropDown();
 			}
