@@ -154,6 +154,7 @@ namespace Tests
 
 				XmlNode one = Entity(ed, 1);
 				TreeNode node = Node(ed, one);
+				Entity(ed, 5)["endpoint"]["position"].Attributes.RemoveNamedItem("id"); // an end on no entity
 				doc.SelectedNode = one;
 				delete.PerformClick(); // the default answer: No
 				Assert.Single(Modal.Seen);
@@ -222,6 +223,16 @@ namespace Tests
 					Assert.Equal("55", Text(page, "textBox2", 0));
 				}
 
+				// device: No link drops its entity link and its map link
+				XmlElement mapLink = doc.XmlDocument.CreateElement("maplink");
+				mapLink.SetAttribute("id", "1");
+				Entity(ed, 1).AppendChild(mapLink);
+				page = Show(ed, Entity(ed, 1));
+				((RadioButton)page.Controls.Find("radiobutton1", true)[0]).PerformClick();
+				Press(page, "okButton");
+				Assert.Null(Entity(ed, 1)["objectlink"]);
+				Assert.Null(Entity(ed, 1)["maplink"]);
+
 				// line: colour and its free end; a y that is no number keeps the old one
 				XmlElement line = Entity(ed, 4);
 				page = Show(ed, line);
@@ -233,6 +244,15 @@ namespace Tests
 				Type(page, "textBox1", 0, "00FF00");
 				Press(page, "cancelButton");
 				Assert.Equal("FF0000", Text(page, "textBox1", 0));
+				// an end with no position yet gets one for a typed x, or for a typed y alone
+				foreach (string[] xy in new[] { new[] { "7", "low", "x" }, new[] { "high", "8", "y" } })
+				{
+					line["endpoint"].RemoveAll();
+					Type(page, "textBox1", 2, xy[0]);
+					Type(page, "textBox2", 1, xy[1]);
+					Press(page, "okButton");
+					Assert.Equal(xy[2] == "x" ? xy[0] : xy[1], line["endpoint"]["position"].Attributes[xy[2]].Value);
+				}
 
 				// connection: the device and its monitor
 				XmlElement connection = Entity(ed, 5);

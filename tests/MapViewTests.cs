@@ -96,6 +96,7 @@ namespace Tests
 				Assert.Equal(5, v.Entities.Count);
 				Assert.All(nodes, n => Assert.NotNull(v[n]));
 				Assert.Equal(new Size(800, 600), v.AutoScrollMinSize);
+				doc.DeviceNodes[1].Attributes.RemoveNamedItem("inmid"); // drawn without a label
 				using (Bitmap bmp = Render(v))
 				{
 					Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(60, 60).ToArgb());   // canvas and floor.png
@@ -122,6 +123,8 @@ namespace Tests
 				Assert.Equal(new[] { d2 }, doc.SelectedNodes);
 				Click(v, Pos(d1));
 				Assert.Equal(new[] { d1 }, doc.SelectedNodes);
+				Click(v, new Point(200, 120)); // on the horizontal connection
+				Assert.Equal(doc.ConnectionNodes, doc.SelectedNodes);
 			}
 		}
 
@@ -179,6 +182,16 @@ namespace Tests
 				Drag(v, new Point(480, 370), new Point(450, 380));
 				Assert.Equal(new Point(680, 470), Pos(line["startpoint"]));
 				Assert.Equal(new Point(450, 380), Pos(line["endpoint"]));
+
+				// a free connection, unscrolled, keeps the grab point
+				v.AutoScrollPosition = Point.Empty;
+				XmlNode connection = doc.CreateNewConnection(doc.FindDefaultGraphicLayer());
+				MapConnection ends = new MapConnection(connection);
+				ends.Connection = new Line(new Point(700, 500), new Point(500, 400));
+				Click(v, new Point(600, 450));
+				Drag(v, new Point(600, 450), new Point(580, 420));
+				Assert.Equal(new Point(680, 470), Pos(connection["startpoint"]));
+				Assert.Equal(new Point(480, 370), Pos(connection["endpoint"]));
 			}
 		}
 
@@ -221,6 +234,19 @@ namespace Tests
 						Assert.NotEqual(before, shown);
 						Assert.Equal(button == "&Ok" ? shown : before, positions());
 					}
+
+				// an item at the origin counts for the bounds: the circle is centred on (150,150)
+				string[] xy = { "0", "0", "300", "120", "200", "300" };
+				for (int i = 0; i < 3; i++)
+				{
+					nodes[i]["position"].Attributes["x"].Value = xy[2 * i];
+					nodes[i]["position"].Attributes["y"].Value = xy[2 * i + 1];
+				}
+				Modal.Answer(f => f is CircularOrganizeDlg && Press(f, "&Ok"));
+				Item(Menu(ed, v, Pos(nodes[0])), "&Organize selection", "&Circular").PerformClick();
+				Modal.ThrowError();
+				Assert.InRange(positions().Average(p => p.X), 148, 152);
+				Assert.InRange(positions().Average(p => p.Y), 148, 152);
 			}
 		}
 

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using nsGARNOTIA;
 using Xunit;
 
@@ -50,6 +51,15 @@ namespace Tests
                 Assert.Equal(102, app.GetMonitorFromID(1002).GetObjectID());
                 Assert.Equal("Head office", app.Documents.Single().Name);
                 Assert.Equal(1, ed.Frame.TabViews.TabCount);
+
+                // a map with a line and a connection on its generic layer lists them under Devices
+                MapDocument doc = app.ActiveDocument;
+                XmlNode entities = doc.FindDefaultGenericLayer()["mapentities"];
+                entities.AppendChild(doc.LineNodes[0]);
+                entities.AppendChild(doc.ConnectionNodes[0]);
+                ed.Frame.TreeView.InitialDocumentUpdateHandler(doc);
+                TreeNode devices = ed.Frame.TreeView.MapsNode.LastNode.Nodes[0].Nodes["Devices"];
+                Assert.Equal("Router A,Switch B,Line,Connection", string.Join(",", devices.Nodes.Cast<TreeNode>().Select(n => n.Text)));
             }
         }
 

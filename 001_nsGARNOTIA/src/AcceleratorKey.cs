@@ -3,9 +3,7 @@ using System.Windows.Forms;
 namespace nsGARNOTIA
 {
     /// <summary>
-    /// Key of the main frame's accelerator table. The table is searched both with an
-    /// AcceleratorKey and with the raw Keys value, so a key equals either form of the same Keys
-    /// and hashes like the boxed Keys.
+    /// Key of the main frame's accelerator table: two keys of the same Keys value are equal.
     /// </summary>
     internal class AcceleratorKey
     {
@@ -19,11 +17,7 @@ namespace nsGARNOTIA
         public override bool Equals(object obj)
         {
             AcceleratorKey key = obj as AcceleratorKey;
-            if (key != null)
-            {
-                return key.m_keyData == m_keyData;
-            }
-            return obj is Keys && (Keys)obj == m_keyData;
+            return key != null && key.m_keyData == m_keyData;
         }
 
         public override int GetHashCode()

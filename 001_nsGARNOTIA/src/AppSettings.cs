@@ -103,9 +103,9 @@ namespace nsGARNOTIA {
             section.PortNo = this.portNo;
             section.useSSL = this.useSSL;
             section.CacheFolderPath = this.cacheFolderPath;
-            // icon_bg_green_overlay is read by Load but not written here.
             section.Icon_bg_blue = this.icon_bg_blue;
             section.Icon_bg_green = this.icon_bg_green;
+            section.Icon_bg_green_overlay = this.icon_bg_green_overlay;
             section.Icon_bg_green_grey = this.icon_bg_green_grey;
             section.Icon_bg_grey = this.icon_bg_grey;
             section.Icon_bg_red = this.icon_bg_red;

@@ -328,6 +328,12 @@ namespace nsGARNOTIA
             }
             // Assigning a value raises ValueChanged, which recalculates the layout and redraws.
             this.trackBar1.Value = value;
+            // The slider's own wheel handling is skipped, so a notch moves the value only once.
+            HandledMouseEventArgs handled = e as HandledMouseEventArgs;
+            if (handled != null)
+            {
+                handled.Handled = true;
+            }
         }
 
         private void trackBar2_MouseWheel(object sender, MouseEventArgs e)
@@ -346,6 +352,11 @@ namespace nsGARNOTIA
                 value = this.trackBar2.Minimum;
             }
             this.trackBar2.Value = value;
+            HandledMouseEventArgs handled = e as HandledMouseEventArgs;
+            if (handled != null)
+            {
+                handled.Handled = true;
+            }
         }
 
         /// <summary>
@@ -362,9 +373,9 @@ namespace nsGARNOTIA
             MapDocument mapDocument = Module1.FindApplication().ActiveDocument;
 
             //---------------------
-            // count number of selected nodes
+            // count number of selected nodes that have a position
             //---------------------
-            int nNrItems = this.m_SelectedItems.Count;
+            int nNrItems = this.m_InitialPositions.Count;
             //---------------------
             // get distance from mid point
             //---------------------
@@ -399,8 +410,8 @@ namespace nsGARNOTIA
             foreach (System.Xml.XmlNode itr in this.m_SelectedItems)
             {
                 // The angle only advances for items that have a "position" child. Items without
-                // one are skipped and leave no gap on the circle, while the spacing is still
-                // divided by the full item count.
+                // one are skipped, and the spacing is divided by the count of positioned items,
+                // so they leave no gap on the circle.
                 XmlNode node = itr;
                 XmlNode gfxNode = node["position"];
 
@@ -480,7 +491,8 @@ namespace nsGARNOTIA
                     Point pt = new Point(x, y);
                     m_InitialPositions.Add(node, pt);
 
-                    if (minPoint.IsEmpty)
+                    // The first positioned item sets both bounds, wherever it lies.
+                    if (m_InitialPositions.Count == 1)
                     {
                         minPoint = maxPoint = new Point(x, y);
                     }
@@ -685,11 +697,11 @@ namespace nsGARNOTIA
                 //---------
                 // rect containing line
                 //---------
-                rect = new Rectangle (minX, Math.Min (m_from.Y, m_to.Y), (maxX - minX), (yTo - yFrom));
+                rect = new Rectangle (minX, Math.Min (m_from.Y, m_to.Y), (maxX - minX) + 1, (yTo - yFrom) + 1);
 
-                // Rectangle.Contains excludes the right and bottom edges, so points on the maximum
-                // X or Y are rejected. A horizontal line gives zero height, so this test is false
-                // for every point on it.
+                // Rectangle.Contains excludes the right and bottom edges, so the rectangle is one
+                // larger in each direction: points on the maximum X or Y, and every point of a
+                // horizontal line, lie inside.
                 if (rect.Contains (pt))
                 {
                     //-----------

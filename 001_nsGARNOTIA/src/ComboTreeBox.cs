@@ -211,6 +211,12 @@ namespace nsGARNOTIA
 				{	// Dispose of member components
 					components.Dispose();
 				}
+				// Neither the drop-down with its tree nor the box that DropDownStyle took off
+				// the strip is a child of this control.
+				m_dropDown.Dispose();
+				m_treeView.Dispose();
+				m_textBox.Dispose();
+				m_labelBox.Dispose();
 			}
 
 			base.Dispose(disposing);

@@ -131,6 +131,7 @@ namespace nsGARNOTIA {
             if (DialogResult.OK == dlg.ShowDialog(this)) {
                 m_cacheFolderPathTextbox.Text = m_cacheFolderPath = dlg.SelectedPath;
             }
+            dlg.Dispose();
         }
     }
 }

@@ -76,15 +76,14 @@ namespace nsGARNOTIA
 
     /// <summary>
     /// Shows the entity's display name: the internal id finds the entity, whose "inmid" is then
-    /// looked up by tag. Any failed step shows "&lt;NOT FOUND&gt;". m_xmlNode must not be null
-    /// here, because OwnerDocument is read directly.
+    /// looked up by tag. Any failed step, a missing node among them, shows "&lt;NOT FOUND&gt;".
     /// </summary>
     public string Name
     {
       get
       {
         MapApplication mapApp = Module1.FindApplication();
-        MapDocument doc = mapApp.GetDocumentFromXmlDocument(m_xmlNode.OwnerDocument);
+        MapDocument doc = (m_xmlNode != null) ? mapApp.GetDocumentFromXmlDocument(m_xmlNode.OwnerDocument) : null;
 
         if (doc != null)
         {

@@ -90,7 +90,7 @@ namespace nsGARNOTIA
         {
             if (m_acceleratorsHashtable.ContainsKey(new AcceleratorKey(keyData)))
             {
-                if ((Accelerators)m_acceleratorsHashtable[keyData] == Accelerators.DeleteSelection)
+                if ((Accelerators)m_acceleratorsHashtable[new AcceleratorKey(keyData)] == Accelerators.DeleteSelection)
                 {
                     IntPtr focusedWnd = Module1.GetFocus();
                     // With no focused window the key is not handled, so nothing gets deleted.
@@ -477,7 +477,7 @@ namespace nsGARNOTIA
                     if (req_status != 1)
                     {
                         failureCounter++;
-                        failureNames = importTime;
+                        failureNames += (failureNames.Length > 0 ? ", " : "") + fi.Name;
                     }
                     else
                     {
@@ -493,7 +493,7 @@ namespace nsGARNOTIA
                     arg = "image(s)";
                 }
                 // For example: "Successfully imported: 2 icon(s); failed 1 icon(s) [...]". The
-                // value in brackets is whatever failureNames last held.
+                // brackets list the names of the files that failed.
                 String status = string.Format("Successfully imported: {0} {1}; failed {2} {3} [{4}]", successCounter, arg, failureCounter, arg, failureNames);
                 app.AddStatusMessage(status);
             }

@@ -61,7 +61,7 @@ namespace nsGARNOTIA
         {
             if (arg.StartsWith(@"-") || arg.StartsWith(@"/"))
             {
-                if (arg.Substring(1, 1).ToUpper() == @"D")
+                if (arg.Length > 1 && arg.Substring(1, 1).ToUpper() == @"D")
                 {
                     string levelArg = arg.Substring(2);
                     int level = 0;
@@ -2231,25 +2231,35 @@ namespace nsGARNOTIA
             object[] msg = { "void MapApplication::WriteBinaryFileWithMD5Hash" +
                     "(System::String^ filePath=\"", filePath, "\", array<unsigned char>^ data=\"", data, "\", System::String^ hash=\"", hash, "\")" };
 
+            FileStream imageFile = null;
+            StreamWriter textFile = null;
             try
             {
                 // Create file paths, write info files and data...
                 string hashFilePath = filePath + @".md5";
 
-                FileStream imageFile = new FileStream(filePath, FileMode.Create);
+                imageFile = new FileStream(filePath, FileMode.Create);
                 imageFile.Write(data, 0, data.Length);
                 imageFile.Close();
                 imageFile = null;
 
                 // The sidecar is written as UTF-16, and ReadMD5HashFile must read it with the same
                 // encoding for the strings to compare equal.
-                StreamWriter textFile = new StreamWriter(new FileStream(hashFilePath, FileMode.Create), Encoding.Unicode);
+                textFile = new StreamWriter(new FileStream(hashFilePath, FileMode.Create), Encoding.Unicode);
                 textFile.Write(hash);
                 textFile.Close();
                 textFile = null;
             }
             catch (System.Exception)
             {
+            }
+            finally
+            {
+                // A failed write still releases the file it had open.
+                if (imageFile != null)
+                    imageFile.Close();
+                if (textFile != null)
+                    textFile.Close();
             }
         }
         /// <summary>
@@ -2281,6 +2291,12 @@ namespace nsGARNOTIA
             catch (System.Exception inner)
             {
                 exc = inner;
+            }
+            finally
+            {
+                // A failed read still releases the sidecar.
+                if (textFile != null)
+                    textFile.Close();
             }
             return string.Empty;
         }

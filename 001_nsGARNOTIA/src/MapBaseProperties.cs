@@ -244,7 +244,7 @@ namespace nsGARNOTIA
 		{
           XmlNode nameNode = XmlNode["name"];
           if (nameNode != null)
-			return nameNode.InnerXml;
+			return nameNode.InnerText;
         }
 
         return string.Empty;
@@ -256,7 +256,7 @@ namespace nsGARNOTIA
 		{
           XmlNode nameNode = XmlNode["name"];
           if (nameNode != null)
-			nameNode.InnerXml = value;
+			nameNode.InnerText = value;
         }
       }
 
@@ -681,6 +681,7 @@ namespace nsGARNOTIA
 		  EnableControls(true);
           doc.UpdateAllViews();
 		}
+		cd.Dispose();
     }
 
 	private void MapBaseProperties_SizeChanged(object sender, EventArgs e)

@@ -141,11 +141,10 @@ namespace nsGARNOTIA
         return this.Connection.From;
       }
 
-      // Only a local copy is modified, so the XML is not updated by this setter.
+      // Writes only the start point as coordinates; the end point keeps any entity link.
       set
       {
-        Line line = Connection;
-        line.From = value;
+        SetPoint(value, "startpoint");
       }
     }
 
@@ -158,8 +157,7 @@ namespace nsGARNOTIA
 
       set
       {
-        Line line = this.Connection;
-        line.To = value;
+        SetPoint(value, "endpoint");
       }
     }
     

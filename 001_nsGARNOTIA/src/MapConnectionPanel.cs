@@ -238,8 +238,11 @@ namespace nsGARNOTIA {
                     hotspot2 = line.To - offset;
                     hotspot2Rect = new Rectangle(hotspot2, size);
                     graphics.FillRectangle(brush, hotspot2Rect);
+                    brush.Dispose();
                 }
+                graphics.Dispose();
             }
+            pen.Dispose();
 
             // The panel size follows the bitmap so hit areas and redraws match the drawn box.
             Width = Image.Width;
@@ -318,8 +321,9 @@ namespace nsGARNOTIA {
             Point mousePointerPosition = MousePosition;
             Point point = View.PointToClient(mousePointerPosition);
 
-            // get distance mouse pointer <--> location
-            MousePointerOffset = new Size(point.X - Location.X, point.Y - Location.Y);
+            // get distance mouse pointer <--> start point, which a whole-line drag puts on the
+            // pointer less this offset
+            MousePointerOffset = new Size(point.X - m_connection.From.X, point.Y - m_connection.From.Y);
 
             // getting hot spot(s)
             if ((null == m_connection.FromNode) && (null == m_connection.ToNode)) {

@@ -24,12 +24,12 @@ namespace nsGARNOTIA
 
         protected override string GetEntityName()
         {
-            // Returns empty when no node is bound or inmid is not a number.
+            // Returns empty when no node is bound or inmid is missing or not a number.
             if (null != XmlNode)
             {
                 int deviceID = 0;
                 XmlAttribute inmIDAttribute = XmlNode.Attributes["inmid"];
-                if (int.TryParse(inmIDAttribute.Value, out deviceID))
+                if (inmIDAttribute != null && int.TryParse(inmIDAttribute.Value, out deviceID))
                 {
                     MapApplication app = Module1.FindApplication();
                     DeviceListItem device = app.GetDeviceFromID(deviceID);

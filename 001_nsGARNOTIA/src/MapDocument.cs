@@ -49,9 +49,8 @@ namespace nsGARNOTIA
                     XmlNode nameNode = mapNode["name"];
                     if(nameNode != null)
                     {
-                        // The title is read from the unvalidated input, and InnerXml keeps any
-                        // markup inside name.
-                        aDocument.m_title = nameNode.InnerXml;
+                        // The title is read from the unvalidated input, as the text of name.
+                        aDocument.m_title = nameNode.InnerText;
                     }
                 }
             }
@@ -597,7 +596,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                 if (nameNode != null)
                 {
                     // the document title is not necessarily the same as the document name
-                    return nameNode.InnerXml;
+                    return nameNode.InnerText;
                 }
                 return "";
             }
@@ -1269,10 +1268,11 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                                     if (startpoint != null)
                                     {
                                         // This expects every connection endpoint to have a
-                                        // position with an id attribute.
-                                        // ParseAndValidateConnectionNode creates the position, but
-                                        // the id is only present when the source had one.
-                                        if ((int)Convert.ToUInt32(startpoint["position"].Attributes["id"].Value) == id)
+                                        // position. ParseAndValidateConnectionNode creates it, but
+                                        // the id is only present when the source had one; an end
+                                        // without an id is attached to no entity.
+                                        XmlAttribute startId = startpoint["position"].Attributes["id"];
+                                        if (startId != null && (int)Convert.ToUInt32(startId.Value) == id)
                                         {
                                             deadConnections.Add(theConnectionNode);
                                         }
@@ -1280,7 +1280,8 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                                     XmlNode endpoint = theConnectionNode["endpoint"];
                                     if (endpoint != null)
                                     {
-                                        if ((int)Convert.ToUInt32(endpoint["position"].Attributes["id"].Value) == id)
+                                        XmlAttribute endId = endpoint["position"].Attributes["id"];
+                                        if (endId != null && (int)Convert.ToUInt32(endId.Value) == id)
                                         {
                                             // A connection attached at both ends to the deleted
                                             // entity is collected once, so it is not deleted
@@ -1677,6 +1678,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             Rectangle imageRect = new Rectangle(new Point(0, 0), m_image.Size);
             Brush paintBrush = SystemBrushes.FromSystemColor(SystemColors.ControlLight);
             theGraphics.FillRectangle(paintBrush, imageRect);
+            theGraphics.Dispose();
             
             // The tree view and the views are initialised before the general update, so update
             // handlers find their initial state in place.
@@ -1732,7 +1734,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         public void CloseDocumentHandler()
         {
             if(m_title != null && m_title.Length > 0)
-			    m_title.Remove(0);
+			    m_title = m_title.Remove(0);
             m_image = null;
             m_modified = false;
         }

@@ -188,6 +188,7 @@ namespace nsGARNOTIA
             Brush b = SystemBrushes.FromSystemColor(SystemColors.Control);
             Graphics g = Graphics.FromImage(tmp.Image);
             g.FillRectangle(b, 0, 0, tmp.Image.Width, tmp.Image.Height);
+            g.Dispose();
 
             return tmp;
         }
@@ -260,7 +261,7 @@ namespace nsGARNOTIA
             // the label element first, then the entity list name, then "<NOT FOUND>".
             if (MapDocument.IsEntityNode(entityNode))
             {
-                if (int.TryParse(inmidAttr.Value, out posX))
+                if (inmidAttr != null && int.TryParse(inmidAttr.Value, out posX))
                 {
                     item = app.GetEntityFromID(entityNode.Name, posX);
 
@@ -286,7 +287,7 @@ namespace nsGARNOTIA
                 iconCachePath = app.IconCacheFolder + "\\" + app.Settings.icon_bg_green_overlay;
             }
 
-            string curIconName = this.Node.InnerXml;
+            string curIconName = this.Node.InnerText;
             curIconItem = app.GetIconFromID(curIconName);
 
             if (File.Exists(iconCachePath))
@@ -304,6 +305,8 @@ namespace nsGARNOTIA
                 g = Graphics.FromImage(image);
                 b = new SolidBrush(Color.Blue);
                 g.FillRectangle(b, 0, 0, image.Width, image.Height);
+                b.Dispose();
+                g.Dispose();
             }
 
             if (curIconItem != null)
@@ -348,6 +351,10 @@ namespace nsGARNOTIA
             this.Location = tmpLocation;
             this.Width = width;
             this.Height = height;
+            // The bitmaps of the previous call are released before they are replaced.
+            this.Image.Dispose();
+            m_icon.Dispose();
+            m_label.Dispose();
             this.Image = image;
 
             m_icon = icon;
@@ -608,7 +615,9 @@ namespace nsGARNOTIA
 
                 recthandleBottomLeft = new Rectangle(drawIconRect.Left - basicHandleSize.Width, drawIconRect.Bottom - basicHandleSize.Height, basicHandleSize.Width << 1, basicHandleSize.Height << 1);
                 g.FillRectangle(handleBrush, recthandleBottomLeft);
+                pen.Dispose();
             }
+            handleBrush.Dispose();
         }
 
         private void DrawLabel(Panel _parent, Graphics g, Font fnt)
@@ -618,6 +627,7 @@ namespace nsGARNOTIA
             Graphics _gcacheLabel = Graphics.FromImage(m_label);
 
             _gcacheLabel.DrawString(m_labelText, fnt, SystemBrushes.FromSystemColor(SystemColors.ControlText), 0.0F, 0.0F);
+            _gcacheLabel.Dispose();
 
             int _localLabelPosX = m_labelLocation.X;
             int _localLabelPosY = m_labelLocation.Y;

@@ -526,7 +526,7 @@ namespace nsGARNOTIA
 				XmlNode icon = XmlNode["icon"];
 				if (icon != null)
 				{
-					return icon.InnerXml;
+					return icon.InnerText;
 				}
 			}
 			return string.Empty;
@@ -539,12 +539,12 @@ namespace nsGARNOTIA
 				XmlNode icon = XmlNode["icon"];
 				if (icon != null)
 				{
-					icon.InnerXml = !string.IsNullOrEmpty(filename) ? filename : string.Empty;
+					icon.InnerText = !string.IsNullOrEmpty(filename) ? filename : string.Empty;
 				}
 				else
 				{
 					icon = XmlNode.OwnerDocument.CreateElement("icon");
-					icon.InnerXml = !string.IsNullOrEmpty(filename) ? filename : string.Empty;
+					icon.InnerText = !string.IsNullOrEmpty(filename) ? filename : string.Empty;
 					XmlNode.AppendChild(icon);
 				}
 			}
@@ -832,6 +832,7 @@ namespace nsGARNOTIA
 				if (m_noLinkRadiobutton.Checked == true)
 				{
 					this.EntityLink = 0;
+					this.MapLink = 0;
 				}
 				else if (m_linkToEntityRadiobutton.Checked == true)
 				{

@@ -28,8 +28,8 @@ namespace nsGARNOTIA
             {
                 int groupID = 0;
                 XmlAttribute inmIDAttribute = XmlNode.Attributes["inmid"];
-                // A non-numeric inmid yields an empty name rather than an error.
-                if (int.TryParse(inmIDAttribute.Value, out groupID))
+                // A missing or non-numeric inmid yields an empty name rather than an error.
+                if (inmIDAttribute != null && int.TryParse(inmIDAttribute.Value, out groupID))
                 {
                     MapApplication app = Module1.FindApplication();
                     GroupListItem group = app.GetGroupFromID(groupID);

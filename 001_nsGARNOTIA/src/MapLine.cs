@@ -140,11 +140,10 @@ namespace nsGARNOTIA
         return this.Line.From;
       }
 
-      // The copy is changed and never written back, so this setter leaves the XML untouched.
+      // Writes only the start point as coordinates; the end point keeps any entity link.
       set
       {
-        Line line = Line;
-        line.From = value;
+        SetPoint(value, "startpoint");
       }
     }
 
@@ -157,8 +156,7 @@ namespace nsGARNOTIA
 
       set
       {
-        Line line = this.Line;
-        line.To = value;
+        SetPoint(value, "endpoint");
       }
     }
     

@@ -238,8 +238,11 @@ namespace nsGARNOTIA
                         Rectangle boundEndPoint = new Rectangle(op, drawSize);
                         g.FillRectangle(brush, boundEndPoint);
                     }
+                    brush.Dispose();
                 }//Selected
+                g.Dispose();
             }
+            pen.Dispose();
 
             // The panel size always follows the bitmap made above, including the 1x1 case.
             Width = this.Image.Width;

@@ -134,7 +134,7 @@ namespace nsGARNOTIA
                             // empty icon element may still have been added.
                             if (!String.IsNullOrEmpty(fileName))
                             {
-                                childNode.InnerXml = fileName;
+                                childNode.InnerText = fileName;
                             }
                         }
                     }

@@ -98,8 +98,7 @@ namespace nsGARNOTIA
         }
 
         /// <summary>
-        /// The name comes from the child element "name". InnerXml keeps any markup or entity
-        /// escapes in the text.
+        /// The name is the text of the child element "name".
         /// </summary>
         public override String GetXmlNodeText()
         {
@@ -109,7 +108,7 @@ namespace nsGARNOTIA
                 XmlElement nameNode = node["name"];
                 if (nameNode != null)
                 {
-                    return nameNode.InnerXml;
+                    return nameNode.InnerText;
                 }
             }
             return string.Empty;

@@ -133,6 +133,7 @@ namespace nsGARNOTIA
 				if(activeDocument != null)
 					mainFrame.TreeView.SelectMapNode(activeDocument);
 			}
+			base.OnSelected(e);
 		}
 
 		protected override void OnControlAdded(ControlEventArgs e)
@@ -141,6 +142,7 @@ namespace nsGARNOTIA
 			// Refreshes the active document from the selected tab whenever a control is added;
 			// this runs before any base handling.
 			Module1.FindApplication().ActiveDocument = GetCurrentDocument();
+			base.OnControlAdded(e);
 		}
 
 		private void InitializeComponent()

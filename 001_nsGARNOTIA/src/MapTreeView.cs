@@ -289,7 +289,16 @@ namespace nsGARNOTIA
                             TreeNode lineNode = new TreeNode("Line");
                             lineNode.Name = "lineprimitive";
                             tag = propertyView.CreateMapLineTag(entityXml);
-                            linesNode.Nodes.Add(lineNode);
+                            // On a non-graphic layer there is no "Lines" node, so lines are listed
+                            // under "Devices".
+                            if (linesNode != null)
+                            {
+                                linesNode.Nodes.Add(lineNode);
+                            }
+                            else
+                            {
+                                devicesNode.Nodes.Add(lineNode);
+                            }
                             app.BindXmlNodeWithTreeNode(entityXml, lineNode, tag);
                         }
                         else if (entityXml.Name == "connection")
@@ -297,7 +306,16 @@ namespace nsGARNOTIA
                             TreeNode connectionNode = new TreeNode("Connection");
                             connectionNode.Name = "connection";
                             tag = propertyView.CreateMapConnectionTag(entityXml);
-                            connectionsNode.Nodes.Add(connectionNode);
+                            // On a non-graphic layer there is no "Connections" node, so
+                            // connections are listed under "Devices".
+                            if (connectionsNode != null)
+                            {
+                                connectionsNode.Nodes.Add(connectionNode);
+                            }
+                            else
+                            {
+                                devicesNode.Nodes.Add(connectionNode);
+                            }
                             app.BindXmlNodeWithTreeNode(entityXml, connectionNode, tag);
                         }
                     }
@@ -348,19 +366,14 @@ namespace nsGARNOTIA
                         if (int.TryParse(entityIdAttribute.Value, out entityId))
                         {
                             MapEntityListItem entity = app.GetEntityFromID(xmlNode.Name, entityId);
+                            // An entity that cannot be found gets a placeholder label.
                             if (entity != null)
                             {
-                                string entityName = entity.EntityName;
-                                // An entity with an empty name gets a placeholder label. An entity
-                                // that cannot be found keeps its current text.
-                                if (!string.IsNullOrEmpty(entityName))
-                                {
-                                    treeNode.Text = entityName;
-                                }
-                                else
-                                {
-                                    treeNode.Text = string.Format("<NO ENTITY WITH ID \"{0}\" FOUND!>", entityId);
-                                }
+                                treeNode.Text = entity.EntityName;
+                            }
+                            else
+                            {
+                                treeNode.Text = string.Format("<NO ENTITY WITH ID \"{0}\" FOUND!>", entityId);
                             }
                         }
                     }

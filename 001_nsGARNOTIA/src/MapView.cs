@@ -169,9 +169,11 @@ namespace nsGARNOTIA {
 
 		internal void UpdateHandler() {
 			// These overloads draw straight to the window through a Graphics created from the
-			// handle, outside a paint cycle.
+			// handle, outside a paint cycle, and release it afterwards.
 			IntPtr hwnd = Handle;
-			UpdateHandler(null, Graphics.FromHwnd(hwnd));
+			using (Graphics g = Graphics.FromHwnd(hwnd)) {
+				UpdateHandler(null, g);
+			}
 		}
 
 		internal void UpdateHandler(Graphics g) {
@@ -180,7 +182,9 @@ namespace nsGARNOTIA {
 
 		internal void UpdateHandler(MapView sender) {
 			IntPtr hwnd = Handle;
-			UpdateHandler(sender, Graphics.FromHwnd(hwnd));
+			using (Graphics g = Graphics.FromHwnd(hwnd)) {
+				UpdateHandler(sender, g);
+			}
 		}
 
 		/// <summary>

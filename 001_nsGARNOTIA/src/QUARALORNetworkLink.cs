@@ -174,6 +174,7 @@ namespace nsGARNOTIA
                                                 list.Add(IconListItem.Factory((uint)num3, fileName, iconData));
                                             }
                                             iconData = String.Empty;
+                                            fileName = String.Empty;
                                         }
                                     }
                                     else
@@ -718,6 +719,8 @@ namespace nsGARNOTIA
         public MapDocument QueryMapData(QUARALORSessionMgr session, MapListItem item)
         {
             MapApplication.Log(new object[]{"MapDocument^ QUARALORNetworkLink::QueryMapData(QUARALORSessionMgr^ session=\"",session,"\", MapListItem^ item=\"",item,"\")"}, true, false);
+            HttpWebResponse response = null;
+            StreamReader reader = null;
             try
             {
                 PostParameters parameters = new PostParameters();
@@ -732,13 +735,13 @@ namespace nsGARNOTIA
                 request.Method = "GET";
                 request.CookieContainer = new CookieContainer();
                 request.CookieContainer.Add(session.Cookie);
-                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+                response = request.GetResponse() as HttpWebResponse;
                 if (null == response)
                 {
                     MapApplication.Log("response is nullptr!", false, true);
                     return null;
                 }
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
+                reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
                 String readData = reader.ReadToEnd();
                 String contentType = response.ContentType;
                 response.Close();
@@ -774,6 +777,18 @@ namespace nsGARNOTIA
             catch (WebException exc)
             {
                 MapApplication.Log(String.Concat(new object[]{exc.Message,"\nStack trace ", exc.StackTrace}), false, false);
+            }
+            finally
+            {
+                // Closes the reply when reading it failed before the close above.
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+                if (response != null)
+                {
+                    response.Close();
+                }
             }
             MapApplication.Log("", false, true);
             return null;
@@ -1101,6 +1116,18 @@ namespace nsGARNOTIA
                 exc = exc2;
                 WebExceptionHandler(exc);
             }
+            finally
+            {
+                // Closes the reply when reading it failed before the close above.
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+                if (response != null)
+                {
+                    response.Close();
+                }
+            }
             MapApplication.Log("Returns in error!", 0, false, true);
             return null;
         }
@@ -1171,6 +1198,18 @@ namespace nsGARNOTIA
             {
                 exc = exc2;
                 WebExceptionHandler(exc);
+            }
+            finally
+            {
+                // Closes the reply when reading it failed before the close above.
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+                if (response != null)
+                {
+                    response.Close();
+                }
             }
             MapApplication.Log("Returns in error!", 0, false, true);
             return null;
@@ -1251,6 +1290,18 @@ namespace nsGARNOTIA
                 exc = exc2;
                 WebExceptionHandler(exc);
             }
+            finally
+            {
+                // Closes the reply when reading it failed before the close above.
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+                if (response != null)
+                {
+                    response.Close();
+                }
+            }
             MapApplication.Log("Returns in error!", 0, false, true);
             return null;
         }
@@ -1298,12 +1349,15 @@ namespace nsGARNOTIA
                 Stream responseStream = response.GetResponseStream();
                 byte[] resizeArray = new byte[0];
                 byte[] buffer = new byte[bufferSize];
-                // Reading stops once ContentLength bytes have been collected or after 1000 reads.
-                // The read cap ends the loop even when Read keeps returning 0 before the full
-                // length arrives.
+                // Reading stops once ContentLength bytes have been collected, after 1000 reads, or
+                // when the stream ends (Read returns 0) before the full length arrives.
                 for (int i = 0; (i < num) && (resizeArray.Length < response.ContentLength); i++)
                 {
                     int length = responseStream.Read(buffer, 0, buffer.Length);
+                    if (length == 0)
+                    {
+                        break;
+                    }
                     if (length > 0)
                     {
                         int index = resizeArray.Length;
@@ -1314,11 +1368,13 @@ namespace nsGARNOTIA
                         Array.Copy(buffer, 0, resizeArray, index, length);
                     }
                 }
+                // A body shorter than ContentLength is incomplete and not returned as the image.
+                bool incomplete = resizeArray.Length < response.ContentLength;
                 response.Close();
                 response = null;
-                if (null == resizeArray)
+                if (incomplete)
                 {
-                    MapApplication.Log("readData is empty!", 0, false, true);
+                    MapApplication.Log("readData is incomplete!", 0, false, true);
                     return null;
                 }
                 return resizeArray;

@@ -401,6 +401,7 @@ namespace nsGARNOTIA
                     if (null == tmpNode)
                     {
                         tmpNode = XmlNode.OwnerDocument.CreateElement("position");
+                        tmpNode3.AppendChild(tmpNode);
                     }
 
                     XmlAttribute tmpIdAttr = (tmpNode.Attributes["x"]);
@@ -467,6 +468,7 @@ namespace nsGARNOTIA
                         if (null == tmpNode)
                         {
                             tmpNode = XmlNode.OwnerDocument.CreateElement("position");
+                            tmpNode3.AppendChild(tmpNode);
                         }
 
                         XmlAttribute tmpIdAttr = tmpNode.Attributes["y"];
@@ -839,6 +841,7 @@ namespace nsGARNOTIA
                 EnableControls(true);
                 tmpDoc2.UpdateAllViews();
             }
+            tmpDialog.Dispose();
         }
 
         // ------------------------------------------------------------------------
