@@ -290,9 +290,13 @@ namespace nsGARNOTIA
             string curIconName = this.Node.InnerText;
             curIconItem = app.GetIconFromID(curIconName);
 
+            // Cached files are copied into the bitmaps, so that none of them is kept open.
             if (File.Exists(iconCachePath))
             {
-                image = new Bitmap(iconCachePath);
+                using (Bitmap file = new Bitmap(iconCachePath))
+                {
+                    image = new Bitmap(file);
+                }
             }
             else
             {
@@ -322,7 +326,10 @@ namespace nsGARNOTIA
             cachedImageFound = File.Exists(imagePath);
             if (!string.IsNullOrEmpty(imagePath) && cachedImageFound)
             {
-                icon = new Bitmap(imagePath);
+                using (Bitmap file = new Bitmap(imagePath))
+                {
+                    icon = new Bitmap(file);
+                }
             }
             else
             {

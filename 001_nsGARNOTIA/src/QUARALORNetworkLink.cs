@@ -1354,10 +1354,6 @@ namespace nsGARNOTIA
                 for (int i = 0; (i < num) && (resizeArray.Length < response.ContentLength); i++)
                 {
                     int length = responseStream.Read(buffer, 0, buffer.Length);
-                    if (length == 0)
-                    {
-                        break;
-                    }
                     if (length > 0)
                     {
                         int index = resizeArray.Length;
@@ -1366,6 +1362,10 @@ namespace nsGARNOTIA
                         // 65535 and 20 bytes the array holds 65555 bytes.
                         Array.Resize<byte>(ref resizeArray, newSize);
                         Array.Copy(buffer, 0, resizeArray, index, length);
+                    }
+                    else
+                    {
+                        break;
                     }
                 }
                 // A body shorter than ContentLength is incomplete and not returned as the image.
