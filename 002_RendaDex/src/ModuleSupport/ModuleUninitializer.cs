@@ -54,7 +54,7 @@ namespace ModuleSupport
 		{
 			// One delegate serves both events, so a process exit without a separate domain unload
 			// still runs the handlers.
-			EventHandler eventHandler = (EventHandler)SingletonDomainUnload;
+			EventHandler eventHandler = SingletonDomainUnload;
 			AppDomain.CurrentDomain.DomainUnload += eventHandler;
 			AppDomain.CurrentDomain.ProcessExit += eventHandler;
 		}

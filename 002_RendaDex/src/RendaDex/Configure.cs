@@ -17,7 +17,7 @@ namespace RendaDex
 		private System.Windows.Forms.TextBox AlertSoundPath;
 		private System.Windows.Forms.CheckBox onlyMonitorStatus;
 		private System.Windows.Forms.TextBox textBox1;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button ButtonSave;
 		private System.Windows.Forms.Button ButtonCancel;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.TextBox m_sHost;
@@ -32,17 +32,17 @@ namespace RendaDex
 		[System.Diagnostics.DebuggerNonUserCode]
 		public Configure()
 		{
-			bool finalizeCalled = false;
+			bool initialized = false;
 			try
 			{
 				// If InitializeComponent throws, the flag stays false and the partly built form is
 				// disposed, so no half-made window handle is left behind.
 				InitializeComponent();
-				finalizeCalled = true;
+				initialized = true;
 			}
 			finally
 			{
-				if (!finalizeCalled)
+				if (!initialized)
 				{
 					base.Dispose(true);
 				}
@@ -70,9 +70,9 @@ namespace RendaDex
 		}
 
 		[System.Diagnostics.DebuggerNonUserCode]
-		public void SetMonitorStatus([MarshalAs(UnmanagedType.U1)] bool bSSL)
+		public void SetMonitorStatus([MarshalAs(UnmanagedType.U1)] bool bMonitorStatus)
 		{
-			if (bSSL)
+			if (bMonitorStatus)
 			{
 				onlyMonitorStatus.Checked = true;
 			}
@@ -136,17 +136,16 @@ namespace RendaDex
 		[System.Diagnostics.DebuggerNonUserCode]
 		private void DisposeComponents()
 		{
-			System.ComponentModel.Container next = components;
-			if (next != null)
+			if (components != null)
 			{
-				next.Dispose();
+				components.Dispose();
 			}
 		}
 
 		[System.Diagnostics.DebuggerNonUserCode]
 		private void InitializeComponent()
 		{
-			this.button1 = new System.Windows.Forms.Button();
+			this.ButtonSave = new System.Windows.Forms.Button();
 			this.ButtonCancel = new System.Windows.Forms.Button();
 			this.label1 = new System.Windows.Forms.Label();
 			this.m_sHost = new System.Windows.Forms.TextBox();
@@ -161,25 +160,21 @@ namespace RendaDex
 			this.onlyMonitorStatus = new System.Windows.Forms.CheckBox();
 			this.SuspendLayout();
 
-			// button1
-			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-			System.Drawing.Point point = new System.Drawing.Point(12, 191);
-			this.button1.Location = point;
-			this.button1.Name = "button1";
-			System.Drawing.Size size = new System.Drawing.Size(75, 23);
-			this.button1.Size = size;
-			this.button1.TabIndex = 0;
-			this.button1.Text = "Save";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.ClickSave);
+			// ButtonSave
+			this.ButtonSave.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.ButtonSave.Location = new System.Drawing.Point(12, 191);
+			this.ButtonSave.Name = "ButtonSave";
+			this.ButtonSave.Size = new System.Drawing.Size(75, 23);
+			this.ButtonSave.TabIndex = 0;
+			this.ButtonSave.Text = "Save";
+			this.ButtonSave.UseVisualStyleBackColor = true;
+			this.ButtonSave.Click += new System.EventHandler(this.ClickSave);
 
 			// ButtonCancel
 			this.ButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			System.Drawing.Point point2 = new System.Drawing.Point(301, 191);
-			this.ButtonCancel.Location = point2;
+			this.ButtonCancel.Location = new System.Drawing.Point(301, 191);
 			this.ButtonCancel.Name = "ButtonCancel";
-			System.Drawing.Size size2 = new System.Drawing.Size(75, 23);
-			this.ButtonCancel.Size = size2;
+			this.ButtonCancel.Size = new System.Drawing.Size(75, 23);
 			this.ButtonCancel.TabIndex = 1;
 			this.ButtonCancel.Text = "Cancel";
 			this.ButtonCancel.UseVisualStyleBackColor = true;
@@ -187,114 +182,90 @@ namespace RendaDex
 
 			// label1
 			this.label1.AutoSize = true;
-			System.Drawing.Point point3 = new System.Drawing.Point(12, 12);
-			this.label1.Location = point3;
+			this.label1.Location = new System.Drawing.Point(12, 12);
 			this.label1.Name = "label1";
-			System.Drawing.Size size3 = new System.Drawing.Size(56, 13);
-			this.label1.Size = size3;
+			this.label1.Size = new System.Drawing.Size(56, 13);
 			this.label1.TabIndex = 3;
 			this.label1.Text = "QUARALOR Host";
 
 			// m_sHost
-			System.Drawing.Point point4 = new System.Drawing.Point(112, 9);
-			this.m_sHost.Location = point4;
+			this.m_sHost.Location = new System.Drawing.Point(112, 9);
 			this.m_sHost.Name = "INMHost";
-			System.Drawing.Size size4 = new System.Drawing.Size(201, 20);
-			this.m_sHost.Size = size4;
+			this.m_sHost.Size = new System.Drawing.Size(201, 20);
 			this.m_sHost.TabIndex = 4;
 
 			// m_iPort
-			System.Drawing.Point point5 = new System.Drawing.Point(112, 35);
-			this.m_iPort.Location = point5;
+			this.m_iPort.Location = new System.Drawing.Point(112, 35);
 			this.m_iPort.Name = "INMPort";
-			System.Drawing.Size size5 = new System.Drawing.Size(201, 20);
-			this.m_iPort.Size = size5;
+			this.m_iPort.Size = new System.Drawing.Size(201, 20);
 			this.m_iPort.TabIndex = 6;
 
 			// label2
 			this.label2.AutoSize = true;
-			System.Drawing.Point point6 = new System.Drawing.Point(12, 38);
-			this.label2.Location = point6;
+			this.label2.Location = new System.Drawing.Point(12, 38);
 			this.label2.Name = "label2";
-			System.Drawing.Size size6 = new System.Drawing.Size(95, 13);
-			this.label2.Size = size6;
+			this.label2.Size = new System.Drawing.Size(95, 13);
 			this.label2.TabIndex = 5;
 			this.label2.Text = "Web interface port";
 
 			// m_sAPIKey
-			System.Drawing.Point point7 = new System.Drawing.Point(112, 84);
-			this.m_sAPIKey.Location = point7;
+			this.m_sAPIKey.Location = new System.Drawing.Point(112, 84);
 			this.m_sAPIKey.Name = "API Key";
-			System.Drawing.Size size7 = new System.Drawing.Size(201, 20);
-			this.m_sAPIKey.Size = size7;
+			this.m_sAPIKey.Size = new System.Drawing.Size(201, 20);
 			this.m_sAPIKey.TabIndex = 8;
 
 			// label3
 			this.label3.AutoSize = true;
-			System.Drawing.Point point8 = new System.Drawing.Point(12, 87);
-			this.label3.Location = point8;
+			this.label3.Location = new System.Drawing.Point(12, 87);
 			this.label3.Name = "label3";
-			System.Drawing.Size size8 = new System.Drawing.Size(77, 13);
-			this.label3.Size = size8;
+			this.label3.Size = new System.Drawing.Size(77, 13);
 			this.label3.TabIndex = 7;
 			this.label3.Text = "User API Key";
 
 			// m_bUseSSL
 			this.m_bUseSSL.AutoSize = true;
-			System.Drawing.Point point9 = new System.Drawing.Point(112, 61);
-			this.m_bUseSSL.Location = point9;
+			this.m_bUseSSL.Location = new System.Drawing.Point(112, 61);
 			this.m_bUseSSL.Name = "useSSL";
-			System.Drawing.Size size9 = new System.Drawing.Size(159, 17);
-			this.m_bUseSSL.Size = size9;
+			this.m_bUseSSL.Size = new System.Drawing.Size(159, 17);
 			this.m_bUseSSL.TabIndex = 11;
 			this.m_bUseSSL.Text = "Connect to QUARALOR using SSL ";
 			this.m_bUseSSL.UseVisualStyleBackColor = true;
 
 			// label5
 			this.label5.AutoSize = true;
-			System.Drawing.Point point10 = new System.Drawing.Point(12, 65);
-			this.label5.Location = point10;
+			this.label5.Location = new System.Drawing.Point(12, 65);
 			this.label5.Name = "label5";
-			System.Drawing.Size size10 = new System.Drawing.Size(27, 13);
-			this.label5.Size = size10;
+			this.label5.Size = new System.Drawing.Size(27, 13);
 			this.label5.TabIndex = 12;
 			this.label5.Text = "SSL";
 
 			// AlertSoundPath
-			System.Drawing.Point point11 = new System.Drawing.Point(112, 136);
-			this.AlertSoundPath.Location = point11;
+			this.AlertSoundPath.Location = new System.Drawing.Point(112, 136);
 			this.AlertSoundPath.Name = "AlertSoundPath";
-			System.Drawing.Size size11 = new System.Drawing.Size(201, 20);
-			this.AlertSoundPath.Size = size11;
+			this.AlertSoundPath.Size = new System.Drawing.Size(201, 20);
 			this.AlertSoundPath.TabIndex = 14;
 
 			// label6
 			this.label6.AutoSize = true;
-			System.Drawing.Point point12 = new System.Drawing.Point(12, 143);
-			this.label6.Location = point12;
+			this.label6.Location = new System.Drawing.Point(12, 143);
 			this.label6.Name = "label6";
-			System.Drawing.Size size12 = new System.Drawing.Size(84, 13);
-			this.label6.Size = size12;
+			this.label6.Size = new System.Drawing.Size(84, 13);
 			this.label6.TabIndex = 13;
 			this.label6.Text = "Alert sound path";
 
 			// onlyMonitorStatus
 			this.onlyMonitorStatus.AutoSize = true;
-			System.Drawing.Point point13 = new System.Drawing.Point(112, 162);
-			this.onlyMonitorStatus.Location = point13;
+			this.onlyMonitorStatus.Location = new System.Drawing.Point(112, 162);
 			this.onlyMonitorStatus.Name = "onlyMonitorStatus";
-			System.Drawing.Size size13 = new System.Drawing.Size(133, 17);
-			this.onlyMonitorStatus.Size = size13;
+			this.onlyMonitorStatus.Size = new System.Drawing.Size(133, 17);
 			this.onlyMonitorStatus.TabIndex = 15;
 			this.onlyMonitorStatus.Text = "Poll only monitor status";
 			this.onlyMonitorStatus.UseVisualStyleBackColor = true;
 
 			// Configure
-			System.Drawing.SizeF scaleSize = new System.Drawing.SizeF(6f, 13f);
-			this.AutoScaleDimensions = scaleSize;
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			System.Drawing.Size clientSize = new System.Drawing.Size(388, 226);
-			this.ClientSize = clientSize;
+			this.ClientSize = new System.Drawing.Size(388, 226);
 			this.Controls.Add(this.onlyMonitorStatus);
 			this.Controls.Add(this.AlertSoundPath);
 			this.Controls.Add(this.label6);
@@ -307,7 +278,7 @@ namespace RendaDex
 			this.Controls.Add(this.m_sHost);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.ButtonCancel);
-			this.Controls.Add(this.button1);
+			this.Controls.Add(this.ButtonSave);
 			this.MaximizeBox = false;
 			this.Name = "Configure";
 			this.ShowIcon = false;
@@ -326,11 +297,11 @@ namespace RendaDex
 
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		[System.Diagnostics.DebuggerNonUserCode]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// The early return still runs the finally, so base.Dispose(true) runs even when
 			// disposing components throws; the trailing call runs only on the finalizer path.
-			if (flag)
+			if (disposing)
 			{
 				try
 				{

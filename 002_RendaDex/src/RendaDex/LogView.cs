@@ -24,7 +24,7 @@ namespace RendaDex
 		[System.Diagnostics.DebuggerNonUserCode]
 		public LogView()
 		{
-			bool finalizeCalled = false;
+			bool initialized = false;
 			try
 			{
 				InitializeComponent();
@@ -34,11 +34,11 @@ namespace RendaDex
 				// The "as" cast leaves Icon null if the resource is missing or not an Icon, rather
 				// than throwing.
 				this.Icon = resources.GetObject("app") as System.Drawing.Icon;
-				finalizeCalled = true;
+				initialized = true;
 			}
 			finally
 			{
-				if (!finalizeCalled)
+				if (!initialized)
 				{
 					base.Dispose(true);
 				}
@@ -48,10 +48,9 @@ namespace RendaDex
 		[System.Diagnostics.DebuggerNonUserCode]
 		private void DisposeComponents()
 		{
-			System.ComponentModel.IContainer next = components;
-			if (next != null)
+			if (components != null)
 			{
-				next.Dispose();
+				components.Dispose();
 			}
 		}
 
@@ -59,11 +58,6 @@ namespace RendaDex
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.Windows.Forms.ColumnHeader[] items;
-			System.Drawing.Size size;
-			System.Drawing.SizeF scaleSize;
-			System.Drawing.Size clientSize;
-			System.Drawing.Point point;
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LogView));
 			this.LogListView = new System.Windows.Forms.ListView();
 			this.Time = new System.Windows.Forms.ColumnHeader();
@@ -78,23 +72,20 @@ namespace RendaDex
 			this.LogListView.AllowColumnReorder = true;
 			this.LogListView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.LogListView.BackgroundImageTiled = true;
-			items = new System.Windows.Forms.ColumnHeader[5];
-			items[0] = this.Time;
-			items[1] = this.Network;
-			items[2] = this.Object;
-			items[3] = this.Monitor;
-			items[4] = this.Logtext;
-			this.LogListView.Columns.AddRange(items);
+			this.LogListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+			this.Time,
+			this.Network,
+			this.Object,
+			this.Monitor,
+			this.Logtext});
 			this.LogListView.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.LogListView.FullRowSelect = true;
 			this.LogListView.GridLines = true;
 			this.LogListView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
-			point = new System.Drawing.Point(3, 12);
-			this.LogListView.Location = point;
+			this.LogListView.Location = new System.Drawing.Point(3, 12);
 			this.LogListView.MultiSelect = false;
 			this.LogListView.Name = "LogListView";
-			size = new System.Drawing.Size(870, 249);
-			this.LogListView.Size = size;
+			this.LogListView.Size = new System.Drawing.Size(870, 249);
 			this.LogListView.TabIndex = 0;
 			this.LogListView.UseCompatibleStateImageBehavior = false;
 			this.LogListView.View = System.Windows.Forms.View.Details;
@@ -122,16 +113,14 @@ namespace RendaDex
 			// UpdateTimer
 			this.UpdateTimer.Enabled = true;
 			this.UpdateTimer.Interval = 10000;
-			this.UpdateTimer.Tick += new System.EventHandler(this.timer1_Tick);
+			this.UpdateTimer.Tick += new System.EventHandler(this.UpdateTimer_Tick);
 
 			// LogView
-			scaleSize = new System.Drawing.SizeF(6f, 13f);
-			this.AutoScaleDimensions = scaleSize;
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("$this.BackgroundImage")));
 			this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-			clientSize = new System.Drawing.Size(885, 273);
-			this.ClientSize = clientSize;
+			this.ClientSize = new System.Drawing.Size(885, 273);
 			this.Controls.Add(this.LogListView);
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
@@ -143,7 +132,7 @@ namespace RendaDex
 			this.ResumeLayout(false);
 		}
 
-		private void timer1_Tick(object sender, System.EventArgs e)
+		private void UpdateTimer_Tick(object sender, System.EventArgs e)
 		{
 		}
 
@@ -158,11 +147,11 @@ namespace RendaDex
 
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		[System.Diagnostics.DebuggerNonUserCode]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// The components container owns UpdateTimer, so disposing it also stops the ten-second
 			// tick.
-			if (flag)
+			if (disposing)
 			{
 				try
 				{
