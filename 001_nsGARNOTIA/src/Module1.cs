@@ -4,7 +4,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
 using vc_attributes;
-using State = b.Progress.State;
+using State = ModuleSupport.Progress.State;
 
 namespace nsGARNOTIA {
 internal partial class Module1
@@ -32,8 +32,8 @@ internal partial class Module1
 	internal static AccessType ab;
 
 	/// <summary>
-	/// State is the alias for b.Progress.State declared at the top. These fields start at that
-	/// enum's zero value, which need not be a named member of it.
+	/// State is the alias for ModuleSupport.Progress.State declared at the top. These fields start
+	/// at that enum's zero value, which need not be a named member of it.
 	/// </summary>
 	[FixedAddressValueType]
 	internal static State ad;

@@ -6,7 +6,7 @@ namespace vc_attributes {
 	internal enum YesNoMaybe { }
 }
 
-namespace b {
+namespace ModuleSupport {
 	internal class Progress {
 		internal enum State { }
 	}

@@ -1,10 +1,10 @@
 using System;
 
-namespace b
+namespace ModuleSupport
 {
     /// <summary>
-    /// This is a general exception in namespace b. It adds nothing beyond the base type and can be
-    /// caught as System.Exception.
+    /// This is a general exception in namespace ModuleSupport. It adds nothing beyond the base
+    /// type and can be caught as System.Exception.
     /// </summary>
     [Serializable]
     class Exception : System.Exception

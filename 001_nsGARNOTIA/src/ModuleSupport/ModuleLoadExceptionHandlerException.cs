@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.Security;
 
-namespace b {
+namespace ModuleSupport {
     /// <summary>
     /// Exception that carries a second, nested exception beside the usual inner one; both are
     /// printed by ToString and kept across serialization.
@@ -43,9 +43,9 @@ namespace b {
             return string.Format(
                 ModuleLoadExceptionHandlerException.formatString,
                 this.GetType(),
-                this.Message != null ? (object)this.Message : string.Empty,
-                ie != null ? (object)ie : string.Empty,
-                ne != null ? (object)ne : string.Empty);
+                this.Message != null ? this.Message : string.Empty,
+                ie != null ? ie : string.Empty,
+                ne != null ? ne : string.Empty);
         }
         [SecurityCritical]
         public override void GetObjectData(

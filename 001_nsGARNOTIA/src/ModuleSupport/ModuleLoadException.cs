@@ -1,6 +1,6 @@
 using System;
 
-namespace b
+namespace ModuleSupport
 {
     /// <summary>
     /// This is raised when a native module fails to load. Like the type above, it derives directly

@@ -5,7 +5,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Security;
 using System.Threading;
 
-namespace b {
+namespace ModuleSupport {
     /// <summary>
     /// Process-wide stack of handlers run when the application domain unloads or the process exits.
     /// A single instance is created by the static constructor.
