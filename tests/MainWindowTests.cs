@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The tree, the property view and the Edit / Window jobs on the example map: devices 1 and 2,
+	// The tree, the property view and the Edit and Window menus on the example map: devices 1 and 2,
 	// group 3, line 4 from device 1 to (400,400), connection 5 from device 1 to device 2.
 	public class MainWindowTests
 	{

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Issue3Tests
+    public class EntityTests
     {
         [Fact]
         public void LinesAndConnectionsAreEqualWhenTheirResolvedEndsMatchInOrder()
