@@ -228,32 +228,27 @@ namespace nsGARNOTIA
         /// <param name="e">The event arguments</param>
         private void button2_Click(object sender, System.EventArgs e)
         {
-            int x;
-            int y;
-
             MapDocument mapDocument = Module1.FindApplication().ActiveDocument;
-            System.Drawing.Point pt;
-            XmlNode gfxNode;
+            System.Drawing.Point initialPos;
+            XmlNode positionNode;
             XmlNode node;
             // This walks the same list that was captured when the dialog opened. Items selected
             // afterwards are not restored.
-            foreach (System.Xml.XmlNode itr in this.m_SelectedItems)
+            foreach (System.Xml.XmlNode selectedNode in this.m_SelectedItems)
             {
-                node = itr;
-                gfxNode = node["position"];
+                node = selectedNode;
+                positionNode = node["position"];
 
                 // Items without a "position" child were never added to m_InitialPositions, so the
                 // lookup below is only reached for nodes that have an entry.
-                if (gfxNode != null)
+                if (positionNode != null)
                 {
-                    pt = this.m_InitialPositions[node];
-                    x = pt.X;
+                    initialPos = this.m_InitialPositions[node];
                     // This assumes the "x" and "y" attributes exist on the position node.
                     // CalculateLayout appends them, so the attribute objects may differ from the
                     // ones read at start-up.
-                    gfxNode.Attributes["x"].Value = x.ToString();
-                    y = pt.Y;
-                    gfxNode.Attributes["y"].Value = y.ToString();
+                    positionNode.Attributes["x"].Value = initialPos.X.ToString();
+                    positionNode.Attributes["y"].Value = initialPos.Y.ToString();
                 }
             }
 
@@ -407,15 +402,15 @@ namespace nsGARNOTIA
             //                    \|
             //
             //--------------------
-            foreach (System.Xml.XmlNode itr in this.m_SelectedItems)
+            foreach (System.Xml.XmlNode selectedNode in this.m_SelectedItems)
             {
                 // The angle only advances for items that have a "position" child. Items without
                 // one are skipped, and the spacing is divided by the count of positioned items,
                 // so they leave no gap on the circle.
-                XmlNode node = itr;
-                XmlNode gfxNode = node["position"];
+                XmlNode node = selectedNode;
+                XmlNode positionNode = node["position"];
 
-                if (gfxNode != null)
+                if (positionNode != null)
                 {
                     Point pt = this.m_MidPoint;
                     //-----------
@@ -443,17 +438,17 @@ namespace nsGARNOTIA
                     // Appending an attribute whose name is already on the element replaces the old
                     // one, so each call leaves one "x" and one "y".
                     XmlAttribute attributeX = mapDocument.XmlDocument.CreateAttribute("x"); // attributes
-                    gfxNode.Attributes.Append(attributeX);
+                    positionNode.Attributes.Append(attributeX);
                     attributeX.Value = x.ToString();
 
                     y = pt.Y;
                     XmlAttribute attributeY = mapDocument.XmlDocument.CreateAttribute("y");
-                    gfxNode.Attributes.Append(attributeY);
+                    positionNode.Attributes.Append(attributeY);
                     attributeY.Value = y.ToString();
                     //---------------
                     // increase angle
                     //---------------
-                    fPos = (float)(fAngle + fPos);
+                    fPos = fAngle + fPos;
                 }
             }
         }
@@ -476,20 +471,19 @@ namespace nsGARNOTIA
             int x, y;
             Point minPoint = Point.Empty;
             Point maxPoint = Point.Empty;
-            XmlNode gfxNode;
+            XmlNode positionNode;
             XmlNode node;
-            foreach (System.Xml.XmlNode itr in this.m_SelectedItems)
+            foreach (System.Xml.XmlNode selectedNode in this.m_SelectedItems)
             {
-                node = itr;
-                gfxNode = node["position"];
+                node = selectedNode;
+                positionNode = node["position"];
 
-                if (gfxNode != null)
+                if (positionNode != null)
                 {
-                    x = Convert.ToInt32(gfxNode.Attributes["x"].Value);
-                    y = Convert.ToInt32(gfxNode.Attributes["y"].Value);
+                    x = Convert.ToInt32(positionNode.Attributes["x"].Value);
+                    y = Convert.ToInt32(positionNode.Attributes["y"].Value);
 
-                    Point pt = new Point(x, y);
-                    m_InitialPositions.Add(node, pt);
+                    m_InitialPositions.Add(node, new Point(x, y));
 
                     // The first positioned item sets both bounds, wherever it lies.
                     if (m_InitialPositions.Count == 1)
@@ -559,15 +553,15 @@ namespace nsGARNOTIA
 
         public Line(int x1, int y1, int x2, int y2) : this(new Point(x1, y1), new Point(x2, y2)) { }
 
-        public static bool operator ==(Line a, Line b) { return a.op_Equality(ref b); }
-        public static bool operator !=(Line a, Line b) { return a.op_Inequality(ref b); }
+        public static bool operator ==(Line a, Line b) { return a.IsEqual(ref b); }
+        public static bool operator !=(Line a, Line b) { return a.IsNotEqual(ref b); }
 	    
         /// <summary>
         /// Equal operator.
         /// </summary>
         /// <param name="line">The line used for testing.</param>
         /// <returns>Returns true if equal, otherwise false.</returns>
-        public bool op_Equality (ref Line line)
+        public bool IsEqual (ref Line line)
         { 
             // The == and != operators above call this. Both endpoints must match in order, so a
             // line and its reverse are not equal.
@@ -579,10 +573,10 @@ namespace nsGARNOTIA
         /// </summary>
         /// <param name="line">The line used for testing</param>
         /// <returns>Returns true if not is equal, otherwise false.</returns>
-        public bool op_Inequality (ref Line line) 
+        public bool IsNotEqual (ref Line line) 
         { 
-            // This is always the negation of op_Equality.
-            return (op_Equality (ref line)) ? false : true; 
+            // This is always the negation of IsEqual.
+            return (IsEqual (ref line)) ? false : true; 
         }
         
         /// <summary>
@@ -626,8 +620,7 @@ namespace nsGARNOTIA
             {
                 // The width and height are signed, so a line running left or up gives negative
                 // Size components.
-                System.Drawing.Size size = new System.Drawing.Size (Width, Height);
-                return size;
+                return new System.Drawing.Size (Width, Height);
             }
         }
 
@@ -707,7 +700,7 @@ namespace nsGARNOTIA
                     //-----------
                     // calculate y and check if it is within desired distance to line
                     //-----------
-                    double y = fun (pt.X);
+                    double y = CalculateY (pt.X);
                     // A square of side 2*tolerance is placed around the computed line y at the
                     // point's X. Integer truncation of y can shift the square by up to one pixel.
                     int tick = tolerance * 2;
@@ -732,11 +725,11 @@ namespace nsGARNOTIA
 		} 
 
         /// <summary>
-        /// fun
+        /// CalculateY
         /// </summary>
         /// <param name="x">The x-value.</param>
         /// <returns>Returns the y-value calculated from the linear equation.</returns>
-        private double fun(double x)
+        private double CalculateY(double x)
         {
             double deltaY = m_to.Y - m_from.Y;
             double deltaX = m_to.X - m_from.X;
