@@ -223,7 +223,7 @@ namespace nsGARNOTIA
             if (mapViewsList.Count < 1)
                 return;
 
-            MapView v = mapViewsList[0];
+            MapView mapView = mapViewsList[0];
 
             Point curPoint = m_StartPoint;
 
@@ -237,7 +237,7 @@ namespace nsGARNOTIA
                 curItem = selectedNode;
                 itemPosition = curItem["position"];
                 Size curItemSize = Size.Empty;
-                if (v.GetEntityIconSize(curItem, ref curItemSize))
+                if (mapView.GetEntityIconSize(curItem, ref curItemSize))
                 {
                     if (curItemSize.Height > maxHeight)
                     {
