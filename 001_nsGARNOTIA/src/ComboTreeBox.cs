@@ -53,11 +53,11 @@ namespace nsGARNOTIA
 			set
 			{
 				m_comboBoxStyle = value;
-				ToolStripItem itemBox = m_itemBox;
+				ToolStripItem oldItemBox = m_itemBox;
 
 				// Read the position before m_itemBox changes. Inserting the new item at that index
 				// before removing the old one keeps it left of the drop-down button.
-				int index = m_toolStrip.Items.IndexOf(itemBox);
+				int index = m_toolStrip.Items.IndexOf(oldItemBox);
 
 				switch (value)
 				{
@@ -72,13 +72,13 @@ namespace nsGARNOTIA
 					break;
 				}
 
-				ToolStripItem itemNew = m_itemBox;
+				ToolStripItem newItemBox = m_itemBox;
 				// Simple and DropDown both use the text box, so switching between them leaves the
 				// strip unchanged.
-				if (itemBox != itemNew)
+				if (oldItemBox != newItemBox)
 				{
-					m_toolStrip.Items.Insert(index, itemNew);
-					m_toolStrip.Items.Remove(itemBox);
+					m_toolStrip.Items.Insert(index, newItemBox);
+					m_toolStrip.Items.Remove(oldItemBox);
 				}
 			}
 		}
@@ -273,7 +273,7 @@ namespace nsGARNOTIA
 			m_toolStrip.Items.AddRange(new ToolStripItem[] { m_itemBox, m_dropDownButton });
 			this.Controls.Add(m_toolStrip);
 
-			m_labelBox.Click += new EventHandler(ToolStripTextBox_Click);
+			m_labelBox.Click += new EventHandler(ToolStripLabel_Click);
 			m_dropDown.Opening += new CancelEventHandler(ToolStripDropDown_Opening);
 			m_dropDown.Opened += new EventHandler(ToolStripDropDown_Opened);
 			m_dropDown.Closing += new ToolStripDropDownClosingEventHandler(ToolStripDropDown_Closing);
@@ -289,7 +289,7 @@ namespace nsGARNOTIA
 			this.ResumeLayout(false);
 		}
 
-		private void ToolStripTextBox_Click(object sender, EventArgs e)
+		private void ToolStripLabel_Click(object sender, EventArgs e)
 		{
 		}
 
