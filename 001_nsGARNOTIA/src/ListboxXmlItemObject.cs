@@ -89,19 +89,19 @@ namespace nsGARNOTIA
         {
           int id = this.ID;
 
-          XmlNode xmlTempNode = doc.FindEntityByInternalID(id);
+          XmlNode entityNode = doc.FindEntityByInternalID(id);
 
-          if (xmlTempNode != null)
+          if (entityNode != null)
           {
-            XmlAttribute xmlTempAttributeInmid = xmlTempNode.Attributes["inmid"];
+            XmlAttribute inmidAttribute = entityNode.Attributes["inmid"];
             
-            if (xmlTempAttributeInmid != null)
+            if (inmidAttribute != null)
             {
-              int mid = 0;
+              int inmid = 0;
               
-              if (int.TryParse(xmlTempAttributeInmid.Value, out mid))
+              if (int.TryParse(inmidAttribute.Value, out inmid))
               {
-                MapEntityListItem mapEntityListItem = mapApp.GetEntityFromID(xmlTempNode.Name, mid);
+                MapEntityListItem mapEntityListItem = mapApp.GetEntityFromID(entityNode.Name, inmid);
 
                 if (mapEntityListItem != null)
                   return mapEntityListItem.EntityName;
