@@ -77,10 +77,10 @@ namespace nsGARNOTIA {
 
         public static bool HasFlag( UInt32 flags, FlagKeys key )
         {
-            UInt32 val = GetFlag( key );
+            UInt32 mask = GetFlag( key );
             // True only if every bit of the mask is set in flags. Example: flags 0x12 with
             // isDeviceCategory (0x10) gives true.
-            return ( val == ( val & flags ) ) ? true : false;
+            return ( mask == ( mask & flags ) ) ? true : false;
         }
     };
 }
