@@ -35,13 +35,13 @@ namespace nsGARNOTIA {
         public void Load() {
             ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
             fileMap.ExeConfigFilename = configFilePath;
-            Configuration confg = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(
                 fileMap, ConfigurationUserLevel.None);
             // The section is named after the class AppToolsSection, so renaming the class makes
             // older files look empty.
             string sectionName = typeof( AppToolsSection ).Name;
-            AppToolsSection section = (AppToolsSection)
-                ( confg.Sections[ sectionName ] as AppToolsSection );
+            AppToolsSection section =
+                config.Sections[ sectionName ] as AppToolsSection;
             string defaultCachePath = localAppDataDirectoryPath
                 + @"\" + defaultCacheSubDirectoryName;
             if ( section != null ) {
@@ -90,14 +90,14 @@ namespace nsGARNOTIA {
             string sectionName = typeof( AppToolsSection ).Name;
             ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
             fileMap.ExeConfigFilename = configFilePath;
-            Configuration confg = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(
                 fileMap, ConfigurationUserLevel.None );
-            AppToolsSection section = (AppToolsSection)
-                ( confg.Sections[ sectionName ] as AppToolsSection );
+            AppToolsSection section =
+                config.Sections[ sectionName ] as AppToolsSection;
             if ( null == section ) {
                 section = new AppToolsSection();
                 section.SectionInformation.AllowExeDefinition = ConfigurationAllowExeDefinition.MachineToLocalUser;
-                confg.Sections.Add( sectionName, section );
+                config.Sections.Add( sectionName, section );
             }
             section.HostName = this.hostName;
             section.PortNo = this.portNo;
@@ -117,7 +117,7 @@ namespace nsGARNOTIA {
             section.LogLevel = MapApplication.LogLevel;
             // ForceSave writes the section even when no value has changed.
             section.SectionInformation.ForceSave = true;
-            confg.Save( ConfigurationSaveMode.Full );
+            config.Save( ConfigurationSaveMode.Full );
         }       
 
         public static string LocalAppDataDirectoryPath {
