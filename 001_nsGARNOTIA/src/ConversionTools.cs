@@ -17,21 +17,21 @@ namespace nsGARNOTIA {
             Stack<int> channels = new Stack<int>();
             for ( int i = colourString.Length - 2; i >= 0; i -= 2 )
             {
-                string str = colourString.Substring( i, 2 );
+                string hexPair = colourString.Substring( i, 2 );
                 int channel = 0;
-                if ( int.TryParse( str, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out channel ) )
+                if ( int.TryParse( hexPair, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out channel ) )
                 {
                     channels.Push( channel );
                 }
             }
 
-            int blue = 0, green = 0, red = 0;
-            if ( channels.Count > 0 ) blue  = channels.Pop();
-            if ( channels.Count > 0 ) green = channels.Pop();
+            int red = 0, green = 0, blue = 0;
             if ( channels.Count > 0 ) red   = channels.Pop();
+            if ( channels.Count > 0 ) green = channels.Pop();
+            if ( channels.Count > 0 ) blue  = channels.Pop();
             // The first popped value is the leftmost pair. Example: "202020" gives 0x20 for each
             // channel; an empty string gives black.
-            return Color.FromArgb( blue, green, red );
+            return Color.FromArgb( red, green, blue );
         }
 
         /////// Convert Color object to hex color string (RRGGBB)
