@@ -90,8 +90,8 @@ namespace nsGARNOTIA
             // application's timer is used.
             m_StatusMessageTimer = new Timer();
 
-            LogParams hirarchy = new LogParams();
-            hirarchy.SetOverride(true, true);
+            LogParams logParams = new LogParams();
+            logParams.SetOverride(true, true);
         }
 
         /// <summary>
@@ -101,8 +101,8 @@ namespace nsGARNOTIA
         /// </summary>
         public void Startup()
         {
-            LogParams hirarchy = new LogParams(0); 
-            hirarchy.SetOverride(true, true);
+            LogParams logParams = new LogParams(0); 
+            logParams.SetOverride(true, true);
 
             // Fetch main frame
             MainFrame mf = Module1.FindMainFrame();
@@ -124,8 +124,7 @@ namespace nsGARNOTIA
                         loginDlg.Settings.Save();
 
                         // Create our environment
-                        AppSettings settings = loginDlg.Settings;
-                        m_appSettings = settings;
+                        m_appSettings = loginDlg.Settings;
                         System.Net.NetworkCredential cred = loginDlg.Credential;
                         m_credential = cred;
                         NetworkHostInfo hostInfo = loginDlg.HostInfo;
@@ -144,16 +143,15 @@ namespace nsGARNOTIA
                 }
                 catch (System.Exception exc)
                 {
-                    System.Exception inner = exc;
-                    System.Windows.Forms.MessageBox.Show("Login failed: " + inner.Message, "QUARALOR Dashboard Map Editor", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, false);
+                    System.Windows.Forms.MessageBox.Show("Login failed: " + exc.Message, "QUARALOR Dashboard Map Editor", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, false);
                     // Every exception from the dialog or the login counts as one failed attempt.
                     if (--retries <= 0)
                         retries = -1;
                 }
             }
-            bool logFailed = (retries == -1);
+            bool loginFailed = (retries == -1);
 
-            if (!logFailed)
+            if (!loginFailed)
             {
                 // Now that we have created our environment, start working...
                 try
@@ -175,7 +173,7 @@ namespace nsGARNOTIA
                         m_quaralorVersion = new Version(verNumber);
 
                         #region InterfaceVersion2
-                        if (nwLink.InterfaceVersion == 2)
+                        if (nwLink.InterfaceVersion == Misc_Consts.SupportedInterfaceVersion)
                         {
                             // Create run-time icon list from our cache folder, and synchronize with QUARALOR in case hash
                             // values have changed since our last start-up...
@@ -198,21 +196,20 @@ namespace nsGARNOTIA
                             List<MapListItem> maps = nwLink.QueryMapList(m_sessionMgr);
                             // Each map gets its view and document registration before
                             // OpenDocumentHandler runs.
-                            foreach (MapListItem i in maps)
+                            foreach (MapListItem mapItem in maps)
                             {
-                                MapDocument doc = nwLink.QueryMapData(m_sessionMgr, i);
+                                MapDocument doc = nwLink.QueryMapData(m_sessionMgr, mapItem);
 
-                                MainFrame mf2 = Module1.FindMainFrame();
-                                MapView view = mf2.TabViews.CreateView(doc);
-                                mf2.TabViews.AddView(view);
+                                MainFrame mainFrame = Module1.FindMainFrame();
+                                MapView view = mainFrame.TabViews.CreateView(doc);
+                                mainFrame.TabViews.AddView(view);
                                 AddDocument(doc);
 
                                 string filePath = ImageCacheFolder + @"\" + doc.FileName;
                                 doc.OpenDocumentHandler(filePath);
                             }
 
-                            MainFrame mf3 = Module1.FindMainFrame();
-                            MapTreeView treeView = mf3.TreeView;
+                            MapTreeView treeView = Module1.FindMainFrame().TreeView;
                             treeView.MapsNode.Expand();
                             if (m_documents.Count > 0)
                             {
@@ -232,8 +229,7 @@ namespace nsGARNOTIA
                         #region InvalidInterfaceVersion
                         else
                         {
-                            int interfaceVer = nwLink.InterfaceVersion;
-                            System.Windows.Forms.MessageBox.Show(@"Error validating QUARALOR interface version - please upgrade this application (to interface version #" + interfaceVer.ToString() + @") before attempting to login to this version of QUARALOR again.", "QUARALOR Dashboard Map Editor", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, false);
+                            System.Windows.Forms.MessageBox.Show(@"Error validating QUARALOR interface version - please upgrade this application (to interface version #" + nwLink.InterfaceVersion.ToString() + @") before attempting to login to this version of QUARALOR again.", "QUARALOR Dashboard Map Editor", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, false);
                             // Deferred until the main frame has finished loading: Mono cannot exit from within Load.
                             mf.BeginInvoke(new MethodInvoker(System.Windows.Forms.Application.Exit));
                         }
@@ -394,7 +390,7 @@ namespace nsGARNOTIA
                     doc.PublishDocumentHandler(m_sessionMgr, nwLink);
                     // A new map has its server id now; the Window menu entry is keyed by it.
                     Module1.FindMainFrame().UpdateDocumentsOnWindowMenu();
-                    if (nwLink.StatusCode != 1)
+                    if (nwLink.StatusCode != Misc_Consts.StatusCode_OK)
                         MessageBox.Show(@"Publication of map """ + doc.Name + @""" failed: " + nwLink.StatusMessage, @"QUARALOR Dashboard Map Editor");
                     else
                         MessageBox.Show(@"Map """ + doc.Name + @""" has successfully been published [" + nwLink.StatusMessage + @"].", @"QUARALOR Dashboard Map Editor");
