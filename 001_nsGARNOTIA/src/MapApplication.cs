@@ -510,17 +510,17 @@ namespace nsGARNOTIA
             {
                 if (null != node)
                 {
-                    IEnumerator<MapDocument> i = m_documents.GetEnumerator();
-                    if (i.MoveNext())
+                    IEnumerator<MapDocument> enumerator = m_documents.GetEnumerator();
+                    if (enumerator.MoveNext())
                     {
                         MapDocument doc;
                         do
                         {
-                            doc = i.Current;
+                            doc = enumerator.Current;
                             if (doc.XmlDocument == node.OwnerDocument)
                                 return doc;
                         }
-                        while (i.MoveNext());
+                        while (enumerator.MoveNext());
                     }
                 }
                 return null;
@@ -810,14 +810,14 @@ namespace nsGARNOTIA
             IEnumerator<IconListItem> enumerator = m_icons.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                IconListItem i;
+                IconListItem icon;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.ID == item.ID)
+                    icon = enumerator.Current;
+                    if (icon.ID == item.ID)
                     {
-                        i.Copy(item);
+                        icon.Copy(item);
                         return;
                     }
                 }
@@ -833,13 +833,13 @@ namespace nsGARNOTIA
             IEnumerator<IconListItem> enumerator = m_icons.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                IconListItem i;
+                IconListItem icon;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.ID == id)
-                        return i;
+                    icon = enumerator.Current;
+                    if (icon.ID == id)
+                        return icon;
                 }
                 while (enumerator.MoveNext());
             }
@@ -895,15 +895,15 @@ namespace nsGARNOTIA
             IEnumerator<ImageListItem> enumerator = m_images.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                ImageListItem i;
+                ImageListItem image;
                 string itemId = item.ID;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.ID == itemId)
+                    image = enumerator.Current;
+                    if (image.ID == itemId)
                     {
-                        i.Copy(item);
+                        image.Copy(item);
                         return;
                     }
                 }
@@ -919,13 +919,13 @@ namespace nsGARNOTIA
             IEnumerator<ImageListItem> enumerator = m_images.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                ImageListItem i;
+                ImageListItem image;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.ID == id)
-                        return i;
+                    image = enumerator.Current;
+                    if (image.ID == id)
+                        return image;
                 }
                 while (enumerator.MoveNext());
             }
@@ -975,14 +975,14 @@ namespace nsGARNOTIA
             IEnumerator<DeviceListItem> enumerator = m_devices.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                DeviceListItem i;
+                DeviceListItem device;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.ID == item.ID)
+                    device = enumerator.Current;
+                    if (device.ID == item.ID)
                     {
-                        i.Copy(item);
+                        device.Copy(item);
                         return;
                     }
                 }
@@ -1007,13 +1007,13 @@ namespace nsGARNOTIA
             IEnumerator<DeviceListItem> enumerator = m_devices.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                DeviceListItem i;
+                DeviceListItem device;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.ID == id)
-                        return i;
+                    device = enumerator.Current;
+                    if (device.ID == id)
+                        return device;
                 }
                 while (enumerator.MoveNext());
             }
@@ -1048,13 +1048,13 @@ namespace nsGARNOTIA
             IEnumerator<DeviceListItem> enumerator = m_devices.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                DeviceListItem i;
+                DeviceListItem device;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.EntityName == deviceName)
-                        return i;
+                    device = enumerator.Current;
+                    if (device.EntityName == deviceName)
+                        return device;
                 }
                 while (enumerator.MoveNext());
             }
@@ -1112,14 +1112,14 @@ namespace nsGARNOTIA
             IEnumerator<GroupListItem> enumerator = m_groups.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                GroupListItem i;
+                GroupListItem group;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.ID == item.ID)
+                    group = enumerator.Current;
+                    if (group.ID == item.ID)
                     {
-                        i.Copy(item);
+                        group.Copy(item);
                         return;
                     }
                 }
@@ -1178,13 +1178,13 @@ namespace nsGARNOTIA
             IEnumerator<GroupListItem> enumerator = m_groups.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                GroupListItem i;
+                GroupListItem group;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.EntityName == groupName)
-                        return i;
+                    group = enumerator.Current;
+                    if (group.EntityName == groupName)
+                        return group;
                 }
                 while (enumerator.MoveNext());
             }
@@ -1232,14 +1232,14 @@ namespace nsGARNOTIA
             IEnumerator<MonitorListItem> enumerator = m_monitors.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                MonitorListItem i;
+                MonitorListItem monitor;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.ID == item.ID)
+                    monitor = enumerator.Current;
+                    if (monitor.ID == item.ID)
                     {
-                        i.Copy(item);
+                        monitor.Copy(item);
                         return;
                     }
                 }
@@ -1263,13 +1263,13 @@ namespace nsGARNOTIA
             IEnumerator<MonitorListItem> enumerator = m_monitors.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                MonitorListItem i;
+                MonitorListItem monitor;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.ID == id)
-                        return i;
+                    monitor = enumerator.Current;
+                    if (monitor.ID == id)
+                        return monitor;
                 }
                 while (enumerator.MoveNext());
             }
@@ -1304,13 +1304,13 @@ namespace nsGARNOTIA
             IEnumerator<MonitorListItem> enumerator = m_monitors.GetEnumerator();
             if (enumerator.MoveNext())
             {
-                MonitorListItem i;
+                MonitorListItem monitor;
 
                 do
                 {
-                    i = enumerator.Current;
-                    if (i.EntityName == monitorName)
-                        return i;
+                    monitor = enumerator.Current;
+                    if (monitor.EntityName == monitorName)
+                        return monitor;
                 }
                 while (enumerator.MoveNext());
             }
