@@ -409,7 +409,7 @@ namespace nsGARNOTIA
         /// </summary>
         public int GenerateID()
         {
-            int gen = 0;
+            int maxId = 0;
 
             MapDocument doc = m_activeDocument;
             if (null != doc)
@@ -433,8 +433,8 @@ namespace nsGARNOTIA
                             int id = 0;
                             if (int.TryParse(idAttr.Value, out id))
                             {
-                                if (id > gen)
-                                    gen = id;
+                                if (id > maxId)
+                                    maxId = id;
                             }
                         }
 
@@ -465,7 +465,7 @@ namespace nsGARNOTIA
                     while (!exitLoop);
                 }
             }
-            return gen + 1;
+            return maxId + 1;
         }
 
         // Get/set application settings
@@ -543,8 +543,7 @@ namespace nsGARNOTIA
                 if (null != value)
                 {
                     MainFrame mf = Module1.FindMainFrame();
-                    Form frm = (Form)mf;
-                    frm.Text = value.Name;
+                    mf.Text = value.Name;
                     value.DisplayView();
                 }
             }
@@ -1521,8 +1520,7 @@ namespace nsGARNOTIA
             object[] msg = { "void MapApplication::BindXmlTagToTag" +
                     "(System::String^ xmlTag=\"", xmlTag, "\", System::Object^ tag=\"", tag, "\")" };
 
-            XmlNodeTreeNodePair pair = new XmlNodeTreeNodePair(XmlTagToMultiSelectionType(xmlTag), tag);
-            m_xmlNodeTreeNodeCollection.Add(pair);
+            m_xmlNodeTreeNodeCollection.Add(new XmlNodeTreeNodePair(XmlTagToMultiSelectionType(xmlTag), tag));
         }
 
         public void BindXmlNode(System.Xml.XmlDocument xmlDoc, System.Xml.XmlNode xmlNode, object tag)
@@ -1578,8 +1576,7 @@ namespace nsGARNOTIA
             object[] msg = { "void MapApplication::BindXmlNodeWithTreeNode" +
                     "(System::Xml::XmlDocument^ xmlDoc=\"", xmlDoc, "\", System::Xml::XmlNode^ xmlNode=\"", xmlNode, "\", System::Windows::Forms::TreeNode^ treeNode=\"", treeNode, "\", System::Object^ tag=\"", tag, "\")" };
 
-            XmlNodeTreeNodePair pair = new XmlNodeTreeNodePair(xmlDoc, xmlNode, treeNode, tag);
-            m_xmlNodeTreeNodeCollection.Add(pair);
+            m_xmlNodeTreeNodeCollection.Add(new XmlNodeTreeNodePair(xmlDoc, xmlNode, treeNode, tag));
         }
 
         public void BindXmlNodeWithTreeNode(System.Xml.XmlDocument xmlDoc, System.Xml.XmlNode xmlNode, System.Windows.Forms.TreeNode treeNode)
@@ -1828,7 +1825,7 @@ namespace nsGARNOTIA
             object[] msg = { "void MapApplication::AddStatusMessage" +
                     "(System::String^ _msg=\"", _msg, "\")" };
 
-            m_StatusMessages.Push((object)_msg);
+            m_StatusMessages.Push(_msg);
         }
 
         /// <summary>
@@ -2020,13 +2017,13 @@ namespace nsGARNOTIA
                     // first long integer value = length of picture buffer
                     // rest of buffer = picture data
 
-                    long streamLengthPictureActual = 4;
+                    long minPictureFileLength = 4;
                     // Cache files shorter than 4 bytes are treated as empty leftovers and deleted,
                     // so the existence check below forces a rewrite.
                     if (File.Exists(filePath))
                     {
                         FileInfo fileInfo = new FileInfo(filePath);
-                        if (fileInfo.Length < streamLengthPictureActual)
+                        if (fileInfo.Length < minPictureFileLength)
                             fileInfo.Delete();
                     }
 
@@ -2067,19 +2064,19 @@ namespace nsGARNOTIA
             }
 
             // Create run-time list from files in cache folder - note: same icons could have transcended...
-            string[] strFiles = Directory.GetFiles(IconCacheFolder, "*.png");
-            for (int i = 0; i < strFiles.Length; ++i)
+            string[] cachedFiles = Directory.GetFiles(IconCacheFolder, "*.png");
+            for (int i = 0; i < cachedFiles.Length; ++i)
             {
-                string filePath = strFiles[i];
-                string fileNamePath = new FileInfo(filePath).Name;
+                string filePath = cachedFiles[i];
+                string fileName = new FileInfo(filePath).Name;
                 // Icons are looked up by file name here, so a cached file whose name matches a
                 // server ID is not added a second time.
-                if (null == GetIconFromID(fileNamePath))
+                if (null == GetIconFromID(fileName))
                 {
                     string hash = ReadMD5HashFile(filePath);
                     // Icons known only from the cache get ID 0 and the hash stored in their
                     // sidecar.
-                    IconListItem item = IconListItem.Factory(0, fileNamePath, hash);
+                    IconListItem item = IconListItem.Factory(0, fileName, hash);
                     iconList.Add(item);
                     AddIcon(item);
                 }
@@ -2111,13 +2108,13 @@ namespace nsGARNOTIA
                     // first long integer value = length of picture buffer
                     // rest of buffer = picture data
 
-                    long streamLengthPictureActual = 4;
+                    long minPictureFileLength = 4;
                     // Files under 4 bytes are deleted so that the missing-file branch below
                     // rewrites them.
                     if (File.Exists(filePath))
                     {
                         FileInfo fileInfo = new FileInfo(filePath);
-                        if (fileInfo.Length < streamLengthPictureActual)
+                        if (fileInfo.Length < minPictureFileLength)
                             fileInfo.Delete();
                     }
 
@@ -2152,16 +2149,16 @@ namespace nsGARNOTIA
             }
 
             // Create run-time list from files in cache folder - note: same images could have transcended...
-            string[] strFiles = Directory.GetFiles(ImageCacheFolder, "*.png");
-            for (int i = 0; i < strFiles.Length; ++i)
+            string[] cachedFiles = Directory.GetFiles(ImageCacheFolder, "*.png");
+            for (int i = 0; i < cachedFiles.Length; ++i)
             {
-                string filePath = strFiles[i];
-                string fileNamePath = new FileInfo(filePath).Name;
-                if (null == GetImageFromID(fileNamePath))
+                string filePath = cachedFiles[i];
+                string fileName = new FileInfo(filePath).Name;
+                if (null == GetImageFromID(fileName))
                 {
                     string hash = ReadMD5HashFile(filePath);
                     // Image items built from cache files carry only a name and the sidecar hash.
-                    ImageListItem item = ImageListItem.Factory(fileNamePath, hash);
+                    ImageListItem item = ImageListItem.Factory(fileName, hash);
                     imageList.Add(item);
                     AddImage(item);
                 }
@@ -2332,10 +2329,10 @@ namespace nsGARNOTIA
             }
             catch (System.Exception exc)
             {
-                System.Exception inner = exc;
+                System.Exception loginExc = exc;
 
-                System.Windows.Forms.MessageBox.Show("The command you initiated failed to execute.\nThe reason was \"" + webexc.Message + "\", so the system initiated a new unsuccessful logon to QUARALOR.\nThe reason why the logon attempt failed was \"" + inner.Message + "\"\nPlease try to figure out the reason and/or try again later.", "QUARALOR Dashboard Map Editor");
-                AddStatusMessage(@"Login failure: " + inner.Message);
+                System.Windows.Forms.MessageBox.Show("The command you initiated failed to execute.\nThe reason was \"" + webexc.Message + "\", so the system initiated a new unsuccessful logon to QUARALOR.\nThe reason why the logon attempt failed was \"" + loginExc.Message + "\"\nPlease try to figure out the reason and/or try again later.", "QUARALOR Dashboard Map Editor");
+                AddStatusMessage(@"Login failure: " + loginExc.Message);
             }
         }
     };
