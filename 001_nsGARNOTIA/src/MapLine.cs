@@ -126,10 +126,8 @@ namespace nsGARNOTIA
       // held.
       set
       {
-        Point fromPoint = value.From;
-        SetPoint(fromPoint, "startpoint");
-        Point toPoint = value.To;
-        SetPoint(toPoint, "endpoint");
+        SetPoint(value.From, "startpoint");
+        SetPoint(value.To, "endpoint");
       }
     }
 
@@ -194,14 +192,12 @@ namespace nsGARNOTIA
     
     public bool Contains(Point point, int tolerance)
     {
-      Line line = this.Line;
-      return line.Contains(point, tolerance);
+      return this.Line.Contains(point, tolerance);
     }
 
     public override string ToString()
     {
-      Line line = this.Line;
-      return line.ToString();
+      return this.Line.ToString();
     }
 
     public XmlNode FromNode
@@ -241,23 +237,23 @@ namespace nsGARNOTIA
 
       if (xmlMapPrimNode != null)
       {
-        XmlNode xmlMapLayerNode = xmlMapPrimNode.ParentNode;
+        XmlNode xmlParentEntsNode = xmlMapPrimNode.ParentNode;
         
-        if (xmlMapLayerNode != null)
+        if (xmlParentEntsNode != null)
         {
-          XmlNode xmlMapInformNode = xmlMapLayerNode.ParentNode;
+          XmlNode xmlParentLayerNode = xmlParentEntsNode.ParentNode;
 
-          if (xmlMapInformNode != null)
+          if (xmlParentLayerNode != null)
           {
-            XmlNode xmlMapNode = xmlMapInformNode.ParentNode;
+            XmlNode xmlMapNode = xmlParentLayerNode.ParentNode;
 
             if (xmlMapNode != null)
             {
-              foreach (XmlNode tempXmlMapLayerNode in xmlMapNode.ChildNodes)
+              foreach (XmlNode xmlMapLayerNode in xmlMapNode.ChildNodes)
               {
-                if (tempXmlMapLayerNode.Name == "layer")
+                if (xmlMapLayerNode.Name == "layer")
                 {
-                  XmlNode xmlMapEntsNode = tempXmlMapLayerNode["mapentities"];
+                  XmlNode xmlMapEntsNode = xmlMapLayerNode["mapentities"];
 
                   if (xmlMapEntsNode != null)
                   {
@@ -297,18 +293,18 @@ namespace nsGARNOTIA
         
         if (xmlPointNode != null)
         {
-          XmlNode xmlMapFlow1Node = xmlPointNode["position"];
+          XmlNode xmlPositionNode = xmlPointNode["position"];
 
-          if (xmlMapFlow1Node != null)
+          if (xmlPositionNode != null)
           {
-            XmlAttribute xmlMapFlow1Attribute = xmlMapFlow1Node.Attributes["id"];
+            XmlAttribute xmlIdAttribute = xmlPositionNode.Attributes["id"];
 
-            if (xmlMapFlow1Attribute != null)
+            if (xmlIdAttribute != null)
             {
-              int xmlMapFlow1ID = 0;
+              int xmlEntityID = 0;
 
-              if (int.TryParse(xmlMapFlow1Attribute.Value, out xmlMapFlow1ID))
-                return LookupEntityNode(xmlMapFlow1ID);
+              if (int.TryParse(xmlIdAttribute.Value, out xmlEntityID))
+                return LookupEntityNode(xmlEntityID);
             }
           }
         }
@@ -338,24 +334,24 @@ namespace nsGARNOTIA
 
             if (xmlPointNode != null)
             {
-              XmlNode xmlMapFlow1PosNode = xmlPointNode["position"];
+              XmlNode xmlPositionNode = xmlPointNode["position"];
 
-              if (xmlMapFlow1PosNode != null)
+              if (xmlPositionNode != null)
               {
-                XmlAttribute xmlXAttribute = xmlMapFlow1PosNode.Attributes["x"];
-                XmlAttribute xmlYAttribute = xmlMapFlow1PosNode.Attributes["y"];
-                XmlAttribute xmlIDAttribute = xmlMapFlow1PosNode.Attributes["id"];
+                XmlAttribute xmlXAttribute = xmlPositionNode.Attributes["x"];
+                XmlAttribute xmlYAttribute = xmlPositionNode.Attributes["y"];
+                XmlAttribute xmlIDAttribute = xmlPositionNode.Attributes["id"];
 
                 if (xmlXAttribute != null)
-                  xmlMapFlow1PosNode.Attributes.Remove(xmlXAttribute);
+                  xmlPositionNode.Attributes.Remove(xmlXAttribute);
 
                 if (xmlYAttribute != null)
-                  xmlMapFlow1PosNode.Attributes.Remove(xmlYAttribute);
+                  xmlPositionNode.Attributes.Remove(xmlYAttribute);
 
                 if (null == xmlIDAttribute)
                 {
                   xmlIDAttribute = m_xmlNode.OwnerDocument.CreateAttribute("id");
-                  xmlMapFlow1PosNode.Attributes.Append(xmlIDAttribute);
+                  xmlPositionNode.Attributes.Append(xmlIDAttribute);
                 }
 
                 xmlIDAttribute.Value = id.ToString();
@@ -372,29 +368,29 @@ namespace nsGARNOTIA
     /// </summary>
     private void SetPoint(Point point, string xmlpointTag)
     {
-      XmlNode xmlMapTreeNode = m_xmlNode;
+      XmlNode xmlMapPrimNode = m_xmlNode;
 
-      if (xmlMapTreeNode != null)
+      if (xmlMapPrimNode != null)
       {
-        XmlNode xmlPointNode = xmlMapTreeNode[xmlpointTag];
+        XmlNode xmlPointNode = xmlMapPrimNode[xmlpointTag];
 
         if (xmlPointNode != null)
         {
-          XmlNode xmlMapFlowPosNode = xmlPointNode["position"];
+          XmlNode xmlPositionNode = xmlPointNode["position"];
 
-          if (xmlMapFlowPosNode != null)
+          if (xmlPositionNode != null)
           {
-            XmlAttribute xmlIDAttribute = xmlMapFlowPosNode.Attributes["id"];
+            XmlAttribute xmlIDAttribute = xmlPositionNode.Attributes["id"];
             
             if (xmlIDAttribute != null)
-              xmlMapFlowPosNode.Attributes.Remove(xmlIDAttribute);
+              xmlPositionNode.Attributes.Remove(xmlIDAttribute);
 
             XmlAttribute xmlXAttribute = m_xmlNode.OwnerDocument.CreateAttribute("x");
-            xmlXAttribute.Value = ((int)(point.X)).ToString();
-            xmlMapFlowPosNode.Attributes.Append(xmlXAttribute);
+            xmlXAttribute.Value = point.X.ToString();
+            xmlPositionNode.Attributes.Append(xmlXAttribute);
             XmlAttribute xmlYAttribute = m_xmlNode.OwnerDocument.CreateAttribute("y");
-            xmlYAttribute.Value = ((int)(point.Y)).ToString();
-            xmlMapFlowPosNode.Attributes.Append(xmlYAttribute);
+            xmlYAttribute.Value = point.Y.ToString();
+            xmlPositionNode.Attributes.Append(xmlYAttribute);
           }
         }
       }
