@@ -23,14 +23,14 @@ namespace nsGARNOTIA
     /// <summary>
     /// Equality compares the resolved endpoints, not node identity.
     /// </summary>
-    public static bool operator ==(MapConnection line1, MapConnection line2)
+    public static bool operator ==(MapConnection connection1, MapConnection connection2)
     {
-      return line1.Connection == line2.Connection;
+      return connection1.Connection == connection2.Connection;
     }
 
-    public static bool operator !=(MapConnection line1, MapConnection line2)
+    public static bool operator !=(MapConnection connection1, MapConnection connection2)
     {
-      return line1.Connection != line2.Connection;
+      return connection1.Connection != connection2.Connection;
     }
 
     public XmlNode XmlNode
@@ -56,28 +56,25 @@ namespace nsGARNOTIA
     {
       get
       {
-        XmlNode xmlMapPntNode;
-        Point tempFromPoint = new Point(0, 0);
-        Point tempToPoint = new Point(0, 0);
+        XmlNode xmlPointNode;
+        Line con = new Line(new Point(0, 0), new Point(0, 0));
 
-        Line con = new Line(tempFromPoint, tempToPoint);
+        XmlNode xmlConnectionNode = m_xmlNode;
 
-        XmlNode xmlMapTreeNode = m_xmlNode;
-
-        if (xmlMapTreeNode != null)
+        if (xmlConnectionNode != null)
         {
-          XmlNode[] xmlMapPntNodes = { xmlMapTreeNode["startpoint"], xmlMapTreeNode["endpoint"] };
+          XmlNode[] xmlPointNodes = { xmlConnectionNode["startpoint"], xmlConnectionNode["endpoint"] };
 
-          for (int i = 0; i < xmlMapPntNodes.Length; ++i)
+          for (int i = 0; i < xmlPointNodes.Length; ++i)
           {
-            if (xmlMapPntNodes[i] != null)
+            if (xmlPointNodes[i] != null)
             {
               Point point = new Point(0, 0);
-              xmlMapPntNode = xmlMapPntNodes[i]["position"];
+              xmlPointNode = xmlPointNodes[i]["position"];
 
-              if (xmlMapPntNode != null)
+              if (xmlPointNode != null)
               {
-                XmlAttribute xmlIDAttribute = xmlMapPntNode.Attributes["id"];
+                XmlAttribute xmlIDAttribute = xmlPointNode.Attributes["id"];
 
                 if (xmlIDAttribute != null)
                 {
@@ -85,13 +82,13 @@ namespace nsGARNOTIA
                   // Falls back to null when the id is not an integer or no entity has it, which
                   // leaves the point at (0,0).
                   XmlNode xmlEntityNode = (int.TryParse(xmlIDAttribute.Value, out id)) ? LookupEntityNode(id) : null;
-                  xmlMapPntNode = (xmlEntityNode != null) ? xmlEntityNode["position"] : null;
+                  xmlPointNode = (xmlEntityNode != null) ? xmlEntityNode["position"] : null;
                 }
 
-                if (xmlMapPntNode != null)
+                if (xmlPointNode != null)
                 {
-                  XmlAttribute xmlXAttribute = xmlMapPntNode.Attributes["x"];
-                  XmlAttribute xmlYAttribute = xmlMapPntNode.Attributes["y"];
+                  XmlAttribute xmlXAttribute = xmlPointNode.Attributes["x"];
+                  XmlAttribute xmlYAttribute = xmlPointNode.Attributes["y"];
 
                   if (xmlXAttribute != null)
                   {
@@ -127,10 +124,8 @@ namespace nsGARNOTIA
       // Writes both ends as coordinates. Any entity links on the endpoints are lost.
       set
       {
-        Point fromPoint = value.From;
-        SetPoint(fromPoint, "startpoint");
-        Point toPoint = value.To;
-        SetPoint(toPoint, "endpoint");
+        SetPoint(value.From, "startpoint");
+        SetPoint(value.To, "endpoint");
       }
     }
 
@@ -195,14 +190,12 @@ namespace nsGARNOTIA
     
     public bool Contains(Point point, int tolerance)
     {
-      Line con= this.Connection;
-      return con.Contains(point, tolerance);
+      return this.Connection.Contains(point, tolerance);
     }
 
     public override string ToString()
     {
-      Line con = this.Connection;
-      return con.ToString();
+      return this.Connection.ToString();
     }
 
     public XmlNode FromNode
@@ -237,27 +230,27 @@ namespace nsGARNOTIA
     /// </summary>
     private XmlNode LookupEntityNode(int id)
     {
-      XmlNode xmlMapTreeNode = m_xmlNode;
+      XmlNode xmlConnectionNode = m_xmlNode;
 
-      if (xmlMapTreeNode != null)
+      if (xmlConnectionNode != null)
       {
-        XmlNode xmlMapFlowNode = xmlMapTreeNode.ParentNode;
+        XmlNode xmlParentEntsNode = xmlConnectionNode.ParentNode;
         
-        if (xmlMapFlowNode != null)
+        if (xmlParentEntsNode != null)
         {
-          XmlNode xmlMapInformNode = xmlMapFlowNode.ParentNode;
+          XmlNode xmlParentLayerNode = xmlParentEntsNode.ParentNode;
 
-          if (xmlMapInformNode != null)
+          if (xmlParentLayerNode != null)
           {
-            XmlNode xmlMapNode = xmlMapInformNode.ParentNode;
+            XmlNode xmlMapNode = xmlParentLayerNode.ParentNode;
 
             if (xmlMapNode != null)
             {
-              foreach (XmlNode xmlMapFlowNode2 in xmlMapNode.ChildNodes)
+              foreach (XmlNode xmlMapLayerNode in xmlMapNode.ChildNodes)
               {
-                if (xmlMapFlowNode2.Name == "layer")
+                if (xmlMapLayerNode.Name == "layer")
                 {
-                  XmlNode xmlMapEntsNode = xmlMapFlowNode2["mapentities"];
+                  XmlNode xmlMapEntsNode = xmlMapLayerNode["mapentities"];
 
                   if (xmlMapEntsNode != null)
                   {
@@ -288,26 +281,26 @@ namespace nsGARNOTIA
     /// </summary>
     private XmlNode LookupEntityNode(string xmlpointTag)
     {
-      XmlNode xmlMapTreeNode = m_xmlNode;
+      XmlNode xmlConnectionNode = m_xmlNode;
 
-      if (xmlMapTreeNode != null)
+      if (xmlConnectionNode != null)
       {
-        XmlNode xmlMapFlowNode = xmlMapTreeNode[xmlpointTag];
+        XmlNode xmlPointNode = xmlConnectionNode[xmlpointTag];
         
-        if (xmlMapFlowNode != null)
+        if (xmlPointNode != null)
         {
-          XmlNode xmlMapFlowPosNode = xmlMapFlowNode["position"];
+          XmlNode xmlPositionNode = xmlPointNode["position"];
 
-          if (xmlMapFlowPosNode != null)
+          if (xmlPositionNode != null)
           {
-            XmlAttribute xmlMapFlowAttribute = xmlMapFlowPosNode.Attributes["id"];
+            XmlAttribute xmlIdAttribute = xmlPositionNode.Attributes["id"];
 
-            if (xmlMapFlowAttribute != null)
+            if (xmlIdAttribute != null)
             {
-              int xmlMapFlowID = 0;
+              int xmlEntityID = 0;
 
-              if (int.TryParse(xmlMapFlowAttribute.Value, out xmlMapFlowID))
-                return LookupEntityNode(xmlMapFlowID);
+              if (int.TryParse(xmlIdAttribute.Value, out xmlEntityID))
+                return LookupEntityNode(xmlEntityID);
             }
           }
         }
@@ -332,28 +325,28 @@ namespace nsGARNOTIA
 
           if (int.TryParse(xmlIdAttribute.Value, out id))
           {
-            XmlNode xmlMapTreeNode = m_xmlNode[xmlpointTag];
+            XmlNode xmlPointNode = m_xmlNode[xmlpointTag];
 
-            if (xmlMapTreeNode != null)
+            if (xmlPointNode != null)
             {
-              XmlNode xmlMapFlow1PosNode = xmlMapTreeNode["position"];
+              XmlNode xmlPositionNode = xmlPointNode["position"];
 
-              if (xmlMapFlow1PosNode != null)
+              if (xmlPositionNode != null)
               {
-                XmlAttribute xmlXAttribute = xmlMapFlow1PosNode.Attributes["x"];
-                XmlAttribute xmlYAttribute = xmlMapFlow1PosNode.Attributes["y"];
-                XmlAttribute xmlIDAttribute = xmlMapFlow1PosNode.Attributes["id"];
+                XmlAttribute xmlXAttribute = xmlPositionNode.Attributes["x"];
+                XmlAttribute xmlYAttribute = xmlPositionNode.Attributes["y"];
+                XmlAttribute xmlIDAttribute = xmlPositionNode.Attributes["id"];
 
                 if (xmlXAttribute != null)
-                  xmlMapFlow1PosNode.Attributes.Remove(xmlXAttribute);
+                  xmlPositionNode.Attributes.Remove(xmlXAttribute);
 
                 if (xmlYAttribute != null)
-                  xmlMapFlow1PosNode.Attributes.Remove(xmlYAttribute);
+                  xmlPositionNode.Attributes.Remove(xmlYAttribute);
 
                 if (null == xmlIDAttribute)
                 {
                   xmlIDAttribute = m_xmlNode.OwnerDocument.CreateAttribute("id");
-                  xmlMapFlow1PosNode.Attributes.Append(xmlIDAttribute);
+                  xmlPositionNode.Attributes.Append(xmlIDAttribute);
                 }
 
                 xmlIDAttribute.Value = id.ToString();
@@ -370,29 +363,29 @@ namespace nsGARNOTIA
     /// </summary>
     private void SetPoint(Point point, string xmlpointTag)
     {
-      XmlNode xmlMapTreeNode = m_xmlNode;
+      XmlNode xmlConnectionNode = m_xmlNode;
 
-      if (xmlMapTreeNode != null)
+      if (xmlConnectionNode != null)
       {
-        XmlNode xmlMapFlowNode = xmlMapTreeNode[xmlpointTag];
+        XmlNode xmlPointNode = xmlConnectionNode[xmlpointTag];
 
-        if (xmlMapFlowNode != null)
+        if (xmlPointNode != null)
         {
-          XmlNode xmlMapFlowPosNode = xmlMapFlowNode["position"];
+          XmlNode xmlPositionNode = xmlPointNode["position"];
 
-          if (xmlMapFlowPosNode != null)
+          if (xmlPositionNode != null)
           {
-            XmlAttribute xmlIDAttribute = xmlMapFlowPosNode.Attributes["id"];
+            XmlAttribute xmlIDAttribute = xmlPositionNode.Attributes["id"];
             
             if (xmlIDAttribute != null)
-              xmlMapFlowPosNode.Attributes.Remove(xmlIDAttribute);
+              xmlPositionNode.Attributes.Remove(xmlIDAttribute);
 
             XmlAttribute xmlXAttribute = m_xmlNode.OwnerDocument.CreateAttribute("x");
-            xmlXAttribute.Value = ((int)point.X).ToString();
-            xmlMapFlowPosNode.Attributes.Append(xmlXAttribute);
+            xmlXAttribute.Value = point.X.ToString();
+            xmlPositionNode.Attributes.Append(xmlXAttribute);
             XmlAttribute xmlYAttribute = m_xmlNode.OwnerDocument.CreateAttribute("y");
-            xmlYAttribute.Value = ((int)point.Y).ToString();
-            xmlMapFlowPosNode.Attributes.Append(xmlYAttribute);
+            xmlYAttribute.Value = point.Y.ToString();
+            xmlPositionNode.Attributes.Append(xmlYAttribute);
           }
         }
       }
