@@ -180,9 +180,9 @@ namespace nsGARNOTIA
         /// </summary>
 		public MapView GetDefaultView()
 		{
-            for (IEnumerator<MapView> enu1 = m_views.GetEnumerator(); enu1.MoveNext(); )
+            for (IEnumerator<MapView> viewEnumerator = m_views.GetEnumerator(); viewEnumerator.MoveNext(); )
             {
-                return enu1.Current;
+                return viewEnumerator.Current;
             }
             return null;
 		}
@@ -264,13 +264,13 @@ namespace nsGARNOTIA
                                 }
 Size lineSizeIfConnectorless = new Size(32, 32);
 Size lineSize = lineSizeIfConnectorless;
-Point iconSize = _pt;
+Point endpointPosition = _pt;
 if(0 < i) // used to detect if we are evaluating the first or second endpoint
 {
-    iconSize += lineSize;
+    endpointPosition += lineSize;
 }
-                                xAttribute.Value = iconSize.X.ToString();
-                                yAttribute.Value = iconSize.Y.ToString();
+                                xAttribute.Value = endpointPosition.X.ToString();
+                                yAttribute.Value = endpointPosition.Y.ToString();
                              }
                         }
                         else
@@ -313,9 +313,9 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 		/// </summary>
 		public void RemoveAllViews()
 		{
-			for(IEnumerator<MapView> MapViewEnumerator = m_views.GetEnumerator(); MapViewEnumerator.MoveNext(); )
+			for(IEnumerator<MapView> viewEnumerator = m_views.GetEnumerator(); viewEnumerator.MoveNext(); )
 			{
-				MapView theView = (MapView) MapViewEnumerator.Current;
+				MapView theView = (MapView) viewEnumerator.Current;
                 // Each view is expected to sit on a TabPage inside a MapTabControl. A view without
                 // a parent fails the casts or hits a null dereference here.
                 TabPage tabPage = (TabPage)theView.Parent;
@@ -673,9 +673,9 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         {
             if (node != null)
             {
-                for (IEnumerator<XmlNode> aNode = m_selectedNodes.GetEnumerator(); aNode.MoveNext(); )
+                for (IEnumerator<XmlNode> nodeEnumerator = m_selectedNodes.GetEnumerator(); nodeEnumerator.MoveNext(); )
                 {
-                    if (aNode.Current == node)
+                    if (nodeEnumerator.Current == node)
                     {
                         return true;
                     }
@@ -714,9 +714,9 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         public List<XmlNode> get_SelectedEntityNodes(string[] tags)
         {
             List<XmlNode> returnList = new List<XmlNode>();
-            for (IEnumerator<XmlNode> aNode = m_selectedNodes.GetEnumerator(); aNode.MoveNext(); )
+            for (IEnumerator<XmlNode> nodeEnumerator = m_selectedNodes.GetEnumerator(); nodeEnumerator.MoveNext(); )
             {
-                XmlNode theNode = aNode.Current;
+                XmlNode theNode = nodeEnumerator.Current;
                 if (tags == null)
                 {
                     if (IsEntityNode(theNode))
@@ -893,13 +893,13 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             Image image = m_image;
             // A new device is placed at the centre of the current map image, or at (0,0) when no
             // image is loaded. For example, an 800x600 image gives (400,300).
-            int Image_Width = image != null ? (int)(image.Width / 2) : 0;
+            int centreX = image != null ? (int)(image.Width / 2) : 0;
             Image image1 = m_image;
-            int Image_Height = image1 != null ? (int)(image1.Height / 2) : 0;
+            int centreY = image1 != null ? (int)(image1.Height / 2) : 0;
             XmlNode positionXml = m_xmlDocument.CreateElement("position");
-			int q = (int) Image_Width;
+			int q = (int) centreX;
 			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = q.ToString();
-			int s = (int) Image_Height;
+			int s = (int) centreY;
 			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value =  s.ToString();
             XmlNode deviceIdxml = m_xmlDocument.CreateElement("objectlink");
 			// The objectlink repeats the external id so the validator's link rules are satisfied
@@ -933,13 +933,13 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 			groupIconXml.AppendChild(m_xmlDocument.CreateTextNode(iconId));
 
             Image image = m_image;
-            int Image_Width = image != null ? (int)(image.Width / 2) : 0;
+            int centreX = image != null ? (int)(image.Width / 2) : 0;
             Image image1 = m_image;
-            int Image_Height = image1 != null ? (int)(image1.Height / 2) : 0;
+            int centreY = image1 != null ? (int)(image1.Height / 2) : 0;
             XmlNode positionXml = m_xmlDocument.CreateElement("position");
-			int q = (int) Image_Width;
+			int q = (int) centreX;
 			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = q.ToString();
-			int s = (int) Image_Height;
+			int s = (int) centreY;
 			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value =  s.ToString();
 			XmlNode groupIdxml = m_xmlDocument.CreateElement("networklink");
 			groupIdxml.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = defaultGroupID.ToString();
@@ -967,7 +967,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             XmlNode startPoint = m_xmlDocument.CreateElement("startpoint");
             XmlNode endPoint = m_xmlDocument.CreateElement("endpoint");
             XmlNode startPosition = m_xmlDocument.CreateElement("position");
-			int iExternalID = 0;
+			int endpointId = 0;
             // A connection endpoint always gets an id attribute. It is 0 when the node is null,
             // not a device or group, or has no numeric id.
             if (IsEntityNode(fromNode))
@@ -978,14 +978,14 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     int aValue = 0;
                     if (int.TryParse(aAttr.Value, out aValue))
                     {
-						iExternalID = aValue;
+						endpointId = aValue;
                     }
                 }
             }
-			startPosition.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = iExternalID.ToString();
+			startPosition.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = endpointId.ToString();
 			// Reset so the end point does not inherit the start point's id when toNode is not
 			// linkable.
-			iExternalID = 0;
+			endpointId = 0;
             XmlNode stopPosition = m_xmlDocument.CreateElement("position");
             if (IsEntityNode(toNode))
             {
@@ -995,11 +995,11 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     int aValue = 0;
                     if (int.TryParse(aAttr.Value, out aValue))
                     {
-						iExternalID = aValue;
+						endpointId = aValue;
                     }
                 }
             }
-			stopPosition.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = iExternalID.ToString();
+			stopPosition.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = endpointId.ToString();
             startPoint.AppendChild(startPosition);
             endPoint.AppendChild(stopPosition);
             connection.AppendChild(startPoint);
@@ -1020,9 +1020,9 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 
             // find the entities node of the layer in which the newly created object is embedded
             XmlNode entitiesNode = get_EntitiesNode(layerNode);
-            XmlNode line0 = m_xmlDocument.CreateElement("lineprimitive");
+            XmlNode lineXml = m_xmlDocument.CreateElement("lineprimitive");
             int lineId = thisApplication.GenerateID();
-            line0.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = lineId.ToString();
+            lineXml.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = lineId.ToString();
 			XmlNode colorXml = m_xmlDocument.CreateElement("color");
 			colorXml.AppendChild(m_xmlDocument.CreateTextNode("202020"));
             XmlNode startPointXml = m_xmlDocument.CreateElement("startpoint");
@@ -1041,12 +1041,12 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 			endPointPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value = toY.ToString();
             startPointXml.AppendChild(startPointPositionXml);
             endPointXml.AppendChild(endPointPositionXml);
-            line0.AppendChild(colorXml);
-            line0.AppendChild(startPointXml);
-            line0.AppendChild(endPointXml);
-            entitiesNode.AppendChild(line0);
+            lineXml.AppendChild(colorXml);
+            lineXml.AppendChild(startPointXml);
+            lineXml.AppendChild(endPointXml);
+            entitiesNode.AppendChild(lineXml);
             UpdateAllViewsHelper(null);
-            return line0;
+            return lineXml;
         }
 
         /// <summary>
@@ -1086,7 +1086,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             colorXml.AppendChild(m_xmlDocument.CreateTextNode("202020"));
             XmlNode startPointXml = m_xmlDocument.CreateElement("startpoint");
             XmlNode endPointXml = m_xmlDocument.CreateElement("endpoint");
-            Point defaultLinePoint = new Point(0, 0);
+            Point defaultStartPoint = new Point(0, 0);
             Image anImage = m_image;
             // An unlinked end point defaults to the centre of the map image, or (32,32) without an
             // image. An unlinked start point defaults to (0,0), so a fully unlinked line runs from
@@ -1094,7 +1094,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             int defaultY = anImage != null ? anImage.Height / 2 : 32;
             anImage = m_image;
             int defaultX = anImage != null ? anImage.Width / 2 : 32; 
-            Point defaultGroupPoint = new Point(defaultX, defaultY);
+            Point defaultEndPoint = new Point(defaultX, defaultY);
             XmlNode startPositionXml = m_xmlDocument.CreateElement("position");
             bool startLinked = false;
             if (IsEntityNode(fromNode))
@@ -1114,10 +1114,10 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             }
             if (!startLinked)
             {
-                startPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = defaultLinePoint.X.ToString();
-                startPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value = defaultLinePoint.Y.ToString();
+                startPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = defaultStartPoint.X.ToString();
+                startPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value = defaultStartPoint.Y.ToString();
             }
-			XmlNode secondIconNode = m_xmlDocument.CreateElement("position");
+			XmlNode endPositionXml = m_xmlDocument.CreateElement("position");
             bool endLinked = false;
             if (IsEntityNode(toNode))
             {
@@ -1127,18 +1127,18 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     int aValue = 0;
                     if (int.TryParse(aAttr.Value, out aValue) && 0 != aValue)
                     {
-                        secondIconNode.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = aValue.ToString();
+                        endPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = aValue.ToString();
                         endLinked = true;
                     }
                 }
             }
             if (!endLinked)
             {
-                secondIconNode.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = defaultGroupPoint.X.ToString();
-				secondIconNode.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value = defaultGroupPoint.Y.ToString();
+                endPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = defaultEndPoint.X.ToString();
+				endPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value = defaultEndPoint.Y.ToString();
             }
             startPointXml.AppendChild(startPositionXml);
-			endPointXml.AppendChild(secondIconNode);
+			endPointXml.AppendChild(endPositionXml);
             line.AppendChild(colorXml);
             line.AppendChild(startPointXml);
             line.AppendChild(endPointXml);
@@ -1161,9 +1161,9 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             if (primeList.Count > 1)
             {
                 List<XmlNode> linkedList = new List<XmlNode>();
-                for (IEnumerator<XmlNode> enu2 = primeList.GetEnumerator(); enu2.MoveNext(); )
+                for (IEnumerator<XmlNode> primeEnumerator = primeList.GetEnumerator(); primeEnumerator.MoveNext(); )
                 {
-                    XmlNode prime = enu2.Current;
+                    XmlNode prime = primeEnumerator.Current;
                     if(!linkedList.Contains(prime))
                     {
                         XmlNode primePos = prime["position"];
@@ -1176,9 +1176,9 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                             int pY = Convert.ToInt32(primePos.Attributes["y"].Value);
                             XmlNode closest = null;
                             double shortest = 0.0;
-                            for (IEnumerator<XmlNode> enu3 = primeList.GetEnumerator(); enu3.MoveNext(); )
+                            for (IEnumerator<XmlNode> secondaryEnumerator = primeList.GetEnumerator(); secondaryEnumerator.MoveNext(); )
                             {
-                                XmlNode secondary = enu3.Current;
+                                XmlNode secondary = secondaryEnumerator.Current;
                                 if (!object.ReferenceEquals(prime, secondary) && !linkedList.Contains(secondary))
                                 {
                                     XmlNode secondaryPos = secondary["position"];
@@ -1213,15 +1213,15 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                             byte foundPair = (byte)( (prime!=closest) ? 1 : 0);
                             Debug.Assert(foundPair != 0);
 
-                            XmlAttribute primeId = closest.Attributes["id"];
-                            XmlAttribute closestId = prime.Attributes["id"];
-                            uint iPrimeId = Convert.ToUInt32(primeId.Value);
-                            uint iClosestId = Convert.ToUInt32(closestId.Value);
+                            XmlAttribute closestIdAttribute = closest.Attributes["id"];
+                            XmlAttribute primeIdAttribute = prime.Attributes["id"];
+                            uint iClosestId = Convert.ToUInt32(closestIdAttribute.Value);
+                            uint iPrimeId = Convert.ToUInt32(primeIdAttribute.Value);
                             // the XmlNodes come from a filtered list, so both should be linkable
-                            byte isNodeLinkable = (byte)((primeId != null && iPrimeId != 0) ? 1 : 0);
+                            byte isNodeLinkable = (byte)((closestIdAttribute != null && iClosestId != 0) ? 1 : 0);
                             Debug.Assert(isNodeLinkable != 0);
 
-                            isNodeLinkable = (byte)((closestId != null && iClosestId != 0) ? 1 : 0);
+                            isNodeLinkable = (byte)((primeIdAttribute != null && iPrimeId != 0) ? 1 : 0);
                             Debug.Assert(isNodeLinkable != 0);
                             isNodeLinkable = (byte)(MapPropertyView.CreateNewConnection(closest, prime) != null ? 1 : 0);
                             Debug.Assert(isNodeLinkable != 0);
@@ -1246,23 +1246,23 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     // whose startpoint or endpoint id equals the node's id is also deleted. The id
                     // is read after the node has already left the document, which works because
                     // its attributes stay on the detached node.
-                    for (IEnumerator<XmlNode> enu1 = m_selectedNodes.GetEnumerator(); enu1.MoveNext(); )
+                    for (IEnumerator<XmlNode> selectedEnumerator = m_selectedNodes.GetEnumerator(); selectedEnumerator.MoveNext(); )
                     {
-                        XmlNode selectedNode = enu1.Current;
+                        XmlNode selectedNode = selectedEnumerator.Current;
                         DeleteMapEntity(selectedNode);
                         string srcNodeName = selectedNode.Name;
                         if (srcNodeName == "inmobject" || srcNodeName == "inmnetwork")
                         {
-                            XmlAttribute deviceNodeInmId = selectedNode.Attributes["id"];
-                            if (deviceNodeInmId != null)
+                            XmlAttribute entityIdAttribute = selectedNode.Attributes["id"];
+                            if (entityIdAttribute != null)
                             {
                                 // Convert.ToUInt32 throws on a negative or non-numeric id. Values
                                 // above int.MaxValue wrap when cast to int.
-                                int id = (int)Convert.ToUInt32(deviceNodeInmId.Value);
+                                int id = (int)Convert.ToUInt32(entityIdAttribute.Value);
                                 List<XmlNode> deadConnections = new List<XmlNode>();
-                                for (IEnumerator<XmlNode> aConnection = ConnectionNodes.GetEnumerator(); aConnection.MoveNext(); )
+                                for (IEnumerator<XmlNode> connectionEnumerator = ConnectionNodes.GetEnumerator(); connectionEnumerator.MoveNext(); )
                                 {
-                                    XmlNode theConnectionNode = aConnection.Current;
+                                    XmlNode theConnectionNode = connectionEnumerator.Current;
 
                                     XmlNode startpoint = theConnectionNode["startpoint"];
                                     if (startpoint != null)
@@ -1296,9 +1296,9 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                                 // Connections are deleted only after the scan over
                                 // ConnectionNodes, so the scanned list is not changed while it is
                                 // read.
-                                for (IEnumerator<XmlNode> aNode = deadConnections.GetEnumerator(); aNode.MoveNext(); )
+                                for (IEnumerator<XmlNode> deadEnumerator = deadConnections.GetEnumerator(); deadEnumerator.MoveNext(); )
                                 {
-                                    XmlNode chainedNode = aNode.Current;
+                                    XmlNode chainedNode = deadEnumerator.Current;
                                     DeleteMapEntity(chainedNode);
                                 }
                             }
@@ -1323,10 +1323,10 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             {
                 MapApplication thisApplication = Module1.FindApplication();
                 //Delete the treenode associated to it
-                TreeNode node0 = thisApplication.LookupTreeNodeByXmlNode(xmlNode);
-                if(node0 != null)
+                TreeNode treeNode = thisApplication.LookupTreeNodeByXmlNode(xmlNode);
+                if(treeNode != null)
                 {
-                    node0.Remove();
+                    treeNode.Remove();
                 }
 				
                 thisApplication.UnbindXmlNode(xmlNode);
@@ -1379,16 +1379,16 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                 }
             	
                 //===============================XML=====================================
-                XmlNode parentNode1 = xmlNode.ParentNode;
+                XmlNode parentNode = xmlNode.ParentNode;
                 // Before the entity is removed, the document's lines (in whatever layer) that point
                 // at its internal id are converted from id-linked to pinned at the entity's last x/y.
                 // They then keep a visible position instead of a dangling id.
-                for (IEnumerator deviceCol1 = LineNodes.GetEnumerator(); deviceCol1.MoveNext(); )
+                for (IEnumerator lineIt = LineNodes.GetEnumerator(); lineIt.MoveNext(); )
                 {
-                    XmlNode node1 = (XmlNode) deviceCol1.Current;
-                    if (node1.Name == "lineprimitive")
+                    XmlNode lineNode = (XmlNode) lineIt.Current;
+                    if (lineNode.Name == "lineprimitive")
                     {
-                        XmlNode[] endPoints = { node1["startpoint"], node1["endpoint"] };
+                        XmlNode[] endPoints = { lineNode["startpoint"], lineNode["endpoint"] };
                         int index = 0;
                         while (index < endPoints.Length)
                         {
@@ -1408,12 +1408,12 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                                             {
                                                 // the line was attached to the deleted entity, so pin it to the entity's last position
                                                 positionXml.Attributes.Remove(aAttribute);
-                                                XmlAttribute xAttribute1 = XmlDocument.CreateAttribute("x");
-                                                xAttribute1.Value = x.ToString();
-                                                positionXml.Attributes.Append(xAttribute1);
-                                                XmlAttribute yAttribute1 = XmlDocument.CreateAttribute("y");
-                                                yAttribute1.Value = y.ToString();
-                                                positionXml.Attributes.Append(yAttribute1);
+                                                XmlAttribute pinnedXAttribute = XmlDocument.CreateAttribute("x");
+                                                pinnedXAttribute.Value = x.ToString();
+                                                positionXml.Attributes.Append(pinnedXAttribute);
+                                                XmlAttribute pinnedYAttribute = XmlDocument.CreateAttribute("y");
+                                                pinnedYAttribute.Value = y.ToString();
+                                                positionXml.Attributes.Append(pinnedYAttribute);
                                             }
                                         }
                                     }
@@ -1424,7 +1424,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     }
                 }
                 // Removing the node raises NodeRemoved, which marks the document modified.
-                parentNode1.RemoveChild(xmlNode);
+                parentNode.RemoveChild(xmlNode);
             }
         }
 
@@ -1494,13 +1494,13 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     XmlNode linePositionTag = endpointTagNode["position"];
                     if (linePositionTag != null)
                     {
-                        XmlAttribute anInmIdAttribute = linePositionTag.Attributes["id"];
-                        if (anInmIdAttribute != null)
+                        XmlAttribute idAttribute = linePositionTag.Attributes["id"];
+                        if (idAttribute != null)
                         {
-                            int myInmId = 0;
-                            if (int.TryParse(anInmIdAttribute.Value, out myInmId))
+                            int entityId = 0;
+                            if (int.TryParse(idAttribute.Value, out entityId))
                             {
-                                XmlNode aResultNode = FindEntityByInternalID(myInmId);
+                                XmlNode aResultNode = FindEntityByInternalID(entityId);
                                 if (aResultNode != null)
                                 {
                                     lineEndpointNeighbours[currentIndex] = aResultNode;
@@ -1614,7 +1614,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                 XmlNode rootNode = RootNode;
                 if (rootNode != null)
                 {
-                    int tmpId = 0;
+                    int maxId = 0;
                     for (IEnumerator layerIt = rootNode.ChildNodes.GetEnumerator(); layerIt.MoveNext(); )
                     {
                         XmlNode layerNode = (XmlNode)layerIt.Current;
@@ -1630,16 +1630,16 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                                     if (nodeIdAttribute != null)
                                     {
                                         int nodeID = 0;
-                                        if (int.TryParse(nodeIdAttribute.Value, out nodeID) && nodeID > tmpId)
+                                        if (int.TryParse(nodeIdAttribute.Value, out nodeID) && nodeID > maxId)
                                         {
-                                            tmpId = nodeID;
+                                            maxId = nodeID;
                                         }
                                     }
                                 }
                             }
                         }
                     }
-                    int newID = tmpId + 1;
+                    int newID = maxId + 1;
                     anIdAttribute = m_xmlDocument.CreateAttribute("id");
                     anIdAttribute.Value = newID.ToString();
                     lineNode.Attributes.Append(anIdAttribute);
@@ -1690,16 +1690,16 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             FileInfo aFile = new FileInfo(pathname);
             if (aFile.Exists)
             {
-                string aString = aFile.Name;
-                string aSubstring = aFile.Extension;
-                if (!string.IsNullOrEmpty(aSubstring))
+                string fileTitle = aFile.Name;
+                string fileExtension = aFile.Extension;
+                if (!string.IsNullOrEmpty(fileExtension))
                 {
                     // The extension is stripped by its first occurrence in the file name to form
                     // the title. For example, "site.map.png" becomes "site.map".
-                    int index = aString.IndexOf(aSubstring);
-                    aString = aString.Substring(0, index);
+                    int index = fileTitle.IndexOf(fileExtension);
+                    fileTitle = fileTitle.Substring(0, index);
                 }
-                m_title = aString;
+                m_title = fileTitle;
                 m_image = new Bitmap(pathname);
             }
 
@@ -1831,7 +1831,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                         // installing the appropriate nodes with their initial values on the header element (node 'map')
                         int nameCount = 0;
                         int statusCount = 0;
-                        int providerCount = 0;
+                        int labelBackgroundsCount = 0;
                         int canvasCount = 0;
                         int layerCount = 0;
                         for (IEnumerator contentIt = inputNode.ChildNodes.GetEnumerator(); contentIt.MoveNext(); )
@@ -1847,9 +1847,9 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                                 ++statusCount;
                                 ParseAndValidateMapStatusNode(validDoc, validElement, contentNode);
                             }
-                            else if (contentNode.Name == "labelbackgrounds" && providerCount < (1 + 0))
+                            else if (contentNode.Name == "labelbackgrounds" && labelBackgroundsCount < (1 + 0))
                             {
-                                ++providerCount;
+                                ++labelBackgroundsCount;
                                 ParseAndValidateMapLabelBackgroundNode(validDoc, validElement, contentNode);
                             }
                             else if (contentNode.Name == "canvas" && canvasCount < (1 + 0))
@@ -1885,11 +1885,11 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             newStatusNode.InnerXml = mapStatusNode.InnerXml;
             newRootNode.AppendChild(newStatusNode);
         }
-        static private void ParseAndValidateMapLabelBackgroundNode(XmlDocument newXmlDoc, XmlElement newRootNode, XmlNode mapStatusNode)
+        static private void ParseAndValidateMapLabelBackgroundNode(XmlDocument newXmlDoc, XmlElement newRootNode, XmlNode labelBackgroundsNode)
         {
-            XmlElement newProviderNode = newXmlDoc.CreateElement(mapStatusNode.Name);
-            newProviderNode.InnerXml = mapStatusNode.InnerXml;
-            newRootNode.AppendChild(newProviderNode);
+            XmlElement newLabelBackgroundsNode = newXmlDoc.CreateElement(labelBackgroundsNode.Name);
+            newLabelBackgroundsNode.InnerXml = labelBackgroundsNode.InnerXml;
+            newRootNode.AppendChild(newLabelBackgroundsNode);
         }
         static private void ParseAndValidateCanvasNode(XmlDocument newXmlDoc, XmlElement newRootNode, XmlNode canvasNode)
         {
@@ -1927,16 +1927,16 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     }
                 }
             }
-            int count0 = 0;
-            for (IEnumerator canvasNodeIt0 = canvasNode.ChildNodes.GetEnumerator(); canvasNodeIt0.MoveNext(); )
+            int backgroundCount = 0;
+            for (IEnumerator canvasChildIt = canvasNode.ChildNodes.GetEnumerator(); canvasChildIt.MoveNext(); )
             {
-                XmlNode someCanvasNode0 = (XmlNode)canvasNodeIt0.Current;
-                if (someCanvasNode0.Name == "background" && count0 < 1 + 0)
+                XmlNode canvasChildNode = (XmlNode)canvasChildIt.Current;
+                if (canvasChildNode.Name == "background" && backgroundCount < 1 + 0)
                 {
-                    ++count0;
+                    ++backgroundCount;
                     int colorCount = 0;
                     int imageCount = 0;
-                    for (IEnumerator backgroundNodeIt = someCanvasNode0.ChildNodes.GetEnumerator(); backgroundNodeIt.MoveNext(); )
+                    for (IEnumerator backgroundNodeIt = canvasChildNode.ChildNodes.GetEnumerator(); backgroundNodeIt.MoveNext(); )
                     {
                         XmlNode backgroundNode = (XmlNode)backgroundNodeIt.Current;
                         if ((backgroundNode.Name == "color" && colorCount < 1 + 0) || (backgroundNode.Name == "image" && imageCount < 1 + 0))
@@ -1971,10 +1971,10 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             int nameCount = 0;
             int typeCount = 0;
             int zindexCount = 0;
-            IEnumerator layerIt0 = layerNode.Attributes.GetEnumerator();
-            while (layerIt0.MoveNext())
+            IEnumerator layerAttributeIt = layerNode.Attributes.GetEnumerator();
+            while (layerAttributeIt.MoveNext())
             {
-                layerAttr = (XmlAttribute)layerIt0.Current;
+                layerAttr = (XmlAttribute)layerAttributeIt.Current;
                 // Each of name, type and zindex is copied at most once. Unknown attributes are
                 // dropped, and a layer without a zindex gets none here. The Zindex indexer then
                 // reports such a layer as 0.
@@ -2210,7 +2210,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 
             // add empty startpoint and endpoint positions
             XmlNode newStartPositionNode = newStartPointNode.AppendChild(newXmlDoc.CreateElement("position"));
-            XmlNode newStopPositionNode = newEndPointNode.AppendChild(newXmlDoc.CreateElement("position"));
+            XmlNode newEndPositionNode = newEndPointNode.AppendChild(newXmlDoc.CreateElement("position"));
 
             for (IEnumerator lineIt = mapLineNode.ChildNodes.GetEnumerator(); lineIt.MoveNext(); )
             {
@@ -2242,11 +2242,11 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                         {
                             ++endPointCount;
                         }
-                        XmlNode pointNode = (innerNode.Name == "startpoint") ? newStartPositionNode : newStopPositionNode;
-                        for (IEnumerator lineStartIt = innerNode.ChildNodes.GetEnumerator(); lineStartIt.MoveNext(); )
+                        XmlNode pointNode = (innerNode.Name == "startpoint") ? newStartPositionNode : newEndPositionNode;
+                        for (IEnumerator pointChildIt = innerNode.ChildNodes.GetEnumerator(); pointChildIt.MoveNext(); )
                         {
-                            XmlNode lineStartNode = (XmlNode)lineStartIt.Current;
-                            if (lineStartNode.Name == "position" && positionCount < (1 + 0))
+                            XmlNode pointChildNode = (XmlNode)pointChildIt.Current;
+                            if (pointChildNode.Name == "position" && positionCount < (1 + 0))
                             {
                                 ++positionCount;
                                 // Installing attribute from the position element
@@ -2255,7 +2255,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                                 {
                                     int idCount = 0;
 
-                                    for (IEnumerator positionIt = lineStartNode.Attributes.GetEnumerator(); positionIt.MoveNext(); )
+                                    for (IEnumerator positionIt = pointChildNode.Attributes.GetEnumerator(); positionIt.MoveNext(); )
                                     {
                                         XmlAttribute positionAttribute = (XmlAttribute)positionIt.Current;
                                         {
@@ -2303,7 +2303,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             XmlNode xStartPoint = newConnectionNode.AppendChild(newXmlDoc.CreateElement("startpoint"));
             XmlNode xEndPoint = newConnectionNode.AppendChild(newXmlDoc.CreateElement("endpoint"));
             XmlNode xStartPosition = xStartPoint.AppendChild(newXmlDoc.CreateElement("position"));
-            XmlNode xPosition = xEndPoint.AppendChild(newXmlDoc.CreateElement("position"));
+            XmlNode xEndPosition = xEndPoint.AppendChild(newXmlDoc.CreateElement("position"));
 
             // Every connection gets a monitor element. It carries an inmid only when the source
             // monitor has one, so readers must allow a monitor without attributes.
@@ -2319,7 +2319,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     if (aConnectionNode.Name == "startpoint")
                         currentPoint = xStartPosition;
                     else if (aConnectionNode.Name == "endpoint")
-                        currentPoint = xPosition;
+                        currentPoint = xEndPosition;
 
                     int positionCount = 0;
                     for (IEnumerator innerConnectionNodeIt = aConnectionNode.ChildNodes.GetEnumerator(); innerConnectionNodeIt.MoveNext(); )
@@ -2336,15 +2336,15 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 
                             for (IEnumerator innerNodeIt = innerConnectionNode.Attributes.GetEnumerator(); innerNodeIt.MoveNext(); )
                             {
-                                XmlAttribute wtf = (XmlAttribute)innerNodeIt.Current;
-                                if (wtf.Name == "id" && idCount < 1)
+                                XmlAttribute positionAttribute = (XmlAttribute)innerNodeIt.Current;
+                                if (positionAttribute.Name == "id" && idCount < 1)
                                 {
                                     idCount++;
                                 	// Connection endpoint ids are copied as text, not parsed.
                                 	// DeleteSelectedNodes later converts them with
                                 	// Convert.ToUInt32, so a non-numeric or negative value there
                                 	// throws.
-                                	currentPoint.Attributes.Append(newXmlDoc.CreateAttribute("id")).Value = wtf.Value;
+                                	currentPoint.Attributes.Append(newXmlDoc.CreateAttribute("id")).Value = positionAttribute.Value;
                                 }
                             }
                         }
@@ -2497,40 +2497,40 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             // The candidate external ids come from the application. The first candidate not
             // already used as an inmid on an element of this tag in the document is returned, and
             // 0 means none is free.
-            int[] naix = thisApplication.GetEntityIDs(xmlTag);
+            int[] candidateIds = thisApplication.GetEntityIDs(xmlTag);
 
             List<XmlNode> entityNodes = GetEntityNodes(xmlTag);
 
             // The array is sized for every matching node, but only parsed inmids are written.
             // Unwritten slots stay 0 and sort to the front, so a candidate of 0 is always found as
             // used.
-            int[] ntf = new int[entityNodes.Count];
+            int[] usedIds = new int[entityNodes.Count];
             int index = 0;
-            for (IEnumerator<XmlNode> inm = entityNodes.GetEnumerator(); inm.MoveNext(); )
+            for (IEnumerator<XmlNode> entityEnumerator = entityNodes.GetEnumerator(); entityEnumerator.MoveNext(); )
             {
-                XmlAttribute attribute = inm.Current.Attributes["inmid"];
+                XmlAttribute attribute = entityEnumerator.Current.Attributes["inmid"];
                 if (attribute != null)
                 {
-                    int ID = 0;
-                    if(int.TryParse(attribute.Value, out ID))
+                    int inmId = 0;
+                    if(int.TryParse(attribute.Value, out inmId))
                     {
-                        ntf[index] = ID; // put the converted Int into the table
+                        usedIds[index] = inmId; // put the converted Int into the table
                         ++index;
                     }
                 }
             }
             // BinarySearch requires the array sorted ascending; a negative result means the
-            // candidate is absent. For example, ntf {0,3,5} with candidates {3,4} returns 4.
-            Array.Sort(ntf);
+            // candidate is absent. For example, usedIds {0,3,5} with candidates {3,4} returns 4.
+            Array.Sort(usedIds);
 
             // return the first application ID that is not yet used in the document
-            foreach(int aCurrentNaix in naix)
+            foreach(int candidateId in candidateIds)
             {
-                int currentXXX = aCurrentNaix;
-                int arrayIndex = Array.BinarySearch(ntf, currentXXX);
+                int currentId = candidateId;
+                int arrayIndex = Array.BinarySearch(usedIds, currentId);
 
                 if(arrayIndex < 0)
-                    return currentXXX;
+                    return currentId;
             }    
 
             return 0;
