@@ -262,8 +262,7 @@ namespace nsGARNOTIA
                                     yAttribute = m_xmlDocument.CreateAttribute("y");
                                     positionNode.Attributes.Append(yAttribute);
                                 }
-Size lineSizeIfConnectorless = new Size(32, 32);
-Size lineSize = lineSizeIfConnectorless;
+Size lineSize = new Size(32, 32);
 Point endpointPosition = _pt;
 if(0 < i) // used to detect if we are evaluating the first or second endpoint
 {
@@ -315,7 +314,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 		{
 			for(IEnumerator<MapView> viewEnumerator = m_views.GetEnumerator(); viewEnumerator.MoveNext(); )
 			{
-				MapView theView = (MapView) viewEnumerator.Current;
+				MapView theView = viewEnumerator.Current;
                 // Each view is expected to sit on a TabPage inside a MapTabControl. A view without
                 // a parent fails the casts or hits a null dereference here.
                 TabPage tabPage = (TabPage)theView.Parent;
@@ -519,8 +518,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     {
                         // The conversion goes through UInt32, so a negative or non-numeric width
                         // or height throws. A missing attribute or canvas gives Size.Empty.
-                        Size returnValue = new Size((int) Convert.ToUInt32(widthAttribute.Value), (int) Convert.ToUInt32(heightAttribute.Value));
-                        return returnValue;
+                        return new Size((int) Convert.ToUInt32(widthAttribute.Value), (int) Convert.ToUInt32(heightAttribute.Value));
                     }
                 }
                 return Size.Empty; 
@@ -621,8 +619,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                 if (mapStatusXml != null)
                 {
                     // A missing statusmode reports 1, the same value a new map is created with.
-                    int mapStatus = ConversionTools.StrToInt(mapStatusXml.InnerXml);
-                    return mapStatus;
+                    return ConversionTools.StrToInt(mapStatusXml.InnerXml);
                 }
                 return 1;
             }
@@ -893,14 +890,11 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             Image image = m_image;
             // A new device is placed at the centre of the current map image, or at (0,0) when no
             // image is loaded. For example, an 800x600 image gives (400,300).
-            int centreX = image != null ? (int)(image.Width / 2) : 0;
-            Image image1 = m_image;
-            int centreY = image1 != null ? (int)(image1.Height / 2) : 0;
+            int centreX = image != null ? image.Width / 2 : 0;
+            int centreY = image != null ? image.Height / 2 : 0;
             XmlNode positionXml = m_xmlDocument.CreateElement("position");
-			int q = (int) centreX;
-			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = q.ToString();
-			int s = (int) centreY;
-			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value =  s.ToString();
+			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = centreX.ToString();
+			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value =  centreY.ToString();
             XmlNode deviceIdxml = m_xmlDocument.CreateElement("objectlink");
 			// The objectlink repeats the external id so the validator's link rules are satisfied
 			// on reload.
@@ -933,14 +927,11 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 			groupIconXml.AppendChild(m_xmlDocument.CreateTextNode(iconId));
 
             Image image = m_image;
-            int centreX = image != null ? (int)(image.Width / 2) : 0;
-            Image image1 = m_image;
-            int centreY = image1 != null ? (int)(image1.Height / 2) : 0;
+            int centreX = image != null ? image.Width / 2 : 0;
+            int centreY = image != null ? image.Height / 2 : 0;
             XmlNode positionXml = m_xmlDocument.CreateElement("position");
-			int q = (int) centreX;
-			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = q.ToString();
-			int s = (int) centreY;
-			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value =  s.ToString();
+			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = centreX.ToString();
+			positionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value =  centreY.ToString();
 			XmlNode groupIdxml = m_xmlDocument.CreateElement("networklink");
 			groupIdxml.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = defaultGroupID.ToString();
 			group.AppendChild(groupIconXml);
@@ -1030,15 +1021,11 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             Point from = line.From;
             Point to = line.To;
             XmlNode startPointPositionXml = m_xmlDocument.CreateElement("position");
-			int fromX = (int) from.X;
-			startPointPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = fromX.ToString();
-			int fromY = (int) from.Y;
-			startPointPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value = fromY.ToString();
+			startPointPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = from.X.ToString();
+			startPointPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value = from.Y.ToString();
             XmlNode endPointPositionXml = m_xmlDocument.CreateElement("position");
-			int toX = (int) to.X;
-			endPointPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = toX.ToString();
-			int toY = (int) to.Y;
-			endPointPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value = toY.ToString();
+			endPointPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("x")).Value = to.X.ToString();
+			endPointPositionXml.Attributes.Append(m_xmlDocument.CreateAttribute("y")).Value = to.Y.ToString();
             startPointXml.AppendChild(startPointPositionXml);
             endPointXml.AppendChild(endPointPositionXml);
             lineXml.AppendChild(colorXml);
