@@ -94,11 +94,11 @@ namespace nsGARNOTIA
             // the map node contains a status element
             MapApplication thisApplication = Module1.FindApplication();
             XmlNode mapStatusXml = aDocument.m_xmlDocument.CreateElement("statusmode");
-            mapStatusXml.InnerXml = ConversionTools.IntToStr(1);
+            mapStatusXml.InnerXml = ConversionTools.IntToStr(XmlVal_Consts.DefaultStatusMode);
             mapXml.AppendChild(mapStatusXml);
 
             XmlNode mapLabelBackgroundsXml = aDocument.m_xmlDocument.CreateElement("labelbackgrounds");
-            mapLabelBackgroundsXml.InnerXml = ConversionTools.IntToStr(1);
+            mapLabelBackgroundsXml.InnerXml = ConversionTools.IntToStr(XmlVal_Consts.DefaultLabelBackgrounds);
             mapXml.AppendChild(mapLabelBackgroundsXml);
 
             // the map node contains a canvas element
@@ -133,7 +133,7 @@ namespace nsGARNOTIA
             XmlAttribute baseLayerZIndexAttribute = aDocument.m_xmlDocument.CreateAttribute("zindex");
             // The base layer has zindex 2 and the graphic layer has zindex 1. The base layer is
             // appended first, so FindDefaultGenericLayer returns it.
-            baseLayerZIndexAttribute.Value = 2.ToString();
+            baseLayerZIndexAttribute.Value = XmlVal_Consts.DefaultBaseLayerZindex.ToString();
             baseLayerXml.Attributes.Append(baseLayerZIndexAttribute);
             XmlAttribute baseLayerTypeAttribute = aDocument.m_xmlDocument.CreateAttribute("type");
             baseLayerTypeAttribute.Value = "generic";
@@ -148,7 +148,7 @@ namespace nsGARNOTIA
             graphicLayerNameAttribute.Value = "Graphic layer";
             graphicLayerXml.Attributes.Append(graphicLayerNameAttribute);
             XmlAttribute graphicLayerZIndexAttribute = aDocument.m_xmlDocument.CreateAttribute("zindex");
-            graphicLayerZIndexAttribute.Value = 1.ToString();
+            graphicLayerZIndexAttribute.Value = XmlVal_Consts.DefaultGraphicLayerZindex.ToString();
             graphicLayerXml.Attributes.Append(graphicLayerZIndexAttribute);
             XmlAttribute graphicLayerTypeAttribute = aDocument.m_xmlDocument.CreateAttribute("type");
             graphicLayerTypeAttribute.Value = "graphic";
@@ -569,7 +569,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 				}
                 // 0 means the map has no server-side id yet. PublishDocumentHandler then creates a
                 // new dashboard map.
-                return 0;
+                return XmlVal_Consts.InvalidID;
 			}
 			set
 			{
@@ -621,7 +621,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                     // A missing statusmode reports 1, the same value a new map is created with.
                     return ConversionTools.StrToInt(mapStatusXml.InnerXml);
                 }
-                return 1;
+                return XmlVal_Consts.DefaultStatusMode;
             }
         }
         /// <summary>
@@ -1704,7 +1704,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             // The map is created on the server first, and the returned id is stored in the root
             // "id" attribute. That change raises NodeChanged and sets m_modified, which is cleared
             // only after the save below.
-            if (ID == 0)
+            if (ID == XmlVal_Consts.InvalidID)
             {
                 // the map was not opened from the Dashboard and therefore need to be saved as a new Dashboard map
                 int iNewMapID = 0;
