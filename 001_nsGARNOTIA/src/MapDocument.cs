@@ -528,7 +528,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         /// This walks up the ancestors and returns the nearest "layer", including the node itself.
         /// It returns null for a node outside any layer or for a null node.
         /// </summary>
-        public XmlNode get_LayerNode(XmlNode subNode)
+        public XmlNode GetLayerNode(XmlNode subNode)
         {
             XmlNode aNode = subNode;
             // search the ancestors of the given node until we find a layer or until the root node
@@ -542,7 +542,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             }
             return null;
         }
-        public XmlNode get_EntitiesNode(XmlNode layerNode)
+        public XmlNode GetEntitiesNode(XmlNode layerNode)
         {
             if (layerNode != null)
             {
@@ -708,7 +708,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         /// <summary>
         /// Retrieves selected entities from a list, can be filtered by tag.
         /// </summary>
-        public List<XmlNode> get_SelectedEntityNodes(string[] tags)
+        public List<XmlNode> GetSelectedEntityNodes(string[] tags)
         {
             List<XmlNode> returnList = new List<XmlNode>();
             for (IEnumerator<XmlNode> nodeEnumerator = m_selectedNodes.GetEnumerator(); nodeEnumerator.MoveNext(); )
@@ -737,10 +737,10 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             }
             return returnList;
         }
-        public List<XmlNode> get_SelectedEntityNodes(string tag)
+        public List<XmlNode> GetSelectedEntityNodes(string tag)
         {
             string[] tags = { tag };
-            return get_SelectedEntityNodes(tags);
+            return GetSelectedEntityNodes(tags);
         }
         public List<XmlNode> SelectedEntityNodes
         {
@@ -748,21 +748,21 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             {
                 // The empty string becomes a one-element tag list, which selects devices and
                 // groups only.
-                return get_SelectedEntityNodes(string.Empty);
+                return GetSelectedEntityNodes(string.Empty);
             }
         }
         public List<XmlNode> SelectedDeviceNodes
         {
             get
             {
-                return get_SelectedEntityNodes("inmobject");
+                return GetSelectedEntityNodes("inmobject");
             }
         }
         public List<XmlNode> SelectedGroupNodes
         {
             get
             {
-                return get_SelectedEntityNodes("inmnetwork");
+                return GetSelectedEntityNodes("inmnetwork");
             }
         }
         
@@ -775,7 +775,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
 		{
             get
             {
-                XmlNode layerNode = get_LayerNode(xmlNode);
+                XmlNode layerNode = GetLayerNode(xmlNode);
                 if (layerNode != null)
                 {
                     XmlAttribute zindexAttribute = layerNode.Attributes["zindex"];
@@ -871,7 +871,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the new device is embedded
-            XmlNode entitiesNode = get_EntitiesNode(layerNode);
+            XmlNode entitiesNode = GetEntitiesNode(layerNode);
             // The external id is the first application-known device id not yet used in this
             // document. If all are used, the application's own default is taken instead.
             int defaultDeviceID = GetDefaultDeviceID();
@@ -913,7 +913,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the new group is embedded
-            XmlNode entitiesNode = get_EntitiesNode(layerNode);
+            XmlNode entitiesNode = GetEntitiesNode(layerNode);
             // This works like the device case, using group ids and the inmnetwork tag.
             int defaultGroupID = GetDefaultGroupID();
 
@@ -951,7 +951,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the newly created object is embedded
-            XmlNode entitiesNode = get_EntitiesNode(layerNode);
+            XmlNode entitiesNode = GetEntitiesNode(layerNode);
             XmlNode connection = m_xmlDocument.CreateElement("connection");
             int connectionID = thisApplication.GenerateID();
             connection.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = connectionID.ToString();
@@ -1010,7 +1010,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the newly created object is embedded
-            XmlNode entitiesNode = get_EntitiesNode(layerNode);
+            XmlNode entitiesNode = GetEntitiesNode(layerNode);
             XmlNode lineXml = m_xmlDocument.CreateElement("lineprimitive");
             int lineId = thisApplication.GenerateID();
             lineXml.Attributes.Append(m_xmlDocument.CreateAttribute("id")).Value = lineId.ToString();
@@ -1063,7 +1063,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
             MapApplication thisApplication = Module1.FindApplication();
 
             // find the entities node of the layer in which the newly created object is embedded
-            XmlNode entitiesNode = get_EntitiesNode(layerNode);
+            XmlNode entitiesNode = GetEntitiesNode(layerNode);
             // Connections are created with id-only endpoints. Lines may instead hold x/y, which is
             // why the two kinds are validated differently on load.
             XmlNode line = m_xmlDocument.CreateElement("lineprimitive");
@@ -2002,7 +2002,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                 {
                     XmlNode contentNode = (XmlNode)contentIt.Current;
                     // Only the first mapentities child is kept. A layer without one gets no
-                    // mapentities element at all, and get_EntitiesNode returns null for it.
+                    // mapentities element at all, and GetEntitiesNode returns null for it.
                     if (contentNode.Name == "mapentities" && mapEntitiesCount < 1)
                     {
                         ++mapEntitiesCount;
