@@ -150,10 +150,10 @@ namespace nsGARNOTIA
             XmlNode node = XmlNode;
             if (node != null)
             {
-                XmlAttribute nameNode = node.Attributes["name"];
-                if (nameNode != null)
+                XmlAttribute nameAttribute = node.Attributes["name"];
+                if (nameAttribute != null)
                 {
-                    return nameNode.Value;
+                    return nameAttribute.Value;
                 }
             }
             return string.Empty;
@@ -169,7 +169,7 @@ namespace nsGARNOTIA
         {
             m_emptyPanel = emptyPanel;
             m_xmlDoc = xmlDoc;
-            ContextMenuStrip.Items.Add(MenuItem_Consts.CreateDevice, null, ObjectsNodeDecriptor_NewEventHandler);
+            ContextMenuStrip.Items.Add(MenuItem_Consts.CreateDevice, null, DevicesNodeDecriptor_NewEventHandler);
         }
 
         /// <summary>
@@ -180,7 +180,7 @@ namespace nsGARNOTIA
             m_emptyPanel.PanelSelected();
         }
 
-        void ObjectsNodeDecriptor_NewEventHandler(Object e, EventArgs g)
+        void DevicesNodeDecriptor_NewEventHandler(Object sender, EventArgs e)
         {
             MapPropertyView.CreateNewDevice();
         }
@@ -194,7 +194,7 @@ namespace nsGARNOTIA
             : base(propPage, new ContextMenuStrip())
         {
             m_xmlNode = xmlNode;
-            ContextMenuStrip.Items.Add("Delete", null, MapObjectTreeNodeDesc_DeleteEventHandler);
+            ContextMenuStrip.Items.Add("Delete", null, MapDeviceTreeNodeDesc_DeleteEventHandler);
         }
 
         public XmlNode XmlNode
@@ -226,16 +226,16 @@ namespace nsGARNOTIA
             XmlNode node = XmlNode;
             if (node != null)
             {
-                XmlAttribute inmidNode = node.Attributes["inmid"];
-                if (inmidNode != null)
+                XmlAttribute inmidAttribute = node.Attributes["inmid"];
+                if (inmidAttribute != null)
                 {
                     int id = 0;
-                    if (int.TryParse(inmidNode.Value, out id))
+                    if (int.TryParse(inmidAttribute.Value, out id))
                     {
-                        DeviceListItem obj = Module1.FindApplication().GetDeviceFromID(id);
-                        if (obj != null)
+                        DeviceListItem device = Module1.FindApplication().GetDeviceFromID(id);
+                        if (device != null)
                         {
-                            return obj.EntityName;
+                            return device.EntityName;
                         }
                     }
                 }
@@ -243,7 +243,7 @@ namespace nsGARNOTIA
             return string.Empty;
         }
 
-        void MapObjectTreeNodeDesc_DeleteEventHandler(Object e, EventArgs g)
+        void MapDeviceTreeNodeDesc_DeleteEventHandler(Object sender, EventArgs e)
         {
             MapPropertyView.DeleteSelectedNodes(true);
         }
@@ -259,7 +259,7 @@ namespace nsGARNOTIA
         {
             m_emptyPanel = emptyPanel;
             m_xmlDoc = xmlDoc;
-            ContextMenuStrip.Items.Add(MenuItem_Consts.CreateGroup, null, NetworksNodeDecriptor_NewEventHandler);
+            ContextMenuStrip.Items.Add(MenuItem_Consts.CreateGroup, null, GroupsNodeDecriptor_NewEventHandler);
         }
 
         public override void UpdatePropertyPage()
@@ -267,7 +267,7 @@ namespace nsGARNOTIA
             m_emptyPanel.PanelSelected();
         }
 
-        void NetworksNodeDecriptor_NewEventHandler(Object e, EventArgs g)
+        void GroupsNodeDecriptor_NewEventHandler(Object sender, EventArgs e)
         {
             MapPropertyView.CreateNewGroup();
         }
@@ -280,7 +280,7 @@ namespace nsGARNOTIA
             : base(propPage, new ContextMenuStrip())
         {
             m_xmlNode = xmlNode;
-            ContextMenuStrip.Items.Add("Delete", null, MapNetworkTreeNodeDesc_DeleteEventHandler);
+            ContextMenuStrip.Items.Add("Delete", null, MapGroupTreeNodeDesc_DeleteEventHandler);
         }
         public XmlNode XmlNode
         {
@@ -308,16 +308,16 @@ namespace nsGARNOTIA
             XmlNode node = XmlNode;
             if (node != null)
             {
-                XmlAttribute inmidNode = node.Attributes["inmid"];
-                if (inmidNode != null)
+                XmlAttribute inmidAttribute = node.Attributes["inmid"];
+                if (inmidAttribute != null)
                 {
                     int id = 0;
-                    if (int.TryParse(inmidNode.Value, out id))
+                    if (int.TryParse(inmidAttribute.Value, out id))
                     {
-                        GroupListItem obj = Module1.FindApplication().GetGroupFromID(id);
-                        if (obj != null)
+                        GroupListItem group = Module1.FindApplication().GetGroupFromID(id);
+                        if (group != null)
                         {
-                            return obj.EntityName;
+                            return group.EntityName;
                         }
                     }
                 }
@@ -325,7 +325,7 @@ namespace nsGARNOTIA
             return string.Empty;
         }
 
-        void MapNetworkTreeNodeDesc_DeleteEventHandler(Object e, EventArgs g)
+        void MapGroupTreeNodeDesc_DeleteEventHandler(Object sender, EventArgs e)
         {
             MapPropertyView.DeleteSelectedNodes(true);
         }
@@ -348,7 +348,7 @@ namespace nsGARNOTIA
             m_emptyPanel.PanelSelected();
         }
 
-        void LinesNodeDecriptor_NewEventHandler(Object e, EventArgs g)
+        void LinesNodeDecriptor_NewEventHandler(Object sender, EventArgs e)
         {
             MapPropertyView.CreateNewLine();
         }
@@ -371,7 +371,7 @@ namespace nsGARNOTIA
         }
 
 
-        void ConnectionsNodeDecriptor_NewEventHandler(Object e, EventArgs g)
+        void ConnectionsNodeDecriptor_NewEventHandler(Object sender, EventArgs e)
         {
             MapPropertyView.CreateNewConnection();
         }
