@@ -106,11 +106,11 @@ namespace nsGARNOTIA
 			int subwidth = m_mapCanvasWidthLabel.Width + 8;
 			// Both size textboxes are as wide as eight zeros in the group box font, which fits any
 			// int width or height without a scroll.
-			Size w = TextRenderer.MeasureText(@"00000000", m_mapCanvasSizeGroupbox.Font);
+			Size textSize = TextRenderer.MeasureText(@"00000000", m_mapCanvasSizeGroupbox.Font);
 
 			m_mapCanvasWidthTextbox = new TextBox();
 			m_mapCanvasWidthTextbox.Location = new Point(subwidth, subheight);
-			m_mapCanvasWidthTextbox.Size = new Size(w.Width, m_mapCanvasWidthLabel.Height);
+			m_mapCanvasWidthTextbox.Size = new Size(textSize.Width, m_mapCanvasWidthLabel.Height);
 			m_mapCanvasWidthTextbox.Name = "textBox2";
 			m_mapCanvasWidthTextbox.Text = "";
       m_mapCanvasWidthTextbox.KeyUp += new KeyEventHandler(MapOptionsPanel_KeyUp);
@@ -130,7 +130,7 @@ namespace nsGARNOTIA
 
 			m_mapCanvasHeightTextbox = new TextBox();
 			m_mapCanvasHeightTextbox.Location = new Point(subwidth, subheight);
-			m_mapCanvasHeightTextbox.Size = new Size(w.Width, m_mapCanvasHeightLabel.Height);
+			m_mapCanvasHeightTextbox.Size = new Size(textSize.Width, m_mapCanvasHeightLabel.Height);
 			m_mapCanvasHeightTextbox.Name = "textBox3";
 			m_mapCanvasHeightTextbox.Text = "";
       m_mapCanvasHeightTextbox.KeyUp += new KeyEventHandler(MapOptionsPanel_KeyUp);
@@ -149,7 +149,7 @@ namespace nsGARNOTIA
 
 			m_mapCanvasBackgroundTextbox = new TextBox();
 			m_mapCanvasBackgroundTextbox.Location = new Point(8, subheight);
-			m_mapCanvasBackgroundTextbox.Size = new Size(w.Width, m_mapCanvasHeightLabel.Height);
+			m_mapCanvasBackgroundTextbox.Size = new Size(textSize.Width, m_mapCanvasHeightLabel.Height);
 			m_mapCanvasBackgroundTextbox.Name = "textBkg";
 			m_mapCanvasBackgroundTextbox.Text = "FFFFFF";
 			// Six characters hold one colour as hex digits, with two each for red, green and blue.
@@ -162,14 +162,14 @@ namespace nsGARNOTIA
 			// The button is placed from the outer group box's left margin plus the textbox width
 			// plus 8. It does not use the textbox's own Left, so it only lines up while the
 			// textbox sits at x = 8.
-			int swidth = m_mapPropertiesGroupbox.Margin.Left + m_mapCanvasBackgroundTextbox.Width + 8;
+			int buttonLeft = m_mapPropertiesGroupbox.Margin.Left + m_mapCanvasBackgroundTextbox.Width + 8;
 
 			m_colourSelectionButton = new Button();
-			m_colourSelectionButton.Location = new Point(swidth, subheight);
+			m_colourSelectionButton.Location = new Point(buttonLeft, subheight);
 			m_colourSelectionButton.Name = "buttonSelCol";
 			m_colourSelectionButton.Text = "...";
-			w = TextRenderer.MeasureText(m_colourSelectionButton.Text, m_colourSelectionButton.Font);
-			m_colourSelectionButton.Size = new Size(w.Width+8, m_mapCanvasBackgroundTextbox.Height);
+			textSize = TextRenderer.MeasureText(m_colourSelectionButton.Text, m_colourSelectionButton.Font);
+			m_colourSelectionButton.Size = new Size(textSize.Width+8, m_mapCanvasBackgroundTextbox.Height);
 			m_colourSelectionButton.Click += new EventHandler(MapBaseProperties_ColourClick);
 			m_mapCanvasSizeGroupbox.Controls.Add(m_colourSelectionButton);
 
@@ -473,10 +473,10 @@ namespace nsGARNOTIA
 		if (XmlNode != null)
 		{
   		  MapApplication app = Module1.FindApplication();
-		  System.Xml.XmlNode theNode = app[XmlNode].BackgroundNode;
-		  if(theNode != null)
+		  System.Xml.XmlNode backgroundNode = app[XmlNode].BackgroundNode;
+		  if(backgroundNode != null)
 		  {
-            XmlNode colourNode = theNode["color"];
+            XmlNode colourNode = backgroundNode["color"];
             if(colourNode != null)
               return ConversionTools.StringToColour(colourNode.InnerXml);
           }
@@ -491,17 +491,17 @@ namespace nsGARNOTIA
 		if (theXmlNode != null)
 		{
 		  MapApplication app = Module1.FindApplication();
-          System.Xml.XmlNode theNode = app[theXmlNode].BackgroundNode;
-          if(theNode != null)
+          System.Xml.XmlNode backgroundNode = app[theXmlNode].BackgroundNode;
+          if(backgroundNode != null)
           {
-            XmlNode colourNode = theNode["color"];
+            XmlNode colourNode = backgroundNode["color"];
             if (colourNode != null)
               colourNode.InnerXml = ConversionTools.ColourToString(value);
             else
             {
               colourNode = XmlNode.OwnerDocument.CreateElement("color");
               colourNode.InnerXml = ConversionTools.ColourToString(value);
-              theNode.AppendChild(colourNode);
+              backgroundNode.AppendChild(colourNode);
             }
           }
         }
@@ -578,7 +578,7 @@ namespace nsGARNOTIA
     private void PopulateWithImageItems()
     {
       MapApplication app = Module1.FindApplication();
-      string[] array;
+      string[] imageIDs;
       int index, i;
 	  string existing;
 	  
@@ -591,10 +591,10 @@ namespace nsGARNOTIA
 	  
 
       m_mapFileNameCombobox.Items.Clear();
-      array = app.GetImageIDs();
-      for (i = 0; i < array.Length; i++)
+      imageIDs = app.GetImageIDs();
+      for (i = 0; i < imageIDs.Length; i++)
       {
-        ImageListItem item = app.GetImageFromID(array[i]);
+        ImageListItem item = app.GetImageFromID(imageIDs[i]);
         m_mapFileNameCombobox.Items.Add(item.FileName);
       }
 
@@ -629,11 +629,9 @@ namespace nsGARNOTIA
 		  if(!int.TryParse(m_mapCanvasHeightTextbox.Text, out h))
 			h = 0;
 
-		  Size theSize = new Size(w, h);
-          this.CanvasSize = theSize;
+          this.CanvasSize = new Size(w, h);
 		 
-		  Color newColour = ConversionTools.StringToColour(m_mapCanvasBackgroundTextbox.Text);
-		  BgColour = newColour;
+		  BgColour = ConversionTools.StringToColour(m_mapCanvasBackgroundTextbox.Text);
 
           this.Published = m_mapPublishedCheckbox.Checked;
           this.LabelBackgrounds = m_mapLabelBackgrounds.Checked;
@@ -653,8 +651,7 @@ namespace nsGARNOTIA
 		  m_mapCanvasHeightTextbox.Text = CanvasSize.Height.ToString();
           this.m_mapPublishedCheckbox.Checked = this.Published;
           this.m_mapLabelBackgrounds.Checked = this.LabelBackgrounds;
-		  Color theColour = BgColour;
-		  m_mapCanvasBackgroundTextbox.Text = ConversionTools.ColourToString(theColour);
+		  m_mapCanvasBackgroundTextbox.Text = ConversionTools.ColourToString(BgColour);
           if (this.StatusMode == 1)
             m_mapStatusModeCombo.SelectedIndex = 0;
           else
@@ -665,17 +662,13 @@ namespace nsGARNOTIA
     private void MapBaseProperties_ColourClick(object sender, EventArgs e)
     {
 		ColorDialog cd = new ColorDialog();
-		System.Xml.XmlNode theXmlNode = XmlNode;
         // The document is looked up before the dialog opens. After OK, its views are redrawn right
         // away with the new colour.
-        MapDocument doc = Module1.FindApplication()[theXmlNode];
-		Color currentColour = Colour;
-		cd.Color = currentColour;
+        MapDocument doc = Module1.FindApplication()[XmlNode];
+		cd.Color = Colour;
 		if(cd.ShowDialog(m_colourSelectionButton) == DialogResult.OK)
 		{
-		  Color theColour = cd.Color;
-		  
-		  Colour = theColour;
+		  Colour = cd.Color;
 		  // The colour has already been written, but enabling OK and Cancel still signals a
 		  // pending edit to the user.
 		  EnableControls(true);
@@ -693,8 +686,7 @@ namespace nsGARNOTIA
       int width = this.Parent.Width - (m_mapPropertiesGroupbox.Location.X << 1);
       // The height leaves room for the OK button row and the panel margin below the group box.
       int height = this.Parent.Height - (m_mapPropertiesGroupbox.Location.Y << 1) - m_okButton.Size.Height - m_margin.Height;
-      Size newSize = new Size(width, height);
-      m_mapPropertiesGroupbox.Size = newSize;
+      m_mapPropertiesGroupbox.Size = new Size(width, height);
 
 	  // Each control keeps a right gap equal to its left offset. For example, a Left of 8 in a
 	  // width of 394 gives a width of 394 - 16 = 378.
@@ -710,7 +702,7 @@ namespace nsGARNOTIA
       {
 		// The image file name is captured before the save so the code can tell later whether the
 		// background image needs reloading.
-		string filename = MapFileName;
+		string oldFileName = MapFileName;
 
         // Saving comes first, because the title, image, tree text and tab text below all read back
         // from the updated XML.
@@ -741,7 +733,7 @@ namespace nsGARNOTIA
                 doc.Title = MapFileName;
                 // Here the document's file name is compared with the name from before the save,
                 // and the image is reloaded only when they differ.
-                if (doc.FileName != filename)
+                if (doc.FileName != oldFileName)
                   doc.UpdateImage();
                 doc.UpdateAllViews();
 
