@@ -101,9 +101,9 @@ namespace nsGARNOTIA
             get
             {
                 if(this.XmlNode!=null) {
-                    XmlAttribute xa = this.XmlNode.Attributes["name"];
-                    if( xa!=null ) {
-                        return xa.Value;
+                    XmlAttribute nameAttribute = this.XmlNode.Attributes["name"];
+                    if( nameAttribute!=null ) {
+                        return nameAttribute.Value;
                     }
                 }
                 return string.Empty;
@@ -112,15 +112,15 @@ namespace nsGARNOTIA
             {
                 if (this.XmlNode != null)
                 {
-                    XmlAttribute xa = this.XmlNode.Attributes["name"];
-                    if (xa == null)
+                    XmlAttribute nameAttribute = this.XmlNode.Attributes["name"];
+                    if (nameAttribute == null)
                     {
                         // The attribute is created on first write, so a layer saved without a name
                         // gains one only after a confirm.
-                        xa = this.XmlNode.OwnerDocument.CreateAttribute("name");
-                        this.XmlNode.Attributes.Append(xa);
+                        nameAttribute = this.XmlNode.OwnerDocument.CreateAttribute("name");
+                        this.XmlNode.Attributes.Append(nameAttribute);
                     }
-                    xa.Value = value;
+                    nameAttribute.Value = value;
                 }
             }
         }
@@ -134,12 +134,12 @@ namespace nsGARNOTIA
             {
                 if (this.XmlNode != null)
                 {
-                    XmlAttribute xa = this.XmlNode.Attributes["zindex"];
-                    if (xa != null)
+                    XmlAttribute zIndexAttribute = this.XmlNode.Attributes["zindex"];
+                    if (zIndexAttribute != null)
                     {
-                        int i = 0;
-                        if(int.TryParse(xa.Value, out i))
-                            return i;
+                        int zIndex = 0;
+                        if(int.TryParse(zIndexAttribute.Value, out zIndex))
+                            return zIndex;
                     }
                 }
                 return 0;
@@ -148,14 +148,13 @@ namespace nsGARNOTIA
             {
                 if (this.XmlNode != null)
                 {
-                    XmlAttribute xa = this.XmlNode.Attributes["zindex"];
-                    if (xa == null)
+                    XmlAttribute zIndexAttribute = this.XmlNode.Attributes["zindex"];
+                    if (zIndexAttribute == null)
                     {
-                        xa = this.XmlNode.OwnerDocument.CreateAttribute("zindex");
-                        this.XmlNode.Attributes.Append(xa);
+                        zIndexAttribute = this.XmlNode.OwnerDocument.CreateAttribute("zindex");
+                        this.XmlNode.Attributes.Append(zIndexAttribute);
                     }
-                    int i = value;
-                    xa.Value = i.ToString();
+                    zIndexAttribute.Value = value.ToString();
                 }
             }
         }
@@ -167,11 +166,11 @@ namespace nsGARNOTIA
             {
                 // Edit-box -> LayerProperties
                 this.LayerName = m_layerNameTextbox.Text;
-                int i = 0;
+                int zIndex = 0;
                 // Text that does not parse as an int leaves the stored z-index unchanged while the
                 // name is still saved; the box keeps the bad text until the next load.
-                if (int.TryParse(m_zIndexTextbox.Text, out i)) {
-                    ZIndex = i;
+                if (int.TryParse(m_zIndexTextbox.Text, out zIndex)) {
+                    ZIndex = zIndex;
                 }
             }
             else
@@ -179,8 +178,7 @@ namespace nsGARNOTIA
                 // Anzeige-Box <- LayerProperties
                 m_layerNameTextbox.Text = this.LayerName;
                 // Loading writes the parsed value back, so a stored value like "07" shows as "7".
-                int i = this.ZIndex;
-                m_zIndexTextbox.Text = i.ToString();
+                m_zIndexTextbox.Text = this.ZIndex.ToString();
             }
         }
 
