@@ -16,7 +16,7 @@ namespace nsGARNOTIA
             // nothing else to do
         }
  
-        public string ObjectName
+        public string DeviceName
         {
             get { return this.EntityName; }
             set { this.EntityName = value; }

@@ -16,7 +16,7 @@ namespace nsGARNOTIA
             // nothing else to do
         }
  
-        public string NetworkName
+        public string GroupName
         {
             get { return this.EntityName; }
             set { this.EntityName = value; }
