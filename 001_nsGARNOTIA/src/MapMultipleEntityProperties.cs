@@ -122,11 +122,11 @@ namespace nsGARNOTIA
                     {
                         if (MapDocument.IsEntityNode(node))
                         {
-                            XmlNode childNode = node["icon"];
-                            if (null == childNode)
+                            XmlNode iconNode = node["icon"];
+                            if (null == iconNode)
                             {
-                                childNode = doc.XmlDocument.CreateElement("icon");
-                                node.AppendChild(childNode);
+                                iconNode = doc.XmlDocument.CreateElement("icon");
+                                node.AppendChild(iconNode);
                             }
 
                             string fileName = this.FileName;
@@ -134,7 +134,7 @@ namespace nsGARNOTIA
                             // empty icon element may still have been added.
                             if (!String.IsNullOrEmpty(fileName))
                             {
-                                childNode.InnerText = fileName;
+                                iconNode.InnerText = fileName;
                             }
                         }
                     }
