@@ -391,7 +391,7 @@ namespace nsGARNOTIA
         }
         // When there is no statusmode element, the result is 1, which maps to "Status in
         // background" (index 0).
-        return 1;
+        return XmlVal_Consts.DefaultStatusMode;
       }
       set
       {
@@ -637,7 +637,7 @@ namespace nsGARNOTIA
           this.LabelBackgrounds = m_mapLabelBackgrounds.Checked;
           // Combo index 0 is stored as mode 1 and index 1 as mode 2. This matches the mapping used
           // when loading further down.
-          this.StatusMode = (m_mapStatusModeCombo.SelectedIndex == 0) ? 1 : 2;
+          this.StatusMode = (m_mapStatusModeCombo.SelectedIndex == 0) ? XmlVal_Consts.StatusModeBackground : XmlVal_Consts.StatusModeOverlay;
 		} else {
 		  // The image list is rebuilt before the stored file name is looked up, so newly added
 		  // images can be matched.
@@ -652,7 +652,7 @@ namespace nsGARNOTIA
           this.m_mapPublishedCheckbox.Checked = this.Published;
           this.m_mapLabelBackgrounds.Checked = this.LabelBackgrounds;
 		  m_mapCanvasBackgroundTextbox.Text = ConversionTools.ColourToString(BgColour);
-          if (this.StatusMode == 1)
+          if (this.StatusMode == XmlVal_Consts.StatusModeBackground)
             m_mapStatusModeCombo.SelectedIndex = 0;
           else
             m_mapStatusModeCombo.SelectedIndex = 1;
