@@ -10,14 +10,14 @@ namespace nsGARNOTIA
     /// </summary>
     abstract class MapEntityTreePropertyPanel : MapEntityPropertyPanel
     {
-        Dictionary<UInt64, TreeNode> m_entityId2TreeNodeMap;
+        Dictionary<UInt64, TreeNode> m_entityGuid2TreeNodeMap;
 
         public MapEntityTreePropertyPanel(ref List<MapEmptyPanel> panelCollection, string entityTypeName, bool useDefaultOkButtonEventHandler)
           : base(ref panelCollection, entityTypeName, useDefaultOkButtonEventHandler, true)
         {
             try
             {
-                m_entityId2TreeNodeMap = new Dictionary<UInt64, TreeNode>();
+                m_entityGuid2TreeNodeMap = new Dictionary<UInt64, TreeNode>();
             }
             catch
             {
@@ -36,7 +36,7 @@ namespace nsGARNOTIA
         {
             if (null != EntityNameCombotreebox)
             {
-                m_entityId2TreeNodeMap.Clear();
+                m_entityGuid2TreeNodeMap.Clear();
                 EntityNameCombotreebox.Clear();
             }
         }
@@ -94,7 +94,7 @@ namespace nsGARNOTIA
                 {
                     // find parent
                     TreeNode parentNode = null;
-                    if (m_entityId2TreeNodeMap.TryGetValue(parentGuid, out parentNode) && (null != parentNode))
+                    if (m_entityGuid2TreeNodeMap.TryGetValue(parentGuid, out parentNode) && (null != parentNode))
                     {
                         parentNode.Nodes.Add(node);
                     }
@@ -110,7 +110,7 @@ namespace nsGARNOTIA
 
                 // Dictionary.Add throws on a duplicate GUID, so the same entity (or two with
                 // InvalidGuid) cannot be added twice between clears.
-                m_entityId2TreeNodeMap.Add(entityGuid, node);
+                m_entityGuid2TreeNodeMap.Add(entityGuid, node);
             }
         }
     }
