@@ -39,37 +39,37 @@ namespace nsGARNOTIA
         public bool Initialize(QUARALORSessionMgr session, ref String version, ref String buildDate)
         {
             MapApplication.Log(new object[]{"bool QUARALORNetworkLink::Initialize(QUARALORSessionMgr^ session=\"",session,"\", System::String^% version=\"",version,"\", System::String^% buildDate=\"",buildDate,"\")"}, 0, true, false);
-            bool flag = false;
+            bool succeeded = false;
             try
             {
-                String str = null;
-                String[] responseTokens_v = null;
+                String url = null;
+                String[] tokens = null;
                 version = String.Empty;
                 buildDate = String.Empty;
-                str = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetInterfaceVersion].pageName});
-                responseTokens_v = GetResponseTokens_v4(session, str);
-                if (responseTokens_v != null)
+                url = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetInterfaceVersion].pageName});
+                tokens = GetResponseTokens_v4(session, url);
+                if (tokens != null)
                 {
-                    int commonTokens = GetCommonTokens(responseTokens_v);
+                    int commonTokens = GetCommonTokens(tokens);
                     // Needs at least 5 tokens: the 3-token preamble plus version and build date.
                     // The first payload token becomes the version, the second becomes the build
                     // date, and later tokens are ignored.
-                    if (0 < commonTokens && (commonTokens + 1) < responseTokens_v.Length)
+                    if (0 < commonTokens && (commonTokens + 1) < tokens.Length)
                     {
-                        for (int i = commonTokens;i < responseTokens_v.Length;++i)
+                        for (int i = commonTokens;i < tokens.Length;++i)
                         {
                             if (String.IsNullOrEmpty(version))
                             {
-                                version = responseTokens_v[i];
+                                version = tokens[i];
                             }
                             else if (String.IsNullOrEmpty(buildDate))
                             {
-                                buildDate  = responseTokens_v[i];
+                                buildDate  = tokens[i];
                             }
                         }
                     }
                     // m_statusCode was set by GetCommonTokens for this reply.
-                    flag = (1 == m_statusCode);
+                    succeeded = (1 == m_statusCode);
                 }
             }
             catch (WebException ex)
@@ -79,7 +79,7 @@ namespace nsGARNOTIA
             }
             object[] objArray = new object[5]{"\tversion=\"",version,"\"; buildDate=\"",buildDate,"\""};
             MapApplication.Log(objArray, 0, false, true);
-            return flag;
+            return succeeded;
         }
 
         /// <summary>
@@ -92,44 +92,44 @@ namespace nsGARNOTIA
             MapApplication.Log(new object[]{"QUARALORNetworkLink::Icons_t^ QUARALORNetworkLink::QueryIconList(QUARALORSessionMgr^ session=\"",session,"\")"}, true, false);
             List<IconListItem> list = new List<IconListItem>();
             string url = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetIcons].pageName});
-            String[] strArray = GetResponseTokens_v4(session, url);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, url);
+            if (tokens != null)
             {
-                int commonTokens = GetCommonTokens(strArray);
+                int commonTokens = GetCommonTokens(tokens);
                 if (0 < commonTokens)
                 {
                     int rawIconsIndex = commonTokens + 1;
-                    if (rawIconsIndex < strArray.Length)
+                    if (rawIconsIndex < tokens.Length)
                     {
                         int index = rawIconsIndex;
                         int iconCount;
-                        if (int.TryParse(strArray[commonTokens], out iconCount) && iconCount > 0 && index < strArray.Length)
+                        if (int.TryParse(tokens[commonTokens], out iconCount) && iconCount > 0 && index < tokens.Length)
                         {
-                            bool flag = true;
-                            int num6 = 0;
-                            // The inner loop walks every remaining token and clears flag when it
-                            // reaches the end. The outer loop therefore ends after a single pass.
-                            while (flag)
+                            bool moreTokens = true;
+                            int record = 0;
+                            // The inner loop walks every remaining token and clears moreTokens when
+                            // it reaches the end. The outer loop therefore ends after a single pass.
+                            while (moreTokens)
                             {
-                                int num3 = 0;
+                                int iconId = 0;
                                 string fileName = String.Empty;
                                 string iconData = String.Empty;
-                                int num7 = 0;
-                                while (flag)
+                                int tokensRead = 0;
+                                while (moreTokens)
                                 {
-                                    int num5 = (num6 * 3) + num7;
-                                    int num2 = commonTokens + num5 + 1;
-                                    if (num2 < strArray.Length)
+                                    int payloadIndex = (record * 3) + tokensRead;
+                                    int tokenIndex = commonTokens + payloadIndex + 1;
+                                    if (tokenIndex < tokens.Length)
                                     {
-                                        // num5 counts tokens from the first record, so num5 % 3
-                                        // picks the column: 0 is the id, 1 is the path, 2 is the
-                                        // data.
-                                        int num4 = num5 % 3;
-                                        if (num4 == 0)
+                                        // payloadIndex counts tokens from the first record, so
+                                        // payloadIndex % 3 picks the column: 0 is the id, 1 is the
+                                        // path, 2 is the data.
+                                        int column = payloadIndex % 3;
+                                        if (column == 0)
                                         {
                                             // A non-numeric id stops parsing and returns the icons
                                             // collected so far.
-                                            if (!int.TryParse(strArray[num2], out num3))
+                                            if (!int.TryParse(tokens[tokenIndex], out iconId))
                                             {
                                                 return list;
                                             }
@@ -137,14 +137,14 @@ namespace nsGARNOTIA
                                         else
                                         {
                                             FileInfo info;
-                                            if (num4 == 1)
+                                            if (column == 1)
                                             {
                                                 // Only the file name part of the path is kept. An
                                                 // invalid path leaves fileName empty, and that icon
                                                 // is skipped.
                                                 try
                                                 {
-                                                    info = new FileInfo(strArray[num2]);
+                                                    info = new FileInfo(tokens[tokenIndex]);
                                                     fileName = info.Name;
                                                 }
                                                 catch (ArgumentNullException)
@@ -160,9 +160,9 @@ namespace nsGARNOTIA
                                                 {
                                                 }
                                             }
-                                            else if (num4 == 2)
+                                            else if (column == 2)
                                             {
-                                                iconData = strArray[num2];
+                                                iconData = tokens[tokenIndex];
                                             }
                                         }
                                         // An item is emitted when its data column is read. It is
@@ -171,7 +171,7 @@ namespace nsGARNOTIA
                                         {
                                             if (!String.IsNullOrEmpty(fileName))
                                             {
-                                                list.Add(IconListItem.Factory((uint)num3, fileName, iconData));
+                                                list.Add(IconListItem.Factory((uint)iconId, fileName, iconData));
                                             }
                                             iconData = String.Empty;
                                             fileName = String.Empty;
@@ -179,11 +179,11 @@ namespace nsGARNOTIA
                                     }
                                     else
                                     {
-                                        flag = false;
+                                        moreTokens = false;
                                     }
-                                    num7++;
+                                    tokensRead++;
                                 }
-                                num6++;
+                                record++;
                             }
                             // A count that does not match the records found is only logged. The
                             // parsed list is still returned.
@@ -224,38 +224,38 @@ namespace nsGARNOTIA
             MapApplication.Log(new object[]{"QUARALORNetworkLink::Images_t^ QUARALORNetworkLink::QueryImageList(QUARALORSessionMgr^ session=\"",session,"\")"}, true, false);
             List<ImageListItem> list = new List<ImageListItem>();
             string url = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetImages].pageName});
-            String[] strArray = GetResponseTokens_v4(session, url);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, url);
+            if (tokens != null)
             {
-                int commonTokens = GetCommonTokens(strArray);
-                if (0 < commonTokens && (commonTokens + 1) < strArray.Length)
+                int commonTokens = GetCommonTokens(tokens);
+                if (0 < commonTokens && (commonTokens + 1) < tokens.Length)
                 {
                     int imageCount = 0;
-                    if (int.TryParse(strArray[commonTokens], out imageCount) && imageCount > 0 && (commonTokens + 1) < strArray.Length)
+                    if (int.TryParse(tokens[commonTokens], out imageCount) && imageCount > 0 && (commonTokens + 1) < tokens.Length)
                     {
-                        bool flag = true;
-                        int num5 = 0;
-                        // As with icons, the inner loop consumes every token and clears flag, so
-                        // the outer loop runs once.
+                        bool moreTokens = true;
+                        int recordStart = 0;
+                        // As with icons, the inner loop consumes every token and clears moreTokens,
+                        // so the outer loop runs once.
                         do
                         {
                             string fileName = String.Empty;
                             string imageData = String.Empty;
-                            if (flag)
+                            if (moreTokens)
                             {
-                                int num2 = num5;
-                                int num8 = num5 + (commonTokens + 1);
+                                int payloadIndex = recordStart;
+                                int tokenIndex = recordStart + (commonTokens + 1);
                                 do
                                 {
-                                    if (num8 < strArray.Length)
+                                    if (tokenIndex < tokens.Length)
                                     {
-                                        switch (num2 % 2)
+                                        switch (payloadIndex % 2)
                                         {
                                             case 0:
-                                                fileName = new FileInfo(strArray[num8]).Name;
+                                                fileName = new FileInfo(tokens[tokenIndex]).Name;
                                                 break;
                                             case 1:
-                                                imageData = strArray[num8];
+                                                imageData = tokens[tokenIndex];
                                                 break;
                                         }
                                         if (!String.IsNullOrEmpty(imageData))
@@ -266,16 +266,16 @@ namespace nsGARNOTIA
                                     }
                                     else
                                     {
-                                        flag = false;
+                                        moreTokens = false;
                                     }
-                                    num2++;
-                                    num8++;
+                                    payloadIndex++;
+                                    tokenIndex++;
                                 }
-                                while (flag);
+                                while (moreTokens);
                             }
-                            num5 += 2;
+                            recordStart += 2;
                         }
-                        while (flag);
+                        while (moreTokens);
                         if (list.Count != imageCount)
                         {
                             MapApplication.Log(String.Concat(new object[]{"imageList->Count [", list.Count, "] != imageCount [", imageCount, "]"}), false, false);
@@ -309,50 +309,50 @@ namespace nsGARNOTIA
             MapApplication.Log(new object[]{"QUARALORNetworkLink::Groups_t^ QUARALORNetworkLink::QueryGroupList(QUARALORSessionMgr^ session=\"",session,"\")"}, true, false);
             List<GroupListItem> list = new List<GroupListItem>();
             string url = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetGroups].pageName});
-            String[] strArray = GetResponseTokens_v4(session, url);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, url);
+            if (tokens != null)
             {
-                int commonTokens = GetCommonTokens(strArray);
-                if (0 < commonTokens && (commonTokens + 1) < strArray.Length)
+                int commonTokens = GetCommonTokens(tokens);
+                if (0 < commonTokens && (commonTokens + 1) < tokens.Length)
                 {
                     int groupCount = 0;
-                    if (int.TryParse(strArray[commonTokens], out groupCount) && groupCount > 0 && (commonTokens + 1) < strArray.Length)
+                    if (int.TryParse(tokens[commonTokens], out groupCount) && groupCount > 0 && (commonTokens + 1) < tokens.Length)
                     {
-                        bool flag = true;
-                        int num7 = 0;
+                        bool moreTokens = true;
+                        int recordStart = 0;
                         do
                         {
                             int groupId = 0;
                             int groupParentId = 0;
                             string groupName = String.Empty;
-                            if (flag)
+                            if (moreTokens)
                             {
-                                int num2 = num7;
-                                int num8 = num7 + (commonTokens + 1);
+                                int payloadIndex = recordStart;
+                                int tokenIndex = recordStart + (commonTokens + 1);
                                 do
                                 {
-                                    if (num8 < strArray.Length)
+                                    if (tokenIndex < tokens.Length)
                                     {
-                                        int num3 = num2 % 3;
-                                        if (num3 == 0)
+                                        int column = payloadIndex % 3;
+                                        if (column == 0)
                                         {
-                                            if (!int.TryParse(strArray[num8], out groupId))
+                                            if (!int.TryParse(tokens[tokenIndex], out groupId))
                                             {
-                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_ID] tokens[", num8, "]=\"", strArray[num8], "\" cannot be converted to an int!"}), false, true);
+                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_ID] tokens[", tokenIndex, "]=\"", tokens[tokenIndex], "\" cannot be converted to an int!"}), false, true);
                                                 return list;
                                             }
                                         }
-                                        else if (num3 == 1)
+                                        else if (column == 1)
                                         {
-                                            if (!int.TryParse(strArray[num8], out groupParentId))
+                                            if (!int.TryParse(tokens[tokenIndex], out groupParentId))
                                             {
-                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_PARENTID] tokens[", num8, "]=\"", strArray[num8], "\" cannot be converted to an int!"}), false, true);
+                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_PARENTID] tokens[", tokenIndex, "]=\"", tokens[tokenIndex], "\" cannot be converted to an int!"}), false, true);
                                                 return list;
                                             }
                                         }
-                                        else if (num3 == 2)
+                                        else if (column == 2)
                                         {
-                                            groupName = strArray[num8];
+                                            groupName = tokens[tokenIndex];
                                         }
                                         // A record with an empty name is never added, and its id
                                         // and parent values carry over into the next record.
@@ -364,16 +364,16 @@ namespace nsGARNOTIA
                                     }
                                     else
                                     {
-                                        flag = false;
+                                        moreTokens = false;
                                     }
-                                    num2++;
-                                    num8++;
+                                    payloadIndex++;
+                                    tokenIndex++;
                                 }
-                                while (flag);
+                                while (moreTokens);
                             }
-                            num7 += 3;
+                            recordStart += 3;
                         }
-                        while (flag);
+                        while (moreTokens);
                         if (list.Count != groupCount)
                         {
                             MapApplication.Log(String.Concat(new object[]{"groupList->Count [", list.Count, "] != groupCount [", groupCount, "]"}), false, false);
@@ -394,59 +394,59 @@ namespace nsGARNOTIA
             MapApplication.Log(new object[]{"QUARALORNetworkLink::Devices_t^ QUARALORNetworkLink::QueryDeviceList(QUARALORSessionMgr^ session=\"",session,"\")"}, true, false);
             List<DeviceListItem> list = new List<DeviceListItem>();
             string url = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetDevices].pageName});
-            String[] strArray = GetResponseTokens_v4(session, url);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, url);
+            if (tokens != null)
             {
-                int commonTokens = GetCommonTokens(strArray);
-                if (0 < commonTokens && (commonTokens + 1) < strArray.Length)
+                int commonTokens = GetCommonTokens(tokens);
+                if (0 < commonTokens && (commonTokens + 1) < tokens.Length)
                 {
                     int deviceCount = 0;
-                    if (int.TryParse(strArray[commonTokens], out deviceCount) && deviceCount > 0 && (commonTokens + 1) < strArray.Length)
+                    if (int.TryParse(tokens[commonTokens], out deviceCount) && deviceCount > 0 && (commonTokens + 1) < tokens.Length)
                     {
-                        bool flag = true;
-                        int num8 = 0;
+                        bool moreTokens = true;
+                        int recordStart = 0;
                         do
                         {
                             int groupId = 0;
                             int deviceId = 0;
                             int deviceState = 0;
                             string deviceName = String.Empty;
-                            if (flag)
+                            if (moreTokens)
                             {
-                                int num2 = num8;
-                                int num9 = num8 + (commonTokens + 1);
+                                int payloadIndex = recordStart;
+                                int tokenIndex = recordStart + (commonTokens + 1);
                                 do
                                 {
-                                    if (num9 < strArray.Length)
+                                    if (tokenIndex < tokens.Length)
                                     {
-                                        int num3 = num2 % 4;
-                                        if (num3 == 0)
+                                        int column = payloadIndex % 4;
+                                        if (column == 0)
                                         {
-                                            if (!int.TryParse(strArray[num9], out groupId))
+                                            if (!int.TryParse(tokens[tokenIndex], out groupId))
                                             {
-                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_ID] tokens[", num9, "]=\"", strArray[num9], "\" cannot be converted to an uint!"}), false, true);
+                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_ID] tokens[", tokenIndex, "]=\"", tokens[tokenIndex], "\" cannot be converted to an uint!"}), false, true);
                                                 return list;
                                             }
                                         }
-                                        else if (num3 == 1)
+                                        else if (column == 1)
                                         {
-                                            if (!int.TryParse(strArray[num9], out deviceId))
+                                            if (!int.TryParse(tokens[tokenIndex], out deviceId))
                                             {
-                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_DEVICEID] tokens[", num9, "]=\"", strArray[num9], "\" cannot be converted to an uint!"}), false, true);
+                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_DEVICEID] tokens[", tokenIndex, "]=\"", tokens[tokenIndex], "\" cannot be converted to an uint!"}), false, true);
                                                 return list;
                                             }
                                         }
-                                        else if (num3 == 2)
+                                        else if (column == 2)
                                         {
-                                            if (!int.TryParse(strArray[num9], out deviceState))
+                                            if (!int.TryParse(tokens[tokenIndex], out deviceState))
                                             {
-                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_DEVICESTATE] tokens[", num9, "]=\"", strArray[num9], "\" cannot be converted to an uint!"}), false, true);
+                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_DEVICESTATE] tokens[", tokenIndex, "]=\"", tokens[tokenIndex], "\" cannot be converted to an uint!"}), false, true);
                                                 return list;
                                             }
                                         }
-                                        else if (num3 == 3)
+                                        else if (column == 3)
                                         {
-                                            deviceName = strArray[num9];
+                                            deviceName = tokens[tokenIndex];
                                         }
                                         if (!String.IsNullOrEmpty(deviceName))
                                         {
@@ -458,16 +458,16 @@ namespace nsGARNOTIA
                                     }
                                     else
                                     {
-                                        flag = false;
+                                        moreTokens = false;
                                     }
-                                    num2++;
-                                    num9++;
+                                    payloadIndex++;
+                                    tokenIndex++;
                                 }
-                                while (flag);
+                                while (moreTokens);
                             }
-                            num8 += 4;
+                            recordStart += 4;
                         }
-                        while (flag);
+                        while (moreTokens);
                         if (list.Count != deviceCount)
                         {
                             MapApplication.Log(String.Concat(new object[]{"deviceList->Count [", list.Count, "] != deviceCount [", deviceCount, "]"}), false, false);
@@ -488,41 +488,41 @@ namespace nsGARNOTIA
             MapApplication.Log(new object[]{"QUARALORNetworkLink::Gateways_t^ QUARALORNetworkLink::QueryGatewayList(QUARALORSessionMgr^ session=\"",session,"\")"}, true, false);
             List<GatewayListItem> list = new List<GatewayListItem>();
             string url = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetGateways].pageName});
-            String[] strArray = GetResponseTokens_v4(session, url);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, url);
+            if (tokens != null)
             {
-                int commonTokens = GetCommonTokens(strArray);
-                if (0 < commonTokens && (commonTokens + 1) < strArray.Length)
+                int commonTokens = GetCommonTokens(tokens);
+                if (0 < commonTokens && (commonTokens + 1) < tokens.Length)
                 {
                     int gatewayCount = 0;
-                    if (int.TryParse(strArray[commonTokens], out gatewayCount) && gatewayCount > 0 && (commonTokens + 1) < strArray.Length)
+                    if (int.TryParse(tokens[commonTokens], out gatewayCount) && gatewayCount > 0 && (commonTokens + 1) < tokens.Length)
                     {
-                        bool flag = true;
-                        int num6 = 0;
+                        bool moreTokens = true;
+                        int recordStart = 0;
                         do
                         {
                             int gatewayId = 0;
                             string gatewayName = String.Empty;
-                            if (flag)
+                            if (moreTokens)
                             {
-                                int num2 = num6;
-                                int num7 = num6 + (commonTokens + 1);
+                                int payloadIndex = recordStart;
+                                int tokenIndex = recordStart + (commonTokens + 1);
                                 do
                                 {
-                                    if (num7 < strArray.Length)
+                                    if (tokenIndex < tokens.Length)
                                     {
-                                        int num3 = num2 % 2;
-                                        if (num3 == 0)
+                                        int column = payloadIndex % 2;
+                                        if (column == 0)
                                         {
-                                            if (!int.TryParse(strArray[num7], out gatewayId))
+                                            if (!int.TryParse(tokens[tokenIndex], out gatewayId))
                                             {
-                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_ID] tokens[", num7, "]=\"", strArray[num7], "\" cannot be converted to an uint!"}), false, true);
+                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_ID] tokens[", tokenIndex, "]=\"", tokens[tokenIndex], "\" cannot be converted to an uint!"}), false, true);
                                                 return list;
                                             }
                                         }
-                                        else if (num3 == 1)
+                                        else if (column == 1)
                                         {
-                                            gatewayName = strArray[num7];
+                                            gatewayName = tokens[tokenIndex];
                                         }
                                         if (!String.IsNullOrEmpty(gatewayName))
                                         {
@@ -532,16 +532,16 @@ namespace nsGARNOTIA
                                     }
                                     else
                                     {
-                                        flag = false;
+                                        moreTokens = false;
                                     }
-                                    num2++;
-                                    num7++;
+                                    payloadIndex++;
+                                    tokenIndex++;
                                 }
-                                while (flag);
+                                while (moreTokens);
                             }
-                            num6 += 2;
+                            recordStart += 2;
                         }
-                        while (flag);
+                        while (moreTokens);
                         if (list.Count != gatewayCount)
                         {
                             MapApplication.Log(String.Concat(new object[]{"gatewayList->Count [", list.Count, "] != gatewayCount [", gatewayCount, "]"}), false, false);
@@ -562,59 +562,59 @@ namespace nsGARNOTIA
             MapApplication.Log(new object[]{"QUARALORNetworkLink::Monitors_t^ QUARALORNetworkLink::QueryMonitorList(QUARALORSessionMgr^ session=\"",session,"\")"}, true, false);
             List<MonitorListItem> list = new List<MonitorListItem>();
             string url = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetMonitors].pageName});
-            String[] strArray = GetResponseTokens_v4(session, url);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, url);
+            if (tokens != null)
             {
-                int commonTokens = GetCommonTokens(strArray);
-                if (0 < commonTokens && (commonTokens + 1) < strArray.Length)
+                int commonTokens = GetCommonTokens(tokens);
+                if (0 < commonTokens && (commonTokens + 1) < tokens.Length)
                 {
                     int monitorCount = 0;
-                    if (int.TryParse(strArray[commonTokens], out monitorCount) && monitorCount > 0 && (commonTokens + 1) < strArray.Length)
+                    if (int.TryParse(tokens[commonTokens], out monitorCount) && monitorCount > 0 && (commonTokens + 1) < tokens.Length)
                     {
-                        int num7;
-                        string[] strArray2;
-                        bool flag = true;
-                        int num8 = 0;
+                        int separatorIndex;
+                        string[] idParts;
+                        bool moreTokens = true;
+                        int recordStart = 0;
                         do
                         {
                             int deviceId = 0;
                             int txNo = 0;
                             string monitorName = String.Empty;
-                            if (flag)
+                            if (moreTokens)
                             {
-                                int num2 = num8;
-                                int num9 = num8 + (commonTokens + 1);
+                                int payloadIndex = recordStart;
+                                int tokenIndex = recordStart + (commonTokens + 1);
                                 do
                                 {
-                                    if (num9 < strArray.Length)
+                                    if (tokenIndex < tokens.Length)
                                     {
-                                        int num4;
-                                        switch (num2 % 2)
+                                        int part;
+                                        switch (payloadIndex % 2)
                                         {
                                             case 0:
                                                 // The token is split at the first ';' only, so
                                                 // "12;3;x" leaves "3;x" to parse as the number,
                                                 // which fails. A missing ';' or either part failing
                                                 // to parse returns the monitors collected so far.
-                                                num7 = strArray[num9].IndexOf(";");
-                                                if (num7 == -1)
+                                                separatorIndex = tokens[tokenIndex].IndexOf(";");
+                                                if (separatorIndex == -1)
                                                 {
                                                     return list;
                                                 }
-                                                strArray2 = new string[]{ strArray[num9].Substring(0, num7), strArray[num9].Substring(num7 + 1) };
-                                                num4 = 0;
-                                                if (!int.TryParse(strArray2[num4], out deviceId))
+                                                idParts = new string[]{ tokens[tokenIndex].Substring(0, separatorIndex), tokens[tokenIndex].Substring(separatorIndex + 1) };
+                                                part = 0;
+                                                if (!int.TryParse(idParts[part], out deviceId))
                                                 {
                                                     return list;
                                                 }
-                                                if (!int.TryParse(strArray2[++num4], out txNo))
+                                                if (!int.TryParse(idParts[++part], out txNo))
                                                 {
                                                     return list;
                                                 }
                                                 break;
 
                                             case 1:
-                                                monitorName = strArray[num9];
+                                                monitorName = tokens[tokenIndex];
                                                 break;
                                         }
                                         if (!String.IsNullOrEmpty(monitorName))
@@ -627,16 +627,16 @@ namespace nsGARNOTIA
                                     }
                                     else
                                     {
-                                        flag = false;
+                                        moreTokens = false;
                                     }
-                                    num2++;
-                                    num9++;
+                                    payloadIndex++;
+                                    tokenIndex++;
                                 }
-                                while (flag);
+                                while (moreTokens);
                             }
-                            num8 += 2;
+                            recordStart += 2;
                         }
-                        while (flag);
+                        while (moreTokens);
                         if (list.Count != monitorCount)
                         {
                             MapApplication.Log(String.Concat(new object[]{"monitorList->Count [", list.Count, "] != monitorCount [", monitorCount, "]"}), false, false);
@@ -657,48 +657,48 @@ namespace nsGARNOTIA
             MapApplication.Log(new object[]{"QUARALORNetworkLink::Maps_t^ QUARALORNetworkLink::QueryMapList(QUARALORSessionMgr^ session=\"",session,"\")"}, true, false);
             List<MapListItem> list = new List<MapListItem>();
             string url = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetMaps].pageName});
-            String[] strArray = GetResponseTokens_v4(session, url);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, url);
+            if (tokens != null)
             {
-                int commonTokens = GetCommonTokens(strArray);
+                int commonTokens = GetCommonTokens(tokens);
                 if (0 < commonTokens)
                 {
-                    int num2 = commonTokens + 1;
-                    if (num2 < strArray.Length)
+                    int firstMapIndex = commonTokens + 1;
+                    if (firstMapIndex < tokens.Length)
                     {
                         int mapCount = 0;
-                        if (int.TryParse(strArray[commonTokens], out mapCount) && mapCount > 0 && num2 < strArray.Length)
+                        if (int.TryParse(tokens[commonTokens], out mapCount) && mapCount > 0 && firstMapIndex < tokens.Length)
                         {
-                            bool flag = true;
-                            int index = num2;
+                            bool moreTokens = true;
+                            int startIndex = firstMapIndex;
                             do
                             {
-                                int num4 = 0;
-                                if (flag)
+                                int mapId = 0;
+                                if (moreTokens)
                                 {
-                                    int num6 = index;
+                                    int tokenIndex = startIndex;
                                     do
                                     {
-                                        if (num6 < strArray.Length)
+                                        if (tokenIndex < tokens.Length)
                                         {
-                                            if (!int.TryParse(strArray[num6], out num4))
+                                            if (!int.TryParse(tokens[tokenIndex], out mapId))
                                             {
-                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_ID] tokens[", num6, "]=\"", strArray[num6], "\" cannot be converted to an uint!"}), false, true);
+                                                MapApplication.Log(String.Concat(new object[]{"[COLUMN_ID] tokens[", tokenIndex, "]=\"", tokens[tokenIndex], "\" cannot be converted to an uint!"}), false, true);
                                                 return list;
                                             }
-                                            list.Add(MapListItem.Factory(num4));
+                                            list.Add(MapListItem.Factory(mapId));
                                         }
                                         else
                                         {
-                                            flag = false;
+                                            moreTokens = false;
                                         }
-                                        num6++;
+                                        tokenIndex++;
                                     }
-                                    while (flag);
+                                    while (moreTokens);
                                 }
-                                index++;
+                                startIndex++;
                             }
-                            while (flag);
+                            while (moreTokens);
                             if (list.Count != mapCount)
                             {
                                 MapApplication.Log(String.Concat(new object[]{"mapList->Count [", list.Count, "] != mapCount [", mapCount, "]"}), false, false);
@@ -805,13 +805,13 @@ namespace nsGARNOTIA
             PostParameters parameters = new PostParameters();
             parameters.Add_v4("title", mapName);
             string requestURL = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_CreateMap].pageName,"?",parameters.ParameterString_v4});
-            String[] strArray = GetResponseTokens_v4(session, requestURL);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, requestURL);
+            if (tokens != null)
             {
-                int commonTokens = GetCommonTokens(strArray);
-                if (0 < commonTokens && (commonTokens + 1) < strArray.Length)
+                int commonTokens = GetCommonTokens(tokens);
+                if (0 < commonTokens && (commonTokens + 1) < tokens.Length)
                 {
-                    int.TryParse(strArray[commonTokens], out newMapId);
+                    int.TryParse(tokens[commonTokens], out newMapId);
                 }
             }
         }
@@ -835,15 +835,15 @@ namespace nsGARNOTIA
                 string requestURL = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_SaveMap].pageName});
                 string requestParams = parameters.ParameterString_v4;
                 MapApplication.Log(String.Concat(new object[]{"\"",requestURL,"\""}), false, false);
-                String[] strArray = GetResponseTokens_v4(session, requestURL, requestParams);
-                if (strArray != null)
+                String[] tokens = GetResponseTokens_v4(session, requestURL, requestParams);
+                if (tokens != null)
                 {
-                    int commonTokens = GetCommonTokens(strArray);
+                    int commonTokens = GetCommonTokens(tokens);
                     // For a map whose id is "0", the id attribute is overwritten in place with
                     // reply token 3, so the caller's document carries the id the server returned.
-                    if ("0" == mapId && (commonTokens + 1) <= strArray.Length)
+                    if ("0" == mapId && (commonTokens + 1) <= tokens.Length)
                     {
-                        attribute.Value = strArray[commonTokens];
+                        attribute.Value = tokens[commonTokens];
                     }
                 }
             }
@@ -860,10 +860,10 @@ namespace nsGARNOTIA
             int num = mapId;
             parameters.Add_v4("id", num.ToString());
             string requestURL = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_DeleteMap].pageName,"?",parameters.ParameterString_v4});
-            String[] strArray = GetResponseTokens_v4(session, requestURL);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, requestURL);
+            if (tokens != null)
             {
-                GetCommonTokens(strArray);
+                GetCommonTokens(tokens);
             }
         }
 
@@ -880,10 +880,10 @@ namespace nsGARNOTIA
             parameters.Add_v4("data", iconData);
             parameters.Add_v4("file", item.FileName);
             string requestURL = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_ImportImageData].pageName});
-            String[] strArray = GetResponseTokens_v4(session, requestURL, parameters.ParameterString_v4);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, requestURL, parameters.ParameterString_v4);
+            if (tokens != null)
             {
-                GetCommonTokens(strArray);
+                GetCommonTokens(tokens);
                 if (0 != m_statusCode)
                 {
                     foreach (IconListItem it in QueryIconList(session))
@@ -912,10 +912,10 @@ namespace nsGARNOTIA
             parameters.Add_v5("data", iconData);
             parameters.Add_v5("file", item.FileName);
             string requestURL = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_ImportImageData].pageName});
-            String[] strArray = GetResponseTokens_v5(session, requestURL, parameters.ParameterString_v5, parameters.Boundary);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v5(session, requestURL, parameters.ParameterString_v5, parameters.Boundary);
+            if (tokens != null)
             {
-                GetCommonTokens(strArray);
+                GetCommonTokens(tokens);
                 if (0 != m_statusCode)
                 {
                     foreach (IconListItem it in QueryIconList(session))
@@ -942,10 +942,10 @@ namespace nsGARNOTIA
             parameters.Add_v4("data", imageData);
             parameters.Add_v4("file", item.FileName);
             string requestURL = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_ImportImageData].pageName});
-            String[] strArray = GetResponseTokens_v4(session, requestURL, parameters.ParameterString_v4);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v4(session, requestURL, parameters.ParameterString_v4);
+            if (tokens != null)
             {
-                GetCommonTokens(strArray);
+                GetCommonTokens(tokens);
                 if (0 != m_statusCode)
                 {
                     foreach (ImageListItem it in QueryImageList(session))
@@ -972,10 +972,10 @@ namespace nsGARNOTIA
             parameters.Add_v5("data", imageData);
             parameters.Add_v5("file", item.FileName);
             string requestURL = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_ImportImageData].pageName});
-            String[] strArray = GetResponseTokens_v5(session, requestURL, parameters.ParameterString_v5, parameters.Boundary);
-            if (strArray != null)
+            String[] tokens = GetResponseTokens_v5(session, requestURL, parameters.ParameterString_v5, parameters.Boundary);
+            if (tokens != null)
             {
-                GetCommonTokens(strArray);
+                GetCommonTokens(tokens);
                 if (0 != m_statusCode)
                 {
                     foreach (ImageListItem it in QueryImageList(session))
@@ -1056,7 +1056,7 @@ namespace nsGARNOTIA
             HttpWebRequest request = null;
             string dataOut = null;
             HttpWebResponse response = null;
-            string[] destinationArray = null;
+            string[] tokens = null;
             StreamReader reader = null;
             StreamWriter writer = null;
             string[] separator = null;
@@ -1101,15 +1101,15 @@ namespace nsGARNOTIA
                 }
                 MapApplication.Log("dataOut=\"" + dataOut + "\"", 0, false, false);
                 separator = new string[] { "|" };
-                destinationArray = dataOut.Split(separator, StringSplitOptions.None);
+                tokens = dataOut.Split(separator, StringSplitOptions.None);
                 int commonTokens = 3;
-                if (destinationArray.Length < commonTokens)
+                if (tokens.Length < commonTokens)
                 {
                     throw new WebException("Connection Closed.", WebExceptionStatus.ConnectionClosed);
                 }
-                object[] objArray = new object[] { "tokens=\"", destinationArray, "\"" };
+                object[] objArray = new object[] { "tokens=\"", tokens, "\"" };
                 MapApplication.Log(objArray, 0, false, true);
-                return destinationArray;
+                return tokens;
             }
             catch (WebException exc2)
             {
@@ -1145,7 +1145,7 @@ namespace nsGARNOTIA
             string dataOut = null;
             HttpWebResponse response = null;
             string[] separator = null;
-            string[] destinationArray = null;
+            string[] tokens = null;
             StreamReader reader = null;
             try
             {
@@ -1184,15 +1184,15 @@ namespace nsGARNOTIA
                 }
                 MapApplication.Log("dataOut=\"" + dataOut + "\"", 0, false, false);
                 separator = new String[] { "|" };
-                destinationArray = dataOut.Split(separator, StringSplitOptions.None);
+                tokens = dataOut.Split(separator, StringSplitOptions.None);
                 int commonTokens = 3;
-                if (destinationArray.Length < commonTokens)
+                if (tokens.Length < commonTokens)
                 {
                     throw new WebException("Connection Closed.", WebExceptionStatus.ConnectionClosed);
                 }
-                object[] objArray = new object[] { "tokens=\"", destinationArray, "\"" };
+                object[] objArray = new object[] { "tokens=\"", tokens, "\"" };
                 MapApplication.Log(objArray, 0, false, true);
-                return destinationArray;
+                return tokens;
             }
             catch (WebException exc2)
             {
@@ -1226,7 +1226,7 @@ namespace nsGARNOTIA
             HttpWebRequest request = null;
             string dataOut = null;
             HttpWebResponse response = null;
-            string[] destinationArray = null;
+            string[] tokens = null;
             StreamReader reader = null;
             StreamWriter writer = null;
             string[] separator = null;
@@ -1275,15 +1275,15 @@ namespace nsGARNOTIA
                 }
                 MapApplication.Log("dataOut=\"" + dataOut + "\"", 0, false, false);
                 separator = new string[] { "|" };
-                destinationArray = dataOut.Split(separator, StringSplitOptions.None);
+                tokens = dataOut.Split(separator, StringSplitOptions.None);
                 int commonTokens = 3;
-                if (destinationArray.Length < commonTokens)
+                if (tokens.Length < commonTokens)
                 {
                     throw new WebException("Connection Closed.", WebExceptionStatus.ConnectionClosed);
                 }
-                object[] objArray = new object[] { "tokens=\"", destinationArray, "\"" };
+                object[] objArray = new object[] { "tokens=\"", tokens, "\"" };
                 MapApplication.Log(objArray, 0, false, true);
-                return destinationArray;
+                return tokens;
             }
             catch (WebException exc2)
             {
@@ -1342,26 +1342,26 @@ namespace nsGARNOTIA
                     MapApplication.Log("response->ContentLength == \"" + response.ContentLength + "\"!", 0, false, true);
                     return null;
                 }
-                int num = 1000;
+                int maxReads = 1000;
                 // The read buffer is the content length, capped at 65535. For a length of 150000
                 // the buffer is 65535 bytes, so at least 3 reads are needed.
                 int bufferSize = (response.ContentLength < 65535L) ? ((int)response.ContentLength) : 65535;
                 Stream responseStream = response.GetResponseStream();
-                byte[] resizeArray = new byte[0];
+                byte[] data = new byte[0];
                 byte[] buffer = new byte[bufferSize];
                 // Reading stops once ContentLength bytes have been collected, after 1000 reads, or
                 // when the stream ends (Read returns 0) before the full length arrives.
-                for (int i = 0; (i < num) && (resizeArray.Length < response.ContentLength); i++)
+                for (int i = 0; (i < maxReads) && (data.Length < response.ContentLength); i++)
                 {
                     int length = responseStream.Read(buffer, 0, buffer.Length);
                     if (length > 0)
                     {
-                        int index = resizeArray.Length;
-                        int newSize = index + length;
+                        int offset = data.Length;
+                        int newSize = offset + length;
                         // Each chunk grows the result by exactly the bytes read. After reads of
                         // 65535 and 20 bytes the array holds 65555 bytes.
-                        Array.Resize<byte>(ref resizeArray, newSize);
-                        Array.Copy(buffer, 0, resizeArray, index, length);
+                        Array.Resize<byte>(ref data, newSize);
+                        Array.Copy(buffer, 0, data, offset, length);
                     }
                     else
                     {
@@ -1369,7 +1369,7 @@ namespace nsGARNOTIA
                     }
                 }
                 // A body shorter than ContentLength is incomplete and not returned as the image.
-                bool incomplete = resizeArray.Length < response.ContentLength;
+                bool incomplete = data.Length < response.ContentLength;
                 response.Close();
                 response = null;
                 if (incomplete)
@@ -1377,7 +1377,7 @@ namespace nsGARNOTIA
                     MapApplication.Log("readData is incomplete!", 0, false, true);
                     return null;
                 }
-                return resizeArray;
+                return data;
             }
             catch (WebException exc)
             {
@@ -1415,19 +1415,19 @@ namespace nsGARNOTIA
             }
             for (int i = 0; i < 3; i++)
             {
-                string str = tokens[i];
+                string token = tokens[i];
                 switch (i)
                 {
                     case 0:
                         // A non-numeric token leaves m_statusCode at 0, because TryParse writes 0
                         // when it fails.
-                        int.TryParse(str, out m_statusCode);
+                        int.TryParse(token, out m_statusCode);
                         break;
                     case 1:
-                        int.TryParse(str, out m_interfaceVersion);
+                        int.TryParse(token, out m_interfaceVersion);
                         break;
                     case 2:
-                        m_statusMessage = str;
+                        m_statusMessage = token;
                         break;
                     default:
                         Debug.Assert(false, "preamble is greater than COMMON_TOKEN_MAX!");
