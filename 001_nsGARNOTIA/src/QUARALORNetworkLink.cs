@@ -77,8 +77,7 @@ namespace nsGARNOTIA
                 MapApplication.Log("Web Exception catched: " + ex.Message, 0, false, false);
                 m_statusMessage = ex.Message;
             }
-            object[] objArray = new object[5]{"\tversion=\"",version,"\"; buildDate=\"",buildDate,"\""};
-            MapApplication.Log(objArray, 0, false, true);
+            MapApplication.Log(new object[5]{"\tversion=\"",version,"\"; buildDate=\"",buildDate,"\""}, 0, false, true);
             return succeeded;
         }
 
@@ -101,9 +100,8 @@ namespace nsGARNOTIA
                     int rawIconsIndex = commonTokens + 1;
                     if (rawIconsIndex < tokens.Length)
                     {
-                        int index = rawIconsIndex;
                         int iconCount;
-                        if (int.TryParse(tokens[commonTokens], out iconCount) && iconCount > 0 && index < tokens.Length)
+                        if (int.TryParse(tokens[commonTokens], out iconCount) && iconCount > 0 && rawIconsIndex < tokens.Length)
                         {
                             bool moreTokens = true;
                             int record = 0;
@@ -208,8 +206,7 @@ namespace nsGARNOTIA
             MapApplication.Log(new object[]{"QUARALORNetworkLink::IconData_t^ QUARALORNetworkLink::QueryIconData(QUARALORSessionMgr^ session=\"",session,"\", IconListItem^ item=\"",item,"\")"});
             PostParameters parameters = new PostParameters();
             parameters.Add_v4("icon", item.ID);
-            uint flags = item.Flags;
-            parameters.Add_v4("flags", flags.ToString());
+            parameters.Add_v4("flags", item.Flags.ToString());
             string requestURL = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_GetPngData].pageName,"?",parameters.ParameterString_v4});
             return GetBinaryResponse(session, requestURL);
         }
@@ -766,12 +763,12 @@ namespace nsGARNOTIA
                 XmlNamespaceManager manager = new XmlNamespaceManager(nameTable);
                 manager.AddNamespace(XmlNS_Consts.Prefix, "urn:inm");
                 XmlParserContext context = new XmlParserContext(null, manager, null, XmlSpace.None);
-                XmlTextReader reader1 = new XmlTextReader(readData, XmlNodeType.Element, context);
-                reader1.WhitespaceHandling = WhitespaceHandling.None;
+                XmlTextReader xmlReader = new XmlTextReader(readData, XmlNodeType.Element, context);
+                xmlReader.WhitespaceHandling = WhitespaceHandling.None;
                 // With no resolver, DTDs and external entities named in the XML are not fetched.
-                reader1.XmlResolver = null;
+                xmlReader.XmlResolver = null;
                 XmlDocument xmlDoc = new XmlDocument(nameTable);
-                xmlDoc.Load(reader1);
+                xmlDoc.Load(xmlReader);
                 return MapDocument.Factory(xmlDoc);
             }
             catch (WebException exc)
@@ -857,8 +854,7 @@ namespace nsGARNOTIA
         {
             MapApplication.Log(new object[]{"void QUARALORNetworkLink::DeleteDashboardMap(QUARALORSessionMgr^ session=\"",session,"\", int mapId=\"",mapId,"\")"});
             PostParameters parameters = new PostParameters();
-            int num = mapId;
-            parameters.Add_v4("id", num.ToString());
+            parameters.Add_v4("id", mapId.ToString());
             string requestURL = String.Concat(new String[]{session.RootURL, m_commands[Cmd.Cmd_DeleteMap].pageName,"?",parameters.ParameterString_v4});
             String[] tokens = GetResponseTokens_v4(session, requestURL);
             if (tokens != null)
@@ -1052,7 +1048,6 @@ namespace nsGARNOTIA
         private String[] GetResponseTokens_v4(QUARALORSessionMgr session, String requestURL, string requestParams)
         {
             MapApplication.Log(new object[]{"array<System::String^>^ QUARALORNetworkLink::GetResponseTokens_v4(QUARALORSessionMgr^ session=\"",session,"\", System::String^ requestURL=\"",requestURL,"\", System::String^ requestParams=\"",requestParams,"\")"}, 0, true, false);
-            WebException exc = null;
             HttpWebRequest request = null;
             string dataOut = null;
             HttpWebResponse response = null;
@@ -1107,13 +1102,11 @@ namespace nsGARNOTIA
                 {
                     throw new WebException("Connection Closed.", WebExceptionStatus.ConnectionClosed);
                 }
-                object[] objArray = new object[] { "tokens=\"", tokens, "\"" };
-                MapApplication.Log(objArray, 0, false, true);
+                MapApplication.Log(new object[] { "tokens=\"", tokens, "\"" }, 0, false, true);
                 return tokens;
             }
-            catch (WebException exc2)
+            catch (WebException exc)
             {
-                exc = exc2;
                 WebExceptionHandler(exc);
             }
             finally
@@ -1140,7 +1133,6 @@ namespace nsGARNOTIA
         private String[] GetResponseTokens_v4(QUARALORSessionMgr session, String requestURL)
         {
             MapApplication.Log(new object[]{"array<System::String^>^ QUARALORNetworkLink::GetResponseTokens_v4(QUARALORSessionMgr^ session=\"",session,"\", System::String^ requestURL=\"",requestURL,"\")"}, 0, true, false);
-            WebException exc = null;
             HttpWebRequest request = null;
             string dataOut = null;
             HttpWebResponse response = null;
@@ -1190,13 +1182,11 @@ namespace nsGARNOTIA
                 {
                     throw new WebException("Connection Closed.", WebExceptionStatus.ConnectionClosed);
                 }
-                object[] objArray = new object[] { "tokens=\"", tokens, "\"" };
-                MapApplication.Log(objArray, 0, false, true);
+                MapApplication.Log(new object[] { "tokens=\"", tokens, "\"" }, 0, false, true);
                 return tokens;
             }
-            catch (WebException exc2)
+            catch (WebException exc)
             {
-                exc = exc2;
                 WebExceptionHandler(exc);
             }
             finally
@@ -1222,7 +1212,6 @@ namespace nsGARNOTIA
         private String[] GetResponseTokens_v5(QUARALORSessionMgr session, String requestURL, string requestParams, string boundary)
         {
             MapApplication.Log(new object[]{"array<System::String^>^ QUARALORNetworkLink::GetResponseTokens_v5(QUARALORSessionMgr^ session=\"",session,"\", System::String^ requestURL=\"",requestURL,"\", System::String^ requestParams=\"",requestParams,"\", System::String^ boundary=\"",boundary,"\")"}, 0, true, false);
-            WebException exc = null;
             HttpWebRequest request = null;
             string dataOut = null;
             HttpWebResponse response = null;
@@ -1281,13 +1270,11 @@ namespace nsGARNOTIA
                 {
                     throw new WebException("Connection Closed.", WebExceptionStatus.ConnectionClosed);
                 }
-                object[] objArray = new object[] { "tokens=\"", tokens, "\"" };
-                MapApplication.Log(objArray, 0, false, true);
+                MapApplication.Log(new object[] { "tokens=\"", tokens, "\"" }, 0, false, true);
                 return tokens;
             }
-            catch (WebException exc2)
+            catch (WebException exc)
             {
-                exc = exc2;
                 WebExceptionHandler(exc);
             }
             finally
