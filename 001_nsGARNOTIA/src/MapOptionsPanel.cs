@@ -91,21 +91,21 @@ namespace nsGARNOTIA
         EnableControls(true);
     }
 
-    internal void MapOptionsPanel_TextChanged(object e, EventArgs eArgs)
+    internal void MapOptionsPanel_TextChanged(object sender, EventArgs e)
     {
     }
 
-    internal void MapOptionsPanel_CheckedChanged(object e, EventArgs eArgs)
+    internal void MapOptionsPanel_CheckedChanged(object sender, EventArgs e)
     {
-      CheckBox checkbox = e as CheckBox;
+      CheckBox checkbox = sender as CheckBox;
 
       if (checkbox != null)
         EnableControls(true);
     }
 
-    internal void MapOptionsPanel_SelectionChangeCommitted(object e, EventArgs eArgs)
+    internal void MapOptionsPanel_SelectionChangeCommitted(object sender, EventArgs e)
     {
-      ComboBox combobox = e as ComboBox;
+      ComboBox combobox = sender as ComboBox;
 
       if (combobox != null)
       {
@@ -113,7 +113,7 @@ namespace nsGARNOTIA
         return;
       }
 
-      ComboTreeBox combotreebox = e as ComboTreeBox;
+      ComboTreeBox combotreebox = sender as ComboTreeBox;
       
       if (combotreebox != null)
         EnableControls(true);
@@ -129,18 +129,18 @@ namespace nsGARNOTIA
       int parentHeight = this.Parent.Height;
 
       int okCancX = (m_margin.Width * 3) + m_cancelButton.Size.Width;
-      int sizeWidth = m_okButton.Size.Width + okCancX;
+      int totalWidth = m_okButton.Size.Width + okCancX;
       int okCancY = (m_margin.Height * 2);
-      int sizeHeight = m_okButton.Size.Height + okCancY;
+      int totalHeight = m_okButton.Size.Height + okCancY;
 
-      Point okButtonLocation = new Point((parentWidth - sizeWidth) / 2, parentHeight - sizeHeight);
-      Point cancelButtonLocation = okButtonLocation + m_margin;
+      Point startLocation = new Point((parentWidth - totalWidth) / 2, parentHeight - totalHeight);
+      Point okButtonLocation = startLocation + m_margin;
 
-      m_okButton.Location = cancelButtonLocation;
+      m_okButton.Location = okButtonLocation;
 
-      Size tempSize = new Size(m_margin.Width + m_okButton.Size.Width, 0);
+      Size okButtonStep = new Size(m_margin.Width + m_okButton.Size.Width, 0);
 
-      cancelButtonLocation = m_okButton.Location + tempSize;
+      Point cancelButtonLocation = m_okButton.Location + okButtonStep;
       m_cancelButton.Location = cancelButtonLocation;
     }
 
@@ -171,15 +171,15 @@ namespace nsGARNOTIA
     /// </summary>
     private void SetAllTextboxesModifiedFlag(bool modified)
     {
-      IEnumerator controleEnumerator = this.Controls.GetEnumerator();
+      IEnumerator controlEnumerator = this.Controls.GetEnumerator();
       Stack<IEnumerator> controlStack = new Stack<IEnumerator>();
       
-      if (controleEnumerator.MoveNext() && controleEnumerator != null)
+      if (controlEnumerator.MoveNext() && controlEnumerator != null)
       {
         do
         {
-          Debug.Assert(controleEnumerator.Current != null);
-          Control control = controleEnumerator.Current as Control;
+          Debug.Assert(controlEnumerator.Current != null);
+          Control control = controlEnumerator.Current as Control;
 
           TextBox textBox = control as TextBox;
           if (textBox != null)
@@ -189,21 +189,21 @@ namespace nsGARNOTIA
           {
             // The parent enumerator is advanced before it is pushed, so the control it points at
             // when popped is the next sibling, not the container again.
-            if (controleEnumerator.MoveNext())
-              controlStack.Push(controleEnumerator);
+            if (controlEnumerator.MoveNext())
+              controlStack.Push(controlEnumerator);
 
-            controleEnumerator = control.Controls.GetEnumerator();
+            controlEnumerator = control.Controls.GetEnumerator();
           }
 
-          if (!(controleEnumerator.MoveNext()))
+          if (!(controlEnumerator.MoveNext()))
           {
             if (controlStack.Count > 0)
-              controleEnumerator = controlStack.Pop();
+              controlEnumerator = controlStack.Pop();
             else
-              controleEnumerator = null;
+              controlEnumerator = null;
           }
         }
-        while (controleEnumerator != null);
+        while (controlEnumerator != null);
       }
     }
   }
