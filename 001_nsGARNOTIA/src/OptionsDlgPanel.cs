@@ -28,8 +28,8 @@ namespace nsGARNOTIA {
         /// </summary>
         public void PanelSelected()
         {
-            foreach (OptionsDlgPanel optionsDlgPanel in m_panelCollection) {
-                optionsDlgPanel.Visible = optionsDlgPanel == this;
+            foreach (OptionsDlgPanel panel in m_panelCollection) {
+                panel.Visible = panel == this;
             }
         }
     }
