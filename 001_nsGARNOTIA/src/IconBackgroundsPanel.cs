@@ -63,13 +63,13 @@ namespace nsGARNOTIA {
 
 		/// <summary>
 		/// Builds the controls top to bottom, stacking each one below the last with a running y
-		/// offset in height.
+		/// offset.
 		/// </summary>
 		public IconBackgroundsPanel(ref List<OptionsDlgPanel> panelCollection) : base(panelCollection) {
 			// Set to true only as the last step of the try block. If any earlier step throws, the
 			// finally block disposes the half-built panel before the exception leaves the
 			// constructor.
-			bool fIsAnyException = false;
+			bool fIsConstructed = false;
 try {
 			// Layout is suspended while about twenty controls are added, so the page is laid out
 			// once at ResumeLayout instead of once per addition.
@@ -80,7 +80,7 @@ try {
 
 			this.m_iconBackgroundsGroupbox = new System.Windows.Forms.GroupBox();
 
-			int height;
+			int top;
 
 			// 
 			// m_iconBackgroundsGroupbox
@@ -94,13 +94,13 @@ try {
 			this.Controls.Add(this.m_iconBackgroundsGroupbox);
 
 			// The first row starts one font height down so the label clears the group box caption.
-			height = this.m_iconBackgroundsGroupbox.Font.Height;
+			top = this.m_iconBackgroundsGroupbox.Font.Height;
 
 			// 
 			// m_bg_blue_label
 			// 
 			this.m_bg_blue_label = new System.Windows.Forms.Label();
-			this.m_bg_blue_label.Location = new System.Drawing.Point(8, height);
+			this.m_bg_blue_label.Location = new System.Drawing.Point(8, top);
 			this.m_bg_blue_label.AutoSize = true;
 			this.m_bg_blue_label.Name = "label1";
 			this.m_bg_blue_label.Text = "Blue Background Icon File:";
@@ -110,13 +110,13 @@ try {
 			// Advance past the label plus the group box's top margin. With a font height of 13, a
 			// label height of 13 and a margin of 3, the combo box below lands at y = 13 + 13 + 3 =
 			// 29.
-			height = this.m_bg_blue_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_blue_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_blue_combobox
 			// 
 			this.m_bg_blue_combobox = new System.Windows.Forms.ComboBox();
-			this.m_bg_blue_combobox.Location = new System.Drawing.Point(8, height);
+			this.m_bg_blue_combobox.Location = new System.Drawing.Point(8, top);
 			this.m_bg_blue_combobox.AutoSize = true;
 			// A width of 64 is only a starting value. The SizeChanged handler widens every combo
 			// box to fill the group box.
@@ -129,26 +129,26 @@ try {
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_blue_combobox);
 
-			height = this.m_bg_blue_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_blue_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_green_label
 			// 
 			this.m_bg_green_label = new System.Windows.Forms.Label();
-			this.m_bg_green_label.Location = new System.Drawing.Point(8, height);
+			this.m_bg_green_label.Location = new System.Drawing.Point(8, top);
 			this.m_bg_green_label.AutoSize = true;
 			this.m_bg_green_label.Name = "label2";
 			this.m_bg_green_label.Text = "Green Background Icon File:";
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_green_label);
 
-			height = this.m_bg_green_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_green_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_green_combobox
 			// 
 			this.m_bg_green_combobox = new System.Windows.Forms.ComboBox();
-			this.m_bg_green_combobox.Location = new System.Drawing.Point(8, height);
+			this.m_bg_green_combobox.Location = new System.Drawing.Point(8, top);
 			this.m_bg_green_combobox.AutoSize = true;
 			this.m_bg_green_combobox.Size = new System.Drawing.Size(64, this.m_bg_green_label.Height);
 			this.m_bg_green_combobox.Name = "comboBox2";
@@ -157,26 +157,26 @@ try {
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_green_combobox);
 
-			height = this.m_bg_green_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_green_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_green_grey_label
 			// 
 			this.m_bg_green_grey_label = new System.Windows.Forms.Label();
-			this.m_bg_green_grey_label.Location = new System.Drawing.Point(8, height);
+			this.m_bg_green_grey_label.Location = new System.Drawing.Point(8, top);
 			this.m_bg_green_grey_label.AutoSize = true;
 			this.m_bg_green_grey_label.Name = "label3";
 			this.m_bg_green_grey_label.Text = "Green-Grey Background Icon File:";
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_green_grey_label);
 
-			height = this.m_bg_green_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_green_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_green_grey_combobox
 			// 
 			this.m_bg_green_grey_combobox = new System.Windows.Forms.ComboBox();
-			this.m_bg_green_grey_combobox.Location = new System.Drawing.Point(8, height);
+			this.m_bg_green_grey_combobox.Location = new System.Drawing.Point(8, top);
 			this.m_bg_green_grey_combobox.AutoSize = true;
 			this.m_bg_green_grey_combobox.Size = new System.Drawing.Size(64, this.m_bg_green_grey_label.Height);
 			this.m_bg_green_grey_combobox.Name = "comboBox3";
@@ -185,26 +185,26 @@ try {
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_green_grey_combobox);
 
-			height = this.m_bg_green_grey_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_green_grey_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_grey_label
 			// 
 			this.m_bg_grey_label = new System.Windows.Forms.Label();
-			this.m_bg_grey_label.Location = new System.Drawing.Point(8, height);
+			this.m_bg_grey_label.Location = new System.Drawing.Point(8, top);
 			this.m_bg_grey_label.AutoSize = true;
 			this.m_bg_grey_label.Name = "label4";
 			this.m_bg_grey_label.Text = "Grey Background Icon File:";
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_grey_label);
 
-			height = this.m_bg_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_grey_combobox
 			// 
 			this.m_bg_grey_combobox = new System.Windows.Forms.ComboBox();
-			this.m_bg_grey_combobox.Location = new System.Drawing.Point(8, height);
+			this.m_bg_grey_combobox.Location = new System.Drawing.Point(8, top);
 			this.m_bg_grey_combobox.AutoSize = true;
 			this.m_bg_grey_combobox.Size = new System.Drawing.Size(64, this.m_bg_grey_label.Height);
 			this.m_bg_grey_combobox.Name = "comboBox4";
@@ -213,26 +213,26 @@ try {
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_grey_combobox);
 
-			height = this.m_bg_grey_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_grey_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_red_label
 			// 
 			this.m_bg_red_label = new System.Windows.Forms.Label();
-			this.m_bg_red_label.Location = new System.Drawing.Point(8, height);
+			this.m_bg_red_label.Location = new System.Drawing.Point(8, top);
 			this.m_bg_red_label.AutoSize = true;
 			this.m_bg_red_label.Name = "label5";
 			this.m_bg_red_label.Text = "Red Background Icon File:";
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_red_label);
 
-			height = this.m_bg_red_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_red_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_red_combobox
 			// 
 			this.m_bg_red_combobox = new System.Windows.Forms.ComboBox();
-			this.m_bg_red_combobox.Location = new System.Drawing.Point(8, height);
+			this.m_bg_red_combobox.Location = new System.Drawing.Point(8, top);
 			this.m_bg_red_combobox.AutoSize = true;
 			this.m_bg_red_combobox.Size = new System.Drawing.Size(64, this.m_bg_red_label.Height);
 			this.m_bg_red_combobox.Name = "comboBox5";
@@ -241,26 +241,26 @@ try {
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_red_combobox);
 
-			height = this.m_bg_red_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_red_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_red_grey_label
 			// 
 			this.m_bg_red_grey_label = new System.Windows.Forms.Label();
-			this.m_bg_red_grey_label.Location = new System.Drawing.Point(8, height);
+			this.m_bg_red_grey_label.Location = new System.Drawing.Point(8, top);
 			this.m_bg_red_grey_label.AutoSize = true;
 			this.m_bg_red_grey_label.Name = "label6";
 			this.m_bg_red_grey_label.Text = "Red-Grey Background Icon File:";
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_red_grey_label);
 
-			height = this.m_bg_red_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_red_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_red_grey_combobox
 			// 
 			this.m_bg_red_grey_combobox = new System.Windows.Forms.ComboBox();
-			this.m_bg_red_grey_combobox.Location = new System.Drawing.Point(8, height);
+			this.m_bg_red_grey_combobox.Location = new System.Drawing.Point(8, top);
 			this.m_bg_red_grey_combobox.AutoSize = true;
 			this.m_bg_red_grey_combobox.Size = new System.Drawing.Size(64, this.m_bg_red_grey_label.Height);
 			this.m_bg_red_grey_combobox.Name = "comboBox6";
@@ -269,26 +269,26 @@ try {
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_red_grey_combobox);
 
-			height = this.m_bg_red_grey_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_red_grey_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_yellow_label
 			// 
 			this.m_bg_yellow_label = new System.Windows.Forms.Label();
-			this.m_bg_yellow_label.Location = new System.Drawing.Point(8, height);
+			this.m_bg_yellow_label.Location = new System.Drawing.Point(8, top);
 			this.m_bg_yellow_label.AutoSize = true;
 			this.m_bg_yellow_label.Name = "label7";
 			this.m_bg_yellow_label.Text = "Yellow Background Icon File:";
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_yellow_label);
 
-			height = this.m_bg_red_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_red_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_yellow_combobox
 			// 
 			this.m_bg_yellow_combobox = new System.Windows.Forms.ComboBox();
-			this.m_bg_yellow_combobox.Location = new System.Drawing.Point(8, height);
+			this.m_bg_yellow_combobox.Location = new System.Drawing.Point(8, top);
 			this.m_bg_yellow_combobox.AutoSize = true;
 			this.m_bg_yellow_combobox.Size = new System.Drawing.Size(64, this.m_bg_yellow_label.Height);
 			this.m_bg_yellow_combobox.Name = "comboBox7";
@@ -297,26 +297,26 @@ try {
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_yellow_combobox);
 
-			height = this.m_bg_yellow_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_yellow_combobox.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_yellow_grey_label
 			// 
 			this.m_bg_yellow_grey_label = new System.Windows.Forms.Label();
-			this.m_bg_yellow_grey_label.Location = new System.Drawing.Point(8, height);
+			this.m_bg_yellow_grey_label.Location = new System.Drawing.Point(8, top);
 			this.m_bg_yellow_grey_label.AutoSize = true;
 			this.m_bg_yellow_grey_label.Name = "label8";
 			this.m_bg_yellow_grey_label.Text = "Yellow-Grey Background Icon File:";
 
 			this.m_iconBackgroundsGroupbox.Controls.Add(this.m_bg_yellow_grey_label);
 
-			height = this.m_bg_red_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + height;
+			top = this.m_bg_red_grey_label.Height + this.m_iconBackgroundsGroupbox.Margin.Top + top;
 
 			// 
 			// m_bg_yellow_grey_combobox
 			// 
 			this.m_bg_yellow_grey_combobox = new System.Windows.Forms.ComboBox();
-			this.m_bg_yellow_grey_combobox.Location = new System.Drawing.Point(8, height);
+			this.m_bg_yellow_grey_combobox.Location = new System.Drawing.Point(8, top);
 			this.m_bg_yellow_grey_combobox.AutoSize = true;
 			this.m_bg_yellow_grey_combobox.Size = new System.Drawing.Size(64, this.m_bg_yellow_grey_label.Height);
 			this.m_bg_yellow_grey_combobox.Name = "comboBox8";
@@ -338,10 +338,10 @@ try {
 
 			// Reached only when every step above has succeeded, which keeps the panel out of the
 			// Dispose call in finally.
-			fIsAnyException = true;
+			fIsConstructed = true;
 }
 finally {
-if (!fIsAnyException) {
+if (!fIsConstructed) {
 base.Dispose(true);
 }
 }
@@ -457,25 +457,25 @@ base.Dispose(true);
 		/// Moves one value between a string field and a combo box in the direction that
 		/// saveAndValidate gives.
 		/// </summary>
-		private void UpdateData(bool saveAndValidate, ref string var, ref ComboBox cbo) {
-			int num;
+		private void UpdateData(bool saveAndValidate, ref string value, ref ComboBox cbo) {
+			int index;
 			// Save direction. The item's ToString text is what is stored, so that text has to
 			// match what FindStringExact looks for when loading.
 			if (saveAndValidate) {
-				num = cbo.SelectedIndex;
-				if (num >= 0) {
-					var = cbo.Items[num].ToString();
+				index = cbo.SelectedIndex;
+				if (index >= 0) {
+					value = cbo.Items[index].ToString();
 					return;
 				}
 				// No selection is saved as an empty string, not null.
-				var = "";
+				value = "";
 				return;
 			}
 			// Load direction. The match is exact but not case-sensitive, and the first matching
 			// item wins.
-			num = cbo.FindStringExact(var);
-			if (num >= 0) {
-				cbo.SelectedIndex = num;
+			index = cbo.FindStringExact(value);
+			if (index >= 0) {
+				cbo.SelectedIndex = index;
 				return;
 			}
 			// A value with no matching item clears the selection instead of keeping the previous
@@ -488,35 +488,33 @@ base.Dispose(true);
 		/// height is derived from the position of the last combo box.
 		/// </summary>
 		private void IconBackgroundsPanel_SizeChanged(object sender, System.EventArgs e) {
-			Control control = this.Parent;
-			Point location = this.m_iconBackgroundsGroupbox.Location;
-			int x = location.X;
-			Point location2 = this.m_bg_blue_label.Location;
-			int x2 = location2.X;
+			Control parent = this.Parent;
+			int groupBoxX = this.m_iconBackgroundsGroupbox.Location.X;
+			int labelX = this.m_bg_blue_label.Location.X;
 			// A system metric width is subtracted from the available width. The parent must
-			// already be set when this runs, because control is dereferenced without a check.
+			// already be set when this runs, because parent is dereferenced without a check.
 			int systemMetrics = Module1.GetSystemMetrics(2);
-			// Group box inset counted on both sides. For example, with a parent width of 400, x =
-			// 3 and a metric of 17, num is 400 - 6 - 17 = 377.
-			int num = control.Width - (x << 1) - systemMetrics;
-			Point location3 = this.m_bg_yellow_grey_combobox.Location;
+			// Group box inset counted on both sides. For example, with a parent width of 400,
+			// groupBoxX = 3 and a metric of 17, availableWidth is 400 - 6 - 17 = 377.
+			int availableWidth = parent.Width - (groupBoxX << 1) - systemMetrics;
+			Point lastComboLocation = this.m_bg_yellow_grey_combobox.Location;
 			// The bottom padding is one font height, which mirrors the caption offset at the top.
-			int num2 = this.m_bg_yellow_grey_combobox.Height + this.m_iconBackgroundsGroupbox.Font.Height;
-			int height = location3.Y + num2;
+			int lastRowHeight = this.m_bg_yellow_grey_combobox.Height + this.m_iconBackgroundsGroupbox.Font.Height;
+			int height = lastComboLocation.Y + lastRowHeight;
 			// Removes the scroll margin on both sides. Continuing the example, 377 - 16 = 361.
-			int width = num - (this.AutoScrollMargin.Width << 1);
-			// Combo boxes are indented on both sides by the label's x offset. With x2 = 8, 361 -
-			// 16 = 345.
-			int width2 = width - (x2 << 1);
+			int width = availableWidth - (this.AutoScrollMargin.Width << 1);
+			// Combo boxes are indented on both sides by the label's x offset. With labelX = 8,
+			// 361 - 16 = 345.
+			int comboWidth = width - (labelX << 1);
 			this.m_iconBackgroundsGroupbox.Size = new System.Drawing.Size(width, height);
-			this.m_bg_blue_combobox.Width = width2;
-			this.m_bg_green_combobox.Width = width2;
-			this.m_bg_green_grey_combobox.Width = width2;
-			this.m_bg_grey_combobox.Width = width2;
-			this.m_bg_red_combobox.Width = width2;
-			this.m_bg_red_grey_combobox.Width = width2;
-			this.m_bg_yellow_combobox.Width = width2;
-			this.m_bg_yellow_grey_combobox.Width = width2;
+			this.m_bg_blue_combobox.Width = comboWidth;
+			this.m_bg_green_combobox.Width = comboWidth;
+			this.m_bg_green_grey_combobox.Width = comboWidth;
+			this.m_bg_grey_combobox.Width = comboWidth;
+			this.m_bg_red_combobox.Width = comboWidth;
+			this.m_bg_red_grey_combobox.Width = comboWidth;
+			this.m_bg_yellow_combobox.Width = comboWidth;
+			this.m_bg_yellow_grey_combobox.Width = comboWidth;
 		}
 	}
 }
