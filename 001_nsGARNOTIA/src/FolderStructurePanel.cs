@@ -61,10 +61,10 @@ namespace nsGARNOTIA {
                 m_cacheFoldersGroupbox.Controls.Add(m_cacheFolderPathTextbox);
 
                 // Initial button position; it is moved again on every resize.
-                int offset2 = m_cacheFoldersGroupbox.Margin.Left + m_cacheFolderPathTextbox.Width + 8;
+                int buttonLeft = m_cacheFoldersGroupbox.Margin.Left + m_cacheFolderPathTextbox.Width + 8;
 
                 m_cacheFolderPathButton = new Button();
-                m_cacheFolderPathButton.Location = new Point(offset2, offset);
+                m_cacheFolderPathButton.Location = new Point(buttonLeft, offset);
                 m_cacheFolderPathButton.Size = new Size(16, m_cacheFolderPathTextbox.Height);
                 m_cacheFolderPathButton.Name = "button1";
                 m_cacheFolderPathButton.Text = "...";
@@ -112,10 +112,10 @@ namespace nsGARNOTIA {
             int height = Parent.Height - yOffset;
             // The text box gets the inner width minus the button, and the button is placed right
             // after it, so both end at the group box's right inset.
-            int cacheFolderPathTextbox_Width = width - (m_cacheFolderPathTextbox.Left << 1);
+            int rowWidth = width - (m_cacheFolderPathTextbox.Left << 1);
 
             m_cacheFoldersGroupbox.Size = new Size(width, height);
-            m_cacheFolderPathTextbox.Width = cacheFolderPathTextbox_Width - m_cacheFolderPathButton.Width;
+            m_cacheFolderPathTextbox.Width = rowWidth - m_cacheFolderPathButton.Width;
             m_cacheFolderPathButton.Location = new Point(m_cacheFolderPathTextbox.Right, m_cacheFolderPathTextbox.Top);
         }
         private void FolderStructurePanel_CacheFolderPathButton_Click(object sender, EventArgs e)
