@@ -69,7 +69,7 @@ namespace nsGARNOTIA
                         }
                     }
                     // m_statusCode was set by GetCommonTokens for this reply.
-                    succeeded = (1 == m_statusCode);
+                    succeeded = (Misc_Consts.StatusCode_OK == m_statusCode);
                 }
             }
             catch (WebException ex)
@@ -880,7 +880,7 @@ namespace nsGARNOTIA
             if (tokens != null)
             {
                 GetCommonTokens(tokens);
-                if (0 != m_statusCode)
+                if (Misc_Consts.StatusCode_FAIL != m_statusCode)
                 {
                     foreach (IconListItem it in QueryIconList(session))
                     {
@@ -912,7 +912,7 @@ namespace nsGARNOTIA
             if (tokens != null)
             {
                 GetCommonTokens(tokens);
-                if (0 != m_statusCode)
+                if (Misc_Consts.StatusCode_FAIL != m_statusCode)
                 {
                     foreach (IconListItem it in QueryIconList(session))
                     {
@@ -942,7 +942,7 @@ namespace nsGARNOTIA
             if (tokens != null)
             {
                 GetCommonTokens(tokens);
-                if (0 != m_statusCode)
+                if (Misc_Consts.StatusCode_FAIL != m_statusCode)
                 {
                     foreach (ImageListItem it in QueryImageList(session))
                     {
@@ -972,7 +972,7 @@ namespace nsGARNOTIA
             if (tokens != null)
             {
                 GetCommonTokens(tokens);
-                if (0 != m_statusCode)
+                if (Misc_Consts.StatusCode_FAIL != m_statusCode)
                 {
                     foreach (ImageListItem it in QueryImageList(session))
                     {
