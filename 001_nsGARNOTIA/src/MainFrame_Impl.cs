@@ -141,7 +141,7 @@ namespace nsGARNOTIA
             {
                 if (doc.Modified == true)
                 {
-                    DialogResult result = MessageBox.Show((IWin32Window)m_mainFrame, doc.Name + " has not been published yet. Do you want to save/publish it before exiting this application?", "QUARALOR Dashboard Map Editor", MessageBoxButtons.YesNoCancel);
+                    DialogResult result = MessageBox.Show(m_mainFrame, doc.Name + " has not been published yet. Do you want to save/publish it before exiting this application?", "QUARALOR Dashboard Map Editor", MessageBoxButtons.YesNoCancel);
                     if (result == DialogResult.Cancel)
                     {
                         return false;
@@ -309,7 +309,7 @@ namespace nsGARNOTIA
             dlg.Icon_bg_red_grey = m_application.Settings.icon_bg_red_grey;
             dlg.Icon_bg_yellow = m_application.Settings.icon_bg_yellow;
             dlg.Icon_bg_yellow_grey = m_application.Settings.icon_bg_yellow_grey;
-            if(dlg.ShowDialog((IWin32Window)m_mainFrame) == DialogResult.OK) {
+            if(dlg.ShowDialog(m_mainFrame) == DialogResult.OK) {
                 m_application.Settings.hostName = dlg.HostName;
                 m_application.Settings.portNo = dlg.PortNo;
                 m_application.Settings.cacheFolderPath = dlg.CacheFolderPath;
@@ -402,14 +402,14 @@ namespace nsGARNOTIA
             String importTime = null;
 
             OpenFileDialog dlg = new OpenFileDialog();
-            String pr;
+            String pictureKind;
             if(isIcon) {
-                pr = "icons";
+                pictureKind = "icons";
             }
             else {
-                pr = "images";
+                pictureKind = "images";
             }
-            dlg.Title = "Import "+pr;
+            dlg.Title = "Import "+pictureKind;
             dlg.Multiselect = true;
             dlg.Filter = "PNG image files (*.png)|*.png";
             dlg.FileName = "*.png";
@@ -448,11 +448,11 @@ namespace nsGARNOTIA
                         if(isIcon) {
                             // Creates and registers the list item before sending, so the upload
                             // always has an item to refer to.
-                            pictureItem = (MapPictureListItem)IconListItem.Factory(0, fi.Name, null);
+                            pictureItem = IconListItem.Factory(0, fi.Name, null);
                             app.AddIcon((IconListItem)pictureItem);
                         }
                         else {
-                            pictureItem = (MapPictureListItem)ImageListItem.Factory(fi.Name, null);
+                            pictureItem = ImageListItem.Factory(fi.Name, null);
                             app.AddImage((ImageListItem)pictureItem);
                         }
                     }
@@ -485,16 +485,16 @@ namespace nsGARNOTIA
                         app.WritePictureToCache(pictureItem, bytedata);
                     }
                 }
-                String arg;
+                String countedKind;
                 if(isIcon) {
-                    arg = "icon(s)";
+                    countedKind = "icon(s)";
                 }
                 else {
-                    arg = "image(s)";
+                    countedKind = "image(s)";
                 }
                 // For example: "Successfully imported: 2 icon(s); failed 1 icon(s) [...]". The
                 // brackets list the names of the files that failed.
-                String status = string.Format("Successfully imported: {0} {1}; failed {2} {3} [{4}]", successCounter, arg, failureCounter, arg, failureNames);
+                String status = string.Format("Successfully imported: {0} {1}; failed {2} {3} [{4}]", successCounter, countedKind, failureCounter, countedKind, failureNames);
                 app.AddStatusMessage(status);
             }
             app.SynchronizeQUARALOREntities(false, true);
