@@ -52,20 +52,17 @@ namespace nsGARNOTIA {
 		/// coordinates so it appears where the context menu was invoked.
 		/// </summary>
 		public void ShowCircularOrganizer() {
-			Point point = this.PointToScreen(m_LastMousePos);
-			CircularOrganizeDlg dlg = new CircularOrganizeDlg(point);
+			CircularOrganizeDlg dlg = new CircularOrganizeDlg(this.PointToScreen(m_LastMousePos));
 			dlg.ShowDialog();
 		}
 
 		public void ShowRectangularOrganizer() {
-			Point point = this.PointToScreen(m_LastMousePos);
-			RectOrganizeDlg dlg = new RectOrganizeDlg(point);
+			RectOrganizeDlg dlg = new RectOrganizeDlg(this.PointToScreen(m_LastMousePos));
 			dlg.ShowDialog();
 		}
 
 		public void ShowLinkWithLine() {
-			Point point = this.PointToScreen(m_LastMousePos);
-			LinkWithLineDlg dlg = new LinkWithLineDlg(point);
+			LinkWithLineDlg dlg = new LinkWithLineDlg(this.PointToScreen(m_LastMousePos));
 			dlg.ShowDialog();
 		}
 		#endregion
@@ -75,10 +72,10 @@ namespace nsGARNOTIA {
 		[System.Runtime.CompilerServices.IndexerName("Entity")]
 		public Control this[XmlNode entityNode] {
 			get {
-				foreach (Control garnotia in m_entities) {
-					MapEntityPanel mep = (MapEntityPanel)garnotia;
+				foreach (Control entity in m_entities) {
+					MapEntityPanel mep = (MapEntityPanel)entity;
 					if (null != mep && mep.EntityNode == entityNode) {
-						return garnotia;
+						return entity;
 					}
 				}
 				return null;
@@ -170,8 +167,7 @@ namespace nsGARNOTIA {
 		internal void UpdateHandler() {
 			// These overloads draw straight to the window through a Graphics created from the
 			// handle, outside a paint cycle, and release it afterwards.
-			IntPtr hwnd = Handle;
-			using (Graphics g = Graphics.FromHwnd(hwnd)) {
+			using (Graphics g = Graphics.FromHwnd(Handle)) {
 				UpdateHandler(null, g);
 			}
 		}
@@ -181,8 +177,7 @@ namespace nsGARNOTIA {
 		}
 
 		internal void UpdateHandler(MapView sender) {
-			IntPtr hwnd = Handle;
-			using (Graphics g = Graphics.FromHwnd(hwnd)) {
+			using (Graphics g = Graphics.FromHwnd(Handle)) {
 				UpdateHandler(sender, g);
 			}
 		}
@@ -191,9 +186,9 @@ namespace nsGARNOTIA {
 		/// Only the panel is dropped from Entities; nothing here removes it from the control tree.
 		/// </summary>
 		internal void RemoveMapEntityHandler(XmlNode xmlNode) {
-			MapEntityPanel garnotia = (MapEntityPanel)this[xmlNode];
-			if (garnotia != null) {
-				Entities.Remove(garnotia);
+			MapEntityPanel entity = (MapEntityPanel)this[xmlNode];
+			if (entity != null) {
+				Entities.Remove(entity);
 			}
 		}
 		#endregion
@@ -234,12 +229,11 @@ namespace nsGARNOTIA {
 			base.OnMouseDown(e);
 			// Position comes from the global cursor, not e.Location, converted to client
 			// coordinates.
-			Point point = PointToClient(MousePosition);
-			Point mousePos = point;
-			LastMousePos = point;
+			Point mousePos = PointToClient(MousePosition);
+			LastMousePos = mousePos;
 			MapDocument doc = Document;
 			if (e.Button == MouseButtons.Left) {
-				MapEntityPanel mep = (MapEntityPanel)this.GetEntityPanelAt(point);
+				MapEntityPanel mep = (MapEntityPanel)this.GetEntityPanelAt(mousePos);
 				Keys keys = Control.ModifierKeys;
 
 				if (null == mep) {
@@ -250,8 +244,7 @@ namespace nsGARNOTIA {
 					if (keys == Keys.Control) {
 						foreach (Control ctr in Entities) {
 							MapEntityPanel entity = (MapEntityPanel)ctr;
-							bool preDragSelectionState = entity.Selected;
-							entity.PreDragSelectionState = preDragSelectionState;
+							entity.PreDragSelectionState = entity.Selected;
 						}
 					} else {
 						// Assumes a document is attached; doc is dereferenced without a null
@@ -273,14 +266,12 @@ namespace nsGARNOTIA {
 							doc.SelectedNode = null;
 							foreach (Control ctr in Entities) {
 								MapEntityPanel entity = (MapEntityPanel)ctr;
-								byte selected = (byte)((entity == mep) ? 1 : 0);
-								entity.Selected = selected != 0;
+								entity.Selected = entity == mep;
 							}
 						}
 					} else {
 						IsMoving = false;
-						byte selected = (byte)(!mep.Selected ? 1 : 0);
-						mep.Selected = selected != 0;
+						mep.Selected = !mep.Selected;
 					}
 				}
 				List<MapEntityPanel> list = new List<MapEntityPanel>();
@@ -304,21 +295,20 @@ namespace nsGARNOTIA {
 				doc.UpdateAllViews();
 			} else if (e.Button == MouseButtons.Right) {
 				var mapViewPopupMenu = Module1.FindMainFrame().CreateContextMenu(doc);
-				mapViewPopupMenu.Show(this, point);
+				mapViewPopupMenu.Show(this, mousePos);
 			}
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e) {
 			base.OnMouseMove(e);
-			Point point = PointToClient(MousePosition);
-			Point mousePos = point;
-			LastMousePos = point;
+			Point mousePos = PointToClient(MousePosition);
+			LastMousePos = mousePos;
 
-			MapEntityPanel mapEntityPanel = (MapEntityPanel)this.GetEntityPanelAt(point);
+			MapEntityPanel mapEntityPanel = (MapEntityPanel)this.GetEntityPanelAt(mousePos);
 			List<XmlNode> list = SelectedEntities;
 			// With a selection, the cursor is SizeAll over a selected entity, Hand over an
 			// unselected one, and Default elsewhere.
-			if ((byte)((list.Count > 0) ? 1 : 0) != 0) {
+			if (list.Count > 0) {
 				if (mapEntityPanel != null) {
 					if (list.Contains(mapEntityPanel.EntityNode)) {
 						Cursor = Cursors.SizeAll;
@@ -340,7 +330,7 @@ namespace nsGARNOTIA {
 			if (e.Button == MouseButtons.Left) {
 				if (IsSelecting) {
 					m_currentDragPoint = mousePos;
-					bool toggleSelection = (byte)((Control.ModifierKeys == Keys.Control) ? 1 : 0) != 0;
+					bool toggleSelection = Control.ModifierKeys == Keys.Control;
 					Rectangle currentDragRect = GetCurrentDragRect();
 					// The drag rectangle is in client coordinates. Shifting it by the scroll
 					// values puts it in the same space as panel Locations, e.g. a client x of 10
@@ -351,19 +341,16 @@ namespace nsGARNOTIA {
 						// An entity is hit when the center of its image lies in the rectangle,
 						// e.g. Location (40,60) with a 32x16 image gives a center of (56,68).
 						Point center = mep.Location;
-						Size heightSize = mep.Image.Size;
-						Size widthSize = mep.Image.Size;
-						center.Offset(widthSize.Width / 2, heightSize.Height / 2);
+						Size imageSize = mep.Image.Size;
+						center.Offset(imageSize.Width / 2, imageSize.Height / 2);
 						if (toggleSelection) {
 							if (currentDragRect.Contains(center)) {
 								// Ctrl-drag flips only the entities inside the box, relative to
 								// their state at mouse down, so dragging back out restores them.
-								byte selected = (byte)(!mep.PreDragSelectionState ? 1 : 0);
-								mep.Selected = selected != 0;
+								mep.Selected = !mep.PreDragSelectionState;
 							}
 						} else {
-							bool selected = currentDragRect.Contains(center);
-							mep.Selected = selected;
+							mep.Selected = currentDragRect.Contains(center);
 						}
 					}
 					UpdateHandler(this);
@@ -390,10 +377,8 @@ namespace nsGARNOTIA {
 				IsMoving = false;
 				Control[] selectedControls = m_selectedControls;
 				if (selectedControls != null) {
-					Control[] array = selectedControls;
-					for (int i = 0; i < array.Length; i++) {
-						Control ctr = array[i];
-						((MapEntityPanel)ctr).MouseUpEntity();
+					for (int i = 0; i < selectedControls.Length; i++) {
+						((MapEntityPanel)selectedControls[i]).MouseUpEntity();
 					}
 					m_selectedControls = null;
 				}
@@ -502,29 +487,29 @@ namespace nsGARNOTIA {
 								MapConnectionPanel cp;
 								MapLinePanel lp;
 								MapIconPanel ip;
-								Control garnotia;
+								Control existingPanel;
 								if (node.Name == "icon") {
 									// Icons are looked up by their parent node, while lines and
 									// connections are looked up by their own node.
-									garnotia = this[parentNode];
-									if (null == garnotia) {
+									existingPanel = this[parentNode];
+									if (null == existingPanel) {
 										ip = MapIconPanel.Factory(this, node,Width,Height);
 										Entities.Add(ip);
 									}
 								} else {
 									if (node.Name == "lineprimitive") {
-										garnotia = this[node];
-										if (garnotia != null) {
-											MapLinePanel lpSlave = (MapLinePanel)garnotia;
+										existingPanel = this[node];
+										if (existingPanel != null) {
+											MapLinePanel existingLine = (MapLinePanel)existingPanel;
 										} else {
 											lp = MapLinePanel.Factory(this, node);
 											Entities.Add(lp);
 										}
 									} else {
 										if (node.Name == "connection") {
-											garnotia = this[node];
-											if (garnotia != null) {
-												MapConnectionPanel cpSlave = (MapConnectionPanel)garnotia;
+											existingPanel = this[node];
+											if (existingPanel != null) {
+												MapConnectionPanel existingConnection = (MapConnectionPanel)existingPanel;
 											} else {
 												cp = MapConnectionPanel.Factory(this, node);
 												Entities.Add(cp);
@@ -559,13 +544,12 @@ namespace nsGARNOTIA {
 		/// size of its image.
 		/// </summary>
 		public bool GetEntityIconSize(System.Xml.XmlNode _node, ref Size _size) {
-			Control garnotia = this[_node];
-			if (garnotia == null) {
+			Control entityPanel = this[_node];
+			if (entityPanel == null) {
 				return false;
 			}
-			Image image = ((MapEntityPanel)garnotia).Image;
-			Size sizeFromLayout = image.Size;
-			_size = sizeFromLayout;
+			Image image = ((MapEntityPanel)entityPanel).Image;
+			_size = image.Size;
 			return true;
 		}
 
