@@ -51,10 +51,10 @@ namespace nsGARNOTIA
 
 		public MapTabPage AddView(MapView view)
 		{
-				MapTabPage ctr = new MapTabPage(view);
-				AddPage(ctr);
+				MapTabPage page = new MapTabPage(view);
+				AddPage(page);
 			
-			return ctr;
+			return page;
 		}
 		
 		/// <summary>
@@ -63,22 +63,21 @@ namespace nsGARNOTIA
 		/// </summary>
 		public void RemoveView(MapView view)
 		{
-			List<MapTabPage> list = new List<MapTabPage>();
-			foreach(MapTabPage mtp in Controls)
+			List<MapTabPage> pagesToRemove = new List<MapTabPage>();
+			foreach(MapTabPage page in Controls)
 			{
-				MapTabPage mtpSlave = (MapTabPage)mtp;
-				foreach(Control ctr in mtpSlave.Controls)
+				foreach(Control ctr in page.Controls)
 				{
 					// Every child of a page is assumed to be a MapView; any other control makes
 					// the cast throw.
-					MapView mwSlave = (MapView)ctr;
-					if(mwSlave == view)
+					MapView pageView = (MapView)ctr;
+					if(pageView == view)
 					{
-						list.Add(mtpSlave);
+						pagesToRemove.Add(page);
 					}
 				}
 			}
-			foreach(MapTabPage page in list)
+			foreach(MapTabPage page in pagesToRemove)
 			{
 				RemovePage(page);
 			}
@@ -100,8 +99,7 @@ namespace nsGARNOTIA
 			{
 				foreach(Control ctr in page.Controls )
 				{
-					MapView mapView = (MapView)ctr;
-					return mapView;
+					return (MapView)ctr;
 				}
 			}
 			return null;
