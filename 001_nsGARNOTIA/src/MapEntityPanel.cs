@@ -159,7 +159,7 @@ namespace nsGARNOTIA
         /// </summary>
         public static MapIconPanel Factory(MapView view, XmlNode node, int width, int height)
         {
-            MapIconPanel tmp;
+            MapIconPanel panel;
             XmlAttribute inmidAttr;
             string name;
 
@@ -171,26 +171,26 @@ namespace nsGARNOTIA
 
             Size newSize = new Size(1, 1);
 
-            tmp = new MapIconPanel();
-            tmp.SetInitialView(view);
-            tmp.m_node = node;
-            tmp.Name = name;
-            tmp.Width = width;
-            tmp.Height = height;
+            panel = new MapIconPanel();
+            panel.SetInitialView(view);
+            panel.m_node = node;
+            panel.Name = name;
+            panel.Width = width;
+            panel.Height = height;
             // set some unique size.
             // this value will be changed according to image size and label text later
-            tmp.Image = new Bitmap(newSize.Width, newSize.Height);
-            tmp.m_icon = new Bitmap(newSize.Width, newSize.Height);
-            tmp.m_label = new Bitmap(newSize.Width, newSize.Height);
+            panel.Image = new Bitmap(newSize.Width, newSize.Height);
+            panel.m_icon = new Bitmap(newSize.Width, newSize.Height);
+            panel.m_label = new Bitmap(newSize.Width, newSize.Height);
 
-            tmp.BackColor = Color.Transparent;
+            panel.BackColor = Color.Transparent;
 
             Brush b = SystemBrushes.FromSystemColor(SystemColors.Control);
-            Graphics g = Graphics.FromImage(tmp.Image);
-            g.FillRectangle(b, 0, 0, tmp.Image.Width, tmp.Image.Height);
+            Graphics g = Graphics.FromImage(panel.Image);
+            g.FillRectangle(b, 0, 0, panel.Image.Width, panel.Image.Height);
             g.Dispose();
 
-            return tmp;
+            return panel;
         }
 
         /// <summary>
@@ -229,13 +229,12 @@ namespace nsGARNOTIA
             XmlAttribute inmidAttr;
             XmlAttribute posXAttr;
             XmlAttribute posYAttr;
+            int inmid;
             int posX;
             int posY;
             string text = string.Empty;
-            Point labelLocation;
             int labelBasePosY;
             int labelBasePosX;
-            Point tmpLocation;
             Bitmap image;
             Bitmap icon;
             Bitmap label;
@@ -261,9 +260,9 @@ namespace nsGARNOTIA
             // the label element first, then the entity list name, then "<NOT FOUND>".
             if (MapDocument.IsEntityNode(entityNode))
             {
-                if (inmidAttr != null && int.TryParse(inmidAttr.Value, out posX))
+                if (inmidAttr != null && int.TryParse(inmidAttr.Value, out inmid))
                 {
-                    item = app.GetEntityFromID(entityNode.Name, posX);
+                    item = app.GetEntityFromID(entityNode.Name, inmid);
 
                     if (labelNode != null)
                         text = labelNode.InnerXml;
@@ -353,9 +352,7 @@ namespace nsGARNOTIA
             posY = 0;
             posY = int.TryParse(posYAttr.Value, out posY) ? posY : 0;
 
-            tmpLocation = CalculateAnchorPoint(posX, posY);
-
-            this.Location = tmpLocation;
+            this.Location = CalculateAnchorPoint(posX, posY);
             this.Width = width;
             this.Height = height;
             // The bitmaps of the previous call are released before they are replaced.
@@ -374,8 +371,7 @@ namespace nsGARNOTIA
             labelBasePosY = this.Location.Y;
             labelBasePosY = (icon.Height > this.Image.Height ? (icon.Height / 2) : (this.Image.Height / 2)) + labelBasePosY;
 
-            labelLocation = new Point(labelBasePosX, labelBasePosY);
-            m_labelLocation = labelLocation;
+            m_labelLocation = new Point(labelBasePosX, labelBasePosY);
             m_labelText = text;
         }
 
@@ -388,8 +384,8 @@ namespace nsGARNOTIA
             // only for tracing and debugging purpose.
             MapApplication.Log(new object[] { "void MapIconPanel::Draw(System::Windows::Forms::Panel^ _parent=\"", _parent, "\", System::Drawing::Graphics^ g=\"", g, "\", System::Drawing::Font^ font=\"", font, "\")" });
 
-            int _statusMode = Module1.FindApplication().ActiveDocument.MapStatusMode;
-            if (_statusMode == GARNOTIA_EDIT_MODE)
+            int statusMode = Module1.FindApplication().ActiveDocument.MapStatusMode;
+            if (statusMode == GARNOTIA_EDIT_MODE)
             {
                 DrawBackground(_parent, g, GARNOTIA_EDIT_MODE);
                 this.DrawIcon(_parent, g);
@@ -398,7 +394,7 @@ namespace nsGARNOTIA
             else
             {
                 DrawIcon(_parent, g);
-                DrawBackground(_parent, g, _statusMode);
+                DrawBackground(_parent, g, statusMode);
                 this.DrawLabel(_parent, g, font);
             }
         }
@@ -409,8 +405,7 @@ namespace nsGARNOTIA
         /// </summary>
         public override void MouseDownEntity()
         {
-            Point pt = Control.MousePosition;
-            Point curRelPoint = this.View.PointToClient(pt);
+            Point curRelPoint = this.View.PointToClient(Control.MousePosition);
 
             Size offset = new Size(curRelPoint.X - this.Location.X, curRelPoint.Y - this.Location.Y);
 
@@ -424,12 +419,9 @@ namespace nsGARNOTIA
             XmlAttribute positionAttrX;
             XmlAttribute positionAttrY;
             MapDocument curDoc;
-            Point mousePoint;
             Point relativeMousePoint;
-            Point corregPoint;
             Size offset = this.MousePointerOffset;
-            mousePoint = Control.MousePosition;
-            relativeMousePoint = this.View.PointToClient(mousePoint) - offset;
+            relativeMousePoint = this.View.PointToClient(Control.MousePosition) - offset;
 
             Rectangle viewRect = this.View.Bounds;
             // Moves are limited to the scrollable content size, less a quarter of the panel's
@@ -437,12 +429,11 @@ namespace nsGARNOTIA
             // entity where it is.
             Rectangle viewClipRect = new Rectangle(0, 0, this.View.AutoScrollMinSize.Width, this.View.AutoScrollMinSize.Height);
             viewRect = viewClipRect;
-            viewRect.Width = viewRect.Width - (int)(this.Width / 4);
-            viewRect.Height = viewRect.Height - (int)(this.Height / 4);
+            viewRect.Width = viewRect.Width - this.Width / 4;
+            viewRect.Height = viewRect.Height - this.Height / 4;
             if (viewRect.Contains(relativeMousePoint))
             {
-                corregPoint = this.CalculateAnchorPoint(relativeMousePoint);
-                this.Location = corregPoint;
+                this.Location = this.CalculateAnchorPoint(relativeMousePoint);
 
                 curDoc = this.View.Document;
 
