@@ -34,21 +34,19 @@ namespace nsGARNOTIA
             //MapLine
             entity.m_line.XmlNode = node;
 
-            Color value = Color.Transparent;
-            entity.BackColor = value;
+            entity.BackColor = Color.Transparent;
 
             return entity;
-        }//Factroy
+        }//Factory
 
         public override bool IsPointInside(Point point)
         {
             //Line
             Line line;
-            Line valueLine = m_line.Line;
 
             // Its result is overwritten by the next assignment, so the hit test uses the stored
             // points without icon-centre offsets.
-            line = CalculateAnchorPoints(valueLine);
+            line = CalculateAnchorPoints(m_line.Line);
 
 
             line = m_line.Line;
@@ -69,11 +67,10 @@ namespace nsGARNOTIA
 
             //Line
             Line line;
-            Line valueLine = m_line.Line;
 
             // As in IsPointInside, this result is replaced just below and the bitmap uses the
             // stored points.
-            line = CalculateAnchorPoints(valueLine);
+            line = CalculateAnchorPoints(m_line.Line);
 
 
             line = m_line.Line;
@@ -93,8 +90,7 @@ namespace nsGARNOTIA
                 drawLine.From = startPoint;
                 drawLine.To = endPoint;
 
-                Point location = new Point(line.From.X, line.From.Y);
-                this.Location = location;
+                this.Location = new Point(line.From.X, line.From.Y);
                 Image = new Bitmap(endPoint.X, endPoint.Y);
             }
             else if ((line.From.X < line.To.X) && (line.To.Y < line.From.Y))//√ left to right, upwards
@@ -108,8 +104,7 @@ namespace nsGARNOTIA
                 drawLine.From = startPoint;
                 drawLine.To = endPoint;
 
-                Point location = new Point(line.From.X, line.To.Y);
-                this.Location = location;
+                this.Location = new Point(line.From.X, line.To.Y);
                 Image = new Bitmap(line.To.X - line.From.X, line.From.Y - line.To.Y);
             }
             else if ((line.To.X < line.From.X) && (line.From.Y < line.To.Y))//√ 2. Reverse - right to left, downwards
@@ -122,8 +117,7 @@ namespace nsGARNOTIA
                 drawLine.From = startPoint;
                 drawLine.To = endPoint;
 
-                Point location = new Point(line.To.X, line.From.Y);
-                this.Location = location;
+                this.Location = new Point(line.To.X, line.From.Y);
                 Image = new Bitmap(line.From.X - line.To.X, line.To.Y - line.From.Y);
             }
             else if ((line.To.X < line.From.X) && (line.To.Y < line.From.Y))//√ right to left, upwards
@@ -136,8 +130,7 @@ namespace nsGARNOTIA
                 drawLine.From = startPoint;
                 drawLine.To = endPoint;
 
-                Point location = new Point(line.To.X, line.To.Y);
-                this.Location = location;
+                this.Location = new Point(line.To.X, line.To.Y);
                 Image = new Bitmap(line.From.X - line.To.X, line.From.Y - line.To.Y);
             }
             else if ((line.From.X == line.To.X) && (line.From.Y != line.To.Y))//3. Line is vertical
@@ -165,8 +158,7 @@ namespace nsGARNOTIA
                 {
                     posY = line.To.Y;
                 }
-                Point location = new Point(line.From.X, posY);
-                this.Location = location;
+                this.Location = new Point(line.From.X, posY);
                 Image = new Bitmap(imageSize.Width, imageSize.Height);
             }
             else if ((line.From.X != line.To.X) && (line.From.Y == line.To.Y))//4. Line is horizontal
@@ -196,14 +188,12 @@ namespace nsGARNOTIA
                 {
                     posX = line.To.X;
                 }
-                Point location = new Point(posX, line.From.Y);
-                this.Location = location;
+                this.Location = new Point(posX, line.From.Y);
                 Image = new Bitmap(imageSize.Width, imageSize.Height);
             }
             else//5. Line is something wrong!
             {
-                Point location = new Point(0, 0);
-                this.Location = location;
+                this.Location = new Point(0, 0);
                 Image = new Bitmap(1, 1);//We need to create some brand new object.
                 drawable = false;
             }
@@ -227,15 +217,15 @@ namespace nsGARNOTIA
 
                     //1. Start point
                     {
-                        Point op = drawLine.From - offsetSize;
-                        Rectangle boundStartPoint = new Rectangle(op, drawSize);
+                        Point handleTopLeft = drawLine.From - offsetSize;
+                        Rectangle boundStartPoint = new Rectangle(handleTopLeft, drawSize);
                         g.FillRectangle(brush, boundStartPoint);
                     }
 
                     //2. End point
                     {
-                        Point op = drawLine.To - offsetSize;
-                        Rectangle boundEndPoint = new Rectangle(op, drawSize);
+                        Point handleTopLeft = drawLine.To - offsetSize;
+                        Rectangle boundEndPoint = new Rectangle(handleTopLeft, drawSize);
                         g.FillRectangle(brush, boundEndPoint);
                     }
                     brush.Dispose();
@@ -262,8 +252,7 @@ namespace nsGARNOTIA
 
         public override Point CalculateAnchorPoint(int posX, int posY)
         {
-            Point anchor = new Point(0, 0);
-            return anchor;
+            return new Point(0, 0);
         }//CalculateAnchorPoint
 
 
@@ -312,14 +301,13 @@ namespace nsGARNOTIA
 
         public override void MouseDownEntity()
         {
-            Point mousePos = System.Windows.Forms.Control.MousePosition;
-            Point sMousePos = View.PointToClient(mousePos);
+            Point scrolledMousePos = View.PointToClient(System.Windows.Forms.Control.MousePosition);
             // In scrolled content coordinates, like the stored points.
-            sMousePos.Offset(View.HorizontalScroll.Value, View.VerticalScroll.Value);
+            scrolledMousePos.Offset(View.HorizontalScroll.Value, View.VerticalScroll.Value);
 
             // Grab point relative to the From end, which a whole-line drag puts on the cursor less
             // this offset, so the cursor keeps the same spot on the line.
-            MousePointerOffset = new Size(sMousePos.X - m_line.From.X, sMousePos.Y - m_line.From.Y);
+            MousePointerOffset = new Size(scrolledMousePos.X - m_line.From.X, scrolledMousePos.Y - m_line.From.Y);
 
             // Hot spots are only chosen when neither end is attached. An attached line keeps the
             // hot spot it had before.
@@ -340,11 +328,11 @@ namespace nsGARNOTIA
                     Point offsetTo = line.To - offsetSize;
                     Rectangle boundToPoint = new Rectangle(offsetTo, drawSize);
 
-                    if (boundFromPoint.Contains(sMousePos))
+                    if (boundFromPoint.Contains(scrolledMousePos))
                     {
                         m_hotSpot = HotSpot.HotSpot_From;
                     }
-                    else if (boundToPoint.Contains(sMousePos))
+                    else if (boundToPoint.Contains(scrolledMousePos))
                     {
                         m_hotSpot = HotSpot.HotSpot_To;
                     }
@@ -362,19 +350,16 @@ namespace nsGARNOTIA
             // A line joined to any node cannot be dragged; its ends follow the nodes instead.
             if ((null == m_line.FromNode) && (null == m_line.ToNode))
             {
-                Point mousePos = System.Windows.Forms.Control.MousePosition;
-                Point sMousePos = View.PointToClient(mousePos);
-                sMousePos.Offset(View.HorizontalScroll.Value, View.VerticalScroll.Value);
+                Point scrolledMousePos = View.PointToClient(System.Windows.Forms.Control.MousePosition);
+                scrolledMousePos.Offset(View.HorizontalScroll.Value, View.VerticalScroll.Value);
 
-                Size offset = MousePointerOffset;
-                Point correctedPos = sMousePos - offset;
+                Point correctedPos = scrolledMousePos - MousePointerOffset;
 
                 //Use one of following pair, either using overload constructor Rectangle(Point, Size) or Rectangle(int x, int y, int width, int height).
                 Rectangle bounds = View.Bounds;
                 // Limits are the scrollable document area starting at (0,0), not the visible
                 // control bounds, so ends may move to scrolled-out parts.
-                Rectangle bounds2 = new Rectangle(0, 0, View.AutoScrollMinSize.Width, View.AutoScrollMinSize.Height);
-                bounds = bounds2;
+                bounds = new Rectangle(0, 0, View.AutoScrollMinSize.Width, View.AutoScrollMinSize.Height);
 
                 string[] nodes = { "startpoint", "endpoint" };
                 switch (m_hotSpot)
@@ -419,7 +404,7 @@ namespace nsGARNOTIA
                         {
                             // A single end follows the raw cursor with no grab offset, and only
                             // while the cursor is inside the limits.
-                            if (bounds.Contains(sMousePos))
+                            if (bounds.Contains(scrolledMousePos))
                             {
                                 int index;
                                 // Any hot spot other than From selects "endpoint" (index 1).
@@ -432,7 +417,7 @@ namespace nsGARNOTIA
                                     index = 0x0;
                                 }
 
-                                UpdatePositionNode(nodes[index], sMousePos);
+                                UpdatePositionNode(nodes[index], scrolledMousePos);
                             }
                         }
                         break;
