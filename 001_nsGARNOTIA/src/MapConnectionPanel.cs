@@ -49,8 +49,7 @@ namespace nsGARNOTIA {
             panel.m_connection.XmlNode = node;
 
 
-            Color background = Color.Transparent;
-            panel.BackColor = background;
+            panel.BackColor = Color.Transparent;
 
             return panel;
         }
@@ -60,8 +59,7 @@ namespace nsGARNOTIA {
         /// </summary>
         public override bool IsPointInside(Point point)
         {
-            Line conn = m_connection.Connection;
-            Line line = CalculateAnchorPoints(conn);
+            Line line = CalculateAnchorPoints(m_connection.Connection);
             // The anchored result is overwritten here, so the test runs on the unshifted stored
             // endpoints.
             line = m_connection.Connection;
@@ -81,8 +79,7 @@ namespace nsGARNOTIA {
             // Line colour defaults to black unless the model has a "color" child element.
             XmlNode node = Node["color"];
             if (null != node) {
-                string innerXml = node.InnerXml;
-                color = ConversionTools.StringToColour(innerXml);
+                color = ConversionTools.StringToColour(node.InnerXml);
             }
 
             Pen pen = new Pen(color);
@@ -93,8 +90,7 @@ namespace nsGARNOTIA {
             Rectangle hotspot2Rect;
             Point hotspot2;
 
-            Line conn = m_connection.Connection;
-            Line connection = CalculateAnchorPoints(conn);
+            Line connection = CalculateAnchorPoints(m_connection.Connection);
             // As in IsPointInside, the stored endpoints are used, not the anchored ones.
             connection = m_connection.Connection;
 
@@ -114,8 +110,7 @@ namespace nsGARNOTIA {
                     From = new Point {X = 0, Y = 0},
                     To = new Point {X = extent.Width, Y = extent.Height}
                 };
-                Point origin = new Point {X = connection.From.X, Y = connection.From.Y};
-                Location = origin;
+                Location = new Point {X = connection.From.X, Y = connection.From.Y};
                 Image = new Bitmap(extent.Width, extent.Height);
             } else if ((connection.From.X < connection.To.X) && (connection.To.Y < connection.From.Y)) {
                 // $\nearrow$ NorthEast
@@ -126,8 +121,7 @@ namespace nsGARNOTIA {
                     From = new Point {X = 0, Y = extent.Height},
                     To = new Point {X = extent.Width, Y = 0}
                 };
-                Point origin = new Point {X = connection.From.X, Y = connection.To.Y};
-                Location = origin;
+                Location = new Point {X = connection.From.X, Y = connection.To.Y};
                 Image = new Bitmap(extent.Width, extent.Height);
             } else if ((connection.To.X < connection.From.X) && (connection.From.Y < connection.To.Y)) {
                 // $\swarrow$ SouthWest
@@ -138,8 +132,7 @@ namespace nsGARNOTIA {
                     From = new Point {X = extent.Width, Y = 0},
                     To = new Point {X = 0, Y = extent.Height}
                 };
-                Point origin = new Point {X = connection.To.X, Y = connection.From.Y};
-                Location = origin;
+                Location = new Point {X = connection.To.X, Y = connection.From.Y};
                 Image = new Bitmap(extent.Width, extent.Height);
             } else if ((connection.To.X < connection.From.X) && (connection.To.Y < connection.From.Y)) {
                 // $\nwarrow$ NorthWest
@@ -150,8 +143,7 @@ namespace nsGARNOTIA {
                     From = new Point {X = extent.Width, Y = extent.Height},
                     To = new Point {X = 0, Y = 0}
                 };
-                Point origin = new Point {X = connection.To.X, Y = connection.To.Y};
-                Location = origin;
+                Location = new Point {X = connection.To.X, Y = connection.To.Y};
                 Image = new Bitmap(extent.Width, extent.Height);
             } else if ((connection.From.X == connection.To.X) && ((connection.From.Y != connection.To.Y))) {
                 // vertical line
@@ -178,8 +170,7 @@ namespace nsGARNOTIA {
                 else {
                     top = connection.To.Y;
                 }
-                Point origin = new Point {X = connection.From.X, Y = top};
-                Location = origin;
+                Location = new Point {X = connection.From.X, Y = top};
                 Image = new Bitmap(extent.Width, extent.Height);
             }
             else if ((connection.From.X != connection.To.X) && ((connection.From.Y == connection.To.Y))) {
@@ -207,13 +198,11 @@ namespace nsGARNOTIA {
                 else {
                     left = connection.To.X;
                 }
-                Point origin = new Point {X = left, Y = connection.From.Y};
-                Location = origin;
+                Location = new Point {X = left, Y = connection.From.Y};
                 Image = new Bitmap(extent.Width, extent.Height);
             }
             else {
-                Point origin = new Point {X = 0, Y = 0};
-                Location = origin;
+                Location = new Point {X = 0, Y = 0};
                 Image = new Bitmap(1, 1);
                 drawLine = false;
             }
@@ -259,23 +248,21 @@ namespace nsGARNOTIA {
                      _parent, "\", System::Drawing::Graphics^ g=\"", g, "\", System::Drawing::Font^ font=\"", font,
                      "\")"});
 
-            int x = (int) Location.X;
-            int y = (int) Location.Y;
+            int x = Location.X;
+            int y = Location.Y;
             _LocalToScreenCoordinates(ref x, ref y, _parent);
             Point location = new Point {X = x, Y = y};
 
-            Size size = Image.Size;
-            Rectangle rect = new Rectangle(location, size);
+            Rectangle rect = new Rectangle(location, Image.Size);
             g.DrawImage(Image, rect);
         }
 
         /// <summary>
         /// Connections have no anchor points of their own; always returns the origin.
         /// </summary>
-        public override Point CalculateAnchorPoint(int iIndex, int iMaxNumber) // dummy since not needed
+        public override Point CalculateAnchorPoint(int x, int y) // dummy since not needed
         {
-            Point origin = new Point {X = 0, Y = 0};
-            return origin;
+            return new Point {X = 0, Y = 0};
         }
 
         /// <summary>
@@ -302,12 +289,10 @@ namespace nsGARNOTIA {
                 if (null != icon) {
                     Size extent = new Size(icon.Image.Width >> 1, icon.Image.Height >> 1);
                     if (0 == index) {
-                        Point start = line.From + extent;
-                        line.From = start;
+                        line.From = line.From + extent;
                     }
                     else {
-                        Point end = line.To + extent;
-                        line.To = end;
+                        line.To = line.To + extent;
                     }
                 }
                 index++;
@@ -318,8 +303,7 @@ namespace nsGARNOTIA {
 
         public override void MouseDownEntity()
         {
-            Point mousePointerPosition = MousePosition;
-            Point point = View.PointToClient(mousePointerPosition);
+            Point point = View.PointToClient(MousePosition);
 
             // get distance mouse pointer <--> start point, which a whole-line drag puts on the
             // pointer less this offset
@@ -356,16 +340,14 @@ namespace nsGARNOTIA {
         {
             // Only free lines, with neither end attached to an icon, can be moved by the mouse.
             if ((null == m_connection.FromNode) && (null == m_connection.ToNode)) {
-                Point mousePointerPosition = MousePosition;
-                Point view_point = View.PointToClient(mousePointerPosition);
+                Point view_point = View.PointToClient(MousePosition);
 
                 Point new_point = view_point - MousePointerOffset;
 
                 Rectangle area = View.Bounds;
-                Rectangle client_area = new Rectangle(0, 0, View.AutoScrollMinSize.Width, View.AutoScrollMinSize.Height);
                 // Bounds are replaced by the full scrollable area, so a line can be moved anywhere
                 // in the modelling area, not only in the visible part.
-                area = client_area;
+                area = new Rectangle(0, 0, View.AutoScrollMinSize.Width, View.AutoScrollMinSize.Height);
 
                 string[] children = new[] {"startpoint", "endpoint"};
                 Size offset;
@@ -375,10 +357,10 @@ namespace nsGARNOTIA {
                     {
                         Line connection = m_connection.Connection;
 
-                        Point normalize = connection.From;
+                        Point oldFrom = connection.From;
                         // Moving the whole line: both ends move by the same amount, so its length
                         // and direction do not change.
-                        offset = new Size(new_point.X - normalize.X, new_point.Y - normalize.Y);
+                        offset = new Size(new_point.X - oldFrom.X, new_point.Y - oldFrom.Y);
 
                         Line new_connection = new Line {
                             From = connection.From + offset, To = connection.To + offset
