@@ -474,7 +474,7 @@ namespace nsGARNOTIA
                     else {
                         app.SendImageToDashboard(ref req_status, ref importTime, (ImageListItem)pictureItem, bytedata);
                     }
-                    if (req_status != 1)
+                    if (req_status != Misc_Consts.StatusCode_OK)
                     {
                         failureCounter++;
                         failureNames += (failureNames.Length > 0 ? ", " : "") + fi.Name;

@@ -218,8 +218,8 @@ namespace nsGARNOTIA {
                     // Handles are 6x6 squares centred on each end by shifting 3 pixels up and
                     // left; the parts outside the bitmap are clipped, so only a quarter to a half
                     // of each square shows.
-                    Size size = new Size(6, 6);
-                    Size offset = new Size(3, 3);
+                    Size size = new Size(MapView_Consts.HandleSizeWidth, MapView_Consts.HandleSizeHeight);
+                    Size offset = new Size(MapView_Consts.HalfHandleSizeWidth, MapView_Consts.HalfHandleSizeHeight);
                     Brush brush = new SolidBrush(Color.Black);
                     hotspot1 = line.From - offset;
                     hotspot1Rect = new Rectangle(hotspot1, size);
@@ -313,9 +313,9 @@ namespace nsGARNOTIA {
             if ((null == m_connection.FromNode) && (null == m_connection.ToNode)) {
                 // Must match the 6x6 squares drawn in InitDraw so the clickable area equals the
                 // visible handle.
-                Size offset = new Size(3, 3); // half the area of the hotspot
+                Size offset = new Size(MapView_Consts.HalfHandleSizeWidth, MapView_Consts.HalfHandleSizeHeight); // half the area of the hotspot
 
-                Size size = new Size(6, 6);
+                Size size = new Size(MapView_Consts.HandleSizeWidth, MapView_Consts.HandleSizeHeight);
                 Line connection = m_connection.Connection;
                 // Handle squares here are built around the stored endpoints in view coordinates,
                 // where the pointer point also lives.

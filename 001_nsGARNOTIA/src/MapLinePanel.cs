@@ -210,8 +210,8 @@ namespace nsGARNOTIA
                 {
                     // Handles are 6x6 squares centred on each end by moving back 3 pixels. Handles
                     // at local (0,0) fall half outside the bitmap and are clipped.
-                    Size drawSize = new Size(6, 6);
-                    Size offsetSize = new Size(3, 3);
+                    Size drawSize = new Size(MapView_Consts.HandleSizeWidth, MapView_Consts.HandleSizeHeight);
+                    Size offsetSize = new Size(MapView_Consts.HalfHandleSizeWidth, MapView_Consts.HalfHandleSizeHeight);
 
                     Brush brush = new SolidBrush(Color.Black);
 
@@ -314,8 +314,8 @@ namespace nsGARNOTIA
             if ((null == m_line.FromNode) && (null == m_line.ToNode))
             {
 
-                Size drawSize = new Size(6, 6);
-                Size offsetSize = new Size(3, 3);
+                Size drawSize = new Size(MapView_Consts.HandleSizeWidth, MapView_Consts.HandleSizeHeight);
+                Size offsetSize = new Size(MapView_Consts.HalfHandleSizeWidth, MapView_Consts.HalfHandleSizeHeight);
 
                 Line line = m_line.Line;
 
