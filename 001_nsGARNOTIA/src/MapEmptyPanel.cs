@@ -36,9 +36,9 @@ namespace nsGARNOTIA
       
       foreach (MapEmptyPanel panel in m_panelCollection)
       {
-        bool visiblePanel = panel == this;
-        MapApplication.Log("Name=\"" + panel.Name + "\": " + "visible=" + visiblePanel, 1, false, false);
-        panel.Visible = visiblePanel;
+        bool visible = panel == this;
+        MapApplication.Log("Name=\"" + panel.Name + "\": " + "visible=" + visible, 1, false, false);
+        panel.Visible = visible;
       }
       
       MapApplication.Log("", false, true);
