@@ -666,7 +666,7 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
         /// <summary>
         /// This is a membership test by reference, not a getter of the list.
         /// </summary>
-        public bool get_SelectedNodes(XmlNode node)
+        public bool IsNodeSelected(XmlNode node)
         {
             if (node != null)
             {
@@ -687,14 +687,14 @@ if(0 < i) // used to detect if we are evaluating the first or second endpoint
                 return m_selectedNodes; 
             }
         }
-        public void set_SelectedNodes(XmlNode node, bool select)
+        public void SetNodeSelected(XmlNode node, bool select)
         {
             if(node != null)
             {
                 if(select)
                 {
                     // The contains check keeps each node in the selection at most once.
-                    if(!get_SelectedNodes(node))
+                    if(!IsNodeSelected(node))
                     {
                         m_selectedNodes.Add(node);
                     }

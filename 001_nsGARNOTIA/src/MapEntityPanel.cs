@@ -124,12 +124,12 @@ namespace nsGARNOTIA
         /// </summary>
         protected virtual bool GetSelected()
         {
-            return View.Document.get_SelectedNodes(EntityNode);
+            return View.Document.IsNodeSelected(EntityNode);
         }
 
         protected virtual void SetSelected(bool selected)
         {
-            View.Document.set_SelectedNodes(EntityNode, selected);
+            View.Document.SetNodeSelected(EntityNode, selected);
         }
 
         private MapView m_view;
