@@ -20,7 +20,7 @@ namespace nsGARNOTIA
             // Set to true only on the last line of the try block. If any step before it throws,
             // the finally block disposes the partly built panel while the exception still
             // propagates.
-            bool destroyPanel = false;
+            bool panelBuilt = false;
 
             try
             {
@@ -29,8 +29,8 @@ namespace nsGARNOTIA
 
                 m_mapPropertiesGroupbox = new GroupBox();
 
-                int PosX;
-                int PosY;
+                int top;
+                int left;
 
                 m_mapPropertiesGroupbox.Location = new Point(Margin.Left, Margin.Top);
                 m_mapPropertiesGroupbox.Size = new Size(256, 256);
@@ -38,21 +38,19 @@ namespace nsGARNOTIA
                 m_mapPropertiesGroupbox.Text = "Line Properties";
                 this.Controls.Add(m_mapPropertiesGroupbox);
 
-                // In this constructor PosX holds the vertical coordinate and PosY the horizontal
-                // one. Each control row moves PosX down by the previous control's height plus a
-                // margin.
-                PosX = m_mapPropertiesGroupbox.Font.Height; // add font height as a top margin;
+                // Each control row moves top down by the previous control's height plus a margin.
+                top = m_mapPropertiesGroupbox.Font.Height; // add font height as a top margin;
 
                 m_colourLabel = new Label();
-                m_colourLabel.Location = new Point(8, PosX);
+                m_colourLabel.Location = new Point(8, top);
                 m_colourLabel.AutoSize = true;
                 m_colourLabel.Name = "label1";
                 m_colourLabel.Text = "Colour:";
                 m_mapPropertiesGroupbox.Controls.Add(m_colourLabel);
 
-                PosX = m_colourLabel.Height + m_mapPropertiesGroupbox.Margin.Top + PosX;
+                top = m_colourLabel.Height + m_mapPropertiesGroupbox.Margin.Top + top;
                 m_colourTextbox = new TextBox();
-                m_colourTextbox.Location = new Point(8, PosX);
+                m_colourTextbox.Location = new Point(8, top);
                 m_colourTextbox.Size = new Size(64, m_colourLabel.Height);
                 m_colourTextbox.Name = "textBox1";
                 m_colourTextbox.Text = "0";
@@ -60,17 +58,17 @@ namespace nsGARNOTIA
                 m_colourTextbox.TextChanged += new EventHandler(MapOptionsPanel_TextChanged);
                 m_mapPropertiesGroupbox.Controls.Add(m_colourTextbox);
 
-                PosY = m_mapPropertiesGroupbox.Margin.Left + m_colourTextbox.Width + 8;
+                left = m_mapPropertiesGroupbox.Margin.Left + m_colourTextbox.Width + 8;
                 m_colourSelectionButton = new Button();
-                m_colourSelectionButton.Location = new Point(PosY, PosX);
+                m_colourSelectionButton.Location = new Point(left, top);
                 m_colourSelectionButton.Name = "button1";
                 m_colourSelectionButton.Text = "...";
                 m_colourSelectionButton.Size = new Size(System.Windows.Forms.TextRenderer.MeasureText(m_colourSelectionButton.Text, m_colourSelectionButton.Font).Width + 8, m_colourTextbox.Height);
                 m_mapPropertiesGroupbox.Controls.Add(m_colourSelectionButton);
 
-                PosX = m_colourSelectionButton.Height + PosX + m_mapPropertiesGroupbox.Margin.Top;
-                int tmpIntSmall;
-                int tmpIntLarge = 0;
+                top = m_colourSelectionButton.Height + top + m_mapPropertiesGroupbox.Margin.Top;
+                int comboLeft;
+                int widestComboLeft = 0;
 
                 // Builds the same set of controls twice: pass 0 for the from endpoint and pass 1
                 // for the to endpoint. The temporary controls are stored in the matching fields
@@ -79,30 +77,30 @@ namespace nsGARNOTIA
                 {
                     GroupBox tmpGroupbox = new GroupBox();
 
-                    RadioButton tmpButton = new RadioButton();
-                    ComboBox tmpCombobox = new ComboBox();
-                    RadioButton tmpRadiobutton1 = new RadioButton();
-                    ComboBox tmpCombobox2 = new ComboBox();
+                    RadioButton tmpDeviceRadiobutton = new RadioButton();
+                    ComboBox tmpDeviceCombobox = new ComboBox();
+                    RadioButton tmpGroupRadiobutton = new RadioButton();
+                    ComboBox tmpGroupCombobox = new ComboBox();
                     Label tmpOrLabel = new Label();
                     RadioButton tmpPositionRadiobutton = new RadioButton();
-                    TextBox tmpTextbox = new TextBox();
-                    TextBox tmpTextbox2 = new TextBox();
+                    TextBox tmpXPositionTextbox = new TextBox();
+                    TextBox tmpYPositionTextbox = new TextBox();
 
                     switch (propGroup)
                     {
                         case 0:
                             {
                                 m_fromGroupbox = tmpGroupbox;
-                                m_fromDeviceRadiobutton = tmpButton;
-                                m_fromDeviceCombobox = tmpCombobox;
-                                m_fromGroupRadiobutton = tmpRadiobutton1;
-                                m_fromGroupCombobox = tmpCombobox2;
+                                m_fromDeviceRadiobutton = tmpDeviceRadiobutton;
+                                m_fromDeviceCombobox = tmpDeviceCombobox;
+                                m_fromGroupRadiobutton = tmpGroupRadiobutton;
+                                m_fromGroupCombobox = tmpGroupCombobox;
                                 m_fromOrLabel = tmpOrLabel;
                                 m_fromPositionRadiobutton = tmpPositionRadiobutton;
-                                m_fromXPositionTextbox = tmpTextbox;
-                                m_fromYPositionTextbox = tmpTextbox2;
+                                m_fromXPositionTextbox = tmpXPositionTextbox;
+                                m_fromYPositionTextbox = tmpYPositionTextbox;
 
-                                m_fromGroupbox.Location = new Point(8, PosX);
+                                m_fromGroupbox.Location = new Point(8, top);
                                 m_fromGroupbox.Text = "From Properties";
 
                                 break;
@@ -111,19 +109,19 @@ namespace nsGARNOTIA
                         case 1:
                             {
                                 m_toGroupbox = tmpGroupbox;
-                                m_toDeviceRadiobutton = tmpButton;
-                                m_toDeviceCombobox = tmpCombobox;
-                                m_toGroupRadiobutton = tmpRadiobutton1;
-                                m_toGroupCombobox = tmpCombobox2;
+                                m_toDeviceRadiobutton = tmpDeviceRadiobutton;
+                                m_toDeviceCombobox = tmpDeviceCombobox;
+                                m_toGroupRadiobutton = tmpGroupRadiobutton;
+                                m_toGroupCombobox = tmpGroupCombobox;
                                 m_toOrLabel = tmpOrLabel;
                                 m_toPositionRadiobutton = tmpPositionRadiobutton;
-                                m_toXPositionTextbox = tmpTextbox;
-                                m_toYPositionTextbox = tmpTextbox2;
+                                m_toXPositionTextbox = tmpXPositionTextbox;
+                                m_toYPositionTextbox = tmpYPositionTextbox;
 
                                 // The to box is placed below the from box's default 256 height.
                                 // MapLineProperties_SizeChanged later moves and resizes both.
-                                PosX = m_fromGroupbox.Height + m_fromGroupbox.Location.Y;
-                                m_toGroupbox.Location = new Point(8, PosX);
+                                top = m_fromGroupbox.Height + m_fromGroupbox.Location.Y;
+                                m_toGroupbox.Location = new Point(8, top);
                                 m_toGroupbox.Text = "To Properties";
 
                                 break;
@@ -140,103 +138,97 @@ namespace nsGARNOTIA
                     tmpGroupbox.Name = "groupBox" + propGroup;
                     m_mapPropertiesGroupbox.Controls.Add(tmpGroupbox);
 
-                    // PosX restarts at the top of each inner group box because the controls that
+                    // top starts again for each inner group box because the controls that
                     // follow are positioned inside it.
-                    PosX = tmpGroupbox.Font.Height; // add font height as a top margin;
+                    top = tmpGroupbox.Font.Height; // add font height as a top margin;
 
-                    tmpButton.Location = new Point(8, PosX);
-                    tmpButton.Name = "radiobutton1";
-                    tmpButton.Text = "Device:";
-                    tmpButton.AutoCheck = true;
-                    tmpButton.Click += new EventHandler(MapLineProperties_ClickRadio);
-                    tmpGroupbox.Controls.Add(tmpButton);
+                    tmpDeviceRadiobutton.Location = new Point(8, top);
+                    tmpDeviceRadiobutton.Name = "radiobutton1";
+                    tmpDeviceRadiobutton.Text = "Device:";
+                    tmpDeviceRadiobutton.AutoCheck = true;
+                    tmpDeviceRadiobutton.Click += new EventHandler(MapLineProperties_ClickRadio);
+                    tmpGroupbox.Controls.Add(tmpDeviceRadiobutton);
 
-                    tmpIntSmall = tmpGroupbox.Margin.Left + tmpButton.Width + 8;
+                    comboLeft = tmpGroupbox.Margin.Left + tmpDeviceRadiobutton.Width + 8;
                     // Tracks the widest radio button across both endpoints, so all four combo
                     // boxes can start at one shared X after the loop.
-                    tmpIntLarge = Math.Max(tmpIntSmall, tmpIntLarge);
+                    widestComboLeft = Math.Max(comboLeft, widestComboLeft);
 
-                    tmpCombobox.Location = new Point(tmpIntSmall, PosX);
-                    tmpCombobox.AutoSize = true;
-                    tmpCombobox.Size = new Size(64, tmpButton.Height);
-                    tmpCombobox.Name = "combobox1";
-                    tmpCombobox.Text = "";
-                    tmpCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
-                    tmpCombobox.SelectionChangeCommitted += new EventHandler(MapLineProperties_SelectionChangeCommitted);
-                    tmpGroupbox.Controls.Add(tmpCombobox);
+                    tmpDeviceCombobox.Location = new Point(comboLeft, top);
+                    tmpDeviceCombobox.AutoSize = true;
+                    tmpDeviceCombobox.Size = new Size(64, tmpDeviceRadiobutton.Height);
+                    tmpDeviceCombobox.Name = "combobox1";
+                    tmpDeviceCombobox.Text = "";
+                    tmpDeviceCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
+                    tmpDeviceCombobox.SelectionChangeCommitted += new EventHandler(MapLineProperties_SelectionChangeCommitted);
+                    tmpGroupbox.Controls.Add(tmpDeviceCombobox);
 
-                    PosX = tmpCombobox.Height + tmpGroupbox.Margin.Top + PosX;
+                    top = tmpDeviceCombobox.Height + tmpGroupbox.Margin.Top + top;
 
-                    tmpRadiobutton1.Location = new Point(8, PosX);
-                    tmpRadiobutton1.Name = "radiobutton2";
-                    tmpRadiobutton1.Text = "Group:";
-                    tmpRadiobutton1.AutoCheck = true;
-                    tmpRadiobutton1.Click += new EventHandler(MapLineProperties_ClickRadio);
-                    tmpGroupbox.Controls.Add(tmpRadiobutton1);
+                    tmpGroupRadiobutton.Location = new Point(8, top);
+                    tmpGroupRadiobutton.Name = "radiobutton2";
+                    tmpGroupRadiobutton.Text = "Group:";
+                    tmpGroupRadiobutton.AutoCheck = true;
+                    tmpGroupRadiobutton.Click += new EventHandler(MapLineProperties_ClickRadio);
+                    tmpGroupbox.Controls.Add(tmpGroupRadiobutton);
 
-                    tmpIntSmall = tmpGroupbox.Margin.Left + tmpRadiobutton1.Width + 8;
-                    tmpIntLarge = Math.Max(tmpIntSmall, tmpIntLarge);
+                    comboLeft = tmpGroupbox.Margin.Left + tmpGroupRadiobutton.Width + 8;
+                    widestComboLeft = Math.Max(comboLeft, widestComboLeft);
 
-                    tmpCombobox2.Location = new Point(tmpIntSmall, PosX);
-                    tmpCombobox2.AutoSize = true;
-                    tmpCombobox2.Size = new Size(64, tmpRadiobutton1.Height);
-                    tmpCombobox2.Name = "combobox2";
-                    tmpCombobox2.Text = "";
-                    tmpCombobox2.DropDownStyle = ComboBoxStyle.DropDownList;
-                    tmpCombobox2.SelectionChangeCommitted += new EventHandler(MapLineProperties_SelectionChangeCommitted);
-                    tmpGroupbox.Controls.Add(tmpCombobox2);
+                    tmpGroupCombobox.Location = new Point(comboLeft, top);
+                    tmpGroupCombobox.AutoSize = true;
+                    tmpGroupCombobox.Size = new Size(64, tmpGroupRadiobutton.Height);
+                    tmpGroupCombobox.Name = "combobox2";
+                    tmpGroupCombobox.Text = "";
+                    tmpGroupCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
+                    tmpGroupCombobox.SelectionChangeCommitted += new EventHandler(MapLineProperties_SelectionChangeCommitted);
+                    tmpGroupbox.Controls.Add(tmpGroupCombobox);
 
-                    PosX = tmpCombobox2.Height + tmpGroupbox.Margin.Top + PosX;
+                    top = tmpGroupCombobox.Height + tmpGroupbox.Margin.Top + top;
 
-                    tmpOrLabel.Location = new Point(8, PosX);
+                    tmpOrLabel.Location = new Point(8, top);
                     tmpOrLabel.AutoSize = true;
                     tmpOrLabel.Name = "label4";
                     tmpOrLabel.Text = "-or-";
                     tmpGroupbox.Controls.Add(tmpOrLabel);
 
-                    PosX = tmpOrLabel.Height + tmpGroupbox.Margin.Top + PosX;
+                    top = tmpOrLabel.Height + tmpGroupbox.Margin.Top + top;
 
-                    tmpPositionRadiobutton.Location = new Point(8, PosX);
+                    tmpPositionRadiobutton.Location = new Point(8, top);
                     tmpPositionRadiobutton.Name = "radiobutton4";
                     tmpPositionRadiobutton.Text = "Position (X, Y):";
                     tmpPositionRadiobutton.AutoCheck = true;
                     tmpPositionRadiobutton.Click += new EventHandler(MapLineProperties_ClickRadio);
                     tmpGroupbox.Controls.Add(tmpPositionRadiobutton);
 
-                    PosY = tmpGroupbox.Margin.Left + tmpPositionRadiobutton.Width + 8;
+                    left = tmpGroupbox.Margin.Left + tmpPositionRadiobutton.Width + 8;
 
-                    tmpTextbox.Location = new Point(PosY, PosX);
-                    tmpTextbox.Size = new Size(64, tmpPositionRadiobutton.Height);
-                    tmpTextbox.Name = "textBox1";
-                    tmpTextbox.Text = "0";
-                    tmpTextbox.KeyUp += new KeyEventHandler(MapOptionsPanel_KeyUp);
-                    tmpTextbox.TextChanged += new EventHandler(MapOptionsPanel_TextChanged);
-                    tmpGroupbox.Controls.Add(tmpTextbox);
+                    tmpXPositionTextbox.Location = new Point(left, top);
+                    tmpXPositionTextbox.Size = new Size(64, tmpPositionRadiobutton.Height);
+                    tmpXPositionTextbox.Name = "textBox1";
+                    tmpXPositionTextbox.Text = "0";
+                    tmpXPositionTextbox.KeyUp += new KeyEventHandler(MapOptionsPanel_KeyUp);
+                    tmpXPositionTextbox.TextChanged += new EventHandler(MapOptionsPanel_TextChanged);
+                    tmpGroupbox.Controls.Add(tmpXPositionTextbox);
 
-                    PosY = tmpTextbox.Width + tmpGroupbox.Margin.Left + PosY;
+                    left = tmpXPositionTextbox.Width + tmpGroupbox.Margin.Left + left;
 
-                    tmpTextbox2.Location = new Point(PosY, PosX);
-                    tmpTextbox2.Size = new Size(64, tmpPositionRadiobutton.Height);
-                    tmpTextbox2.Name = "textBox2";
-                    tmpTextbox2.Text = "0";
-                    tmpTextbox2.KeyUp += new KeyEventHandler(MapOptionsPanel_KeyUp);
-                    tmpTextbox2.TextChanged += new EventHandler(MapOptionsPanel_TextChanged);
-                    tmpGroupbox.Controls.Add(tmpTextbox2);
+                    tmpYPositionTextbox.Location = new Point(left, top);
+                    tmpYPositionTextbox.Size = new Size(64, tmpPositionRadiobutton.Height);
+                    tmpYPositionTextbox.Name = "textBox2";
+                    tmpYPositionTextbox.Text = "0";
+                    tmpYPositionTextbox.KeyUp += new KeyEventHandler(MapOptionsPanel_KeyUp);
+                    tmpYPositionTextbox.TextChanged += new EventHandler(MapOptionsPanel_TextChanged);
+                    tmpGroupbox.Controls.Add(tmpYPositionTextbox);
                 }
 
                 // All four combo boxes are lined up at the widest radio-button right edge, keeping
                 // only their own row positions.
-                PosY = tmpIntLarge;
+                m_fromDeviceCombobox.Location = new Point(widestComboLeft, m_fromDeviceCombobox.Location.Y);
+                m_fromGroupCombobox.Location = new Point(widestComboLeft, m_fromGroupCombobox.Location.Y);
 
-                PosX = m_fromDeviceCombobox.Location.Y;
-                m_fromDeviceCombobox.Location = new Point(PosY, PosX);
-                PosX = m_fromGroupCombobox.Location.Y;
-                m_fromGroupCombobox.Location = new Point(PosY, PosX);
-
-                PosX = m_toDeviceCombobox.Location.Y;
-                m_toDeviceCombobox.Location = new Point(PosY, PosX);
-                PosX = m_toGroupCombobox.Location.Y;
-                m_toGroupCombobox.Location = new Point(PosY, PosX);
+                m_toDeviceCombobox.Location = new Point(widestComboLeft, m_toDeviceCombobox.Location.Y);
+                m_toGroupCombobox.Location = new Point(widestComboLeft, m_toGroupCombobox.Location.Y);
 
                 m_colourSelectionButton.Click += new EventHandler(MapLineProperties_ColourClick);
 
@@ -249,11 +241,11 @@ namespace nsGARNOTIA
                 // The panel starts with its controls disabled. A colour pick or a radio click
                 // calls EnableControls(true), while OK and Cancel call it with false again.
                 EnableControls(false);
-                destroyPanel = true;
+                panelBuilt = true;
             }
             finally
             {
-                if (false == destroyPanel)
+                if (false == panelBuilt)
                 {
                     base.Dispose(true);
                 }
