@@ -261,35 +261,34 @@ namespace nsGARNOTIA
         {
             get
             {
-                Color tmpColour = Color.Black;
+                Color colour = Color.Black;
 
                 if (null != XmlNode)
                 {
-                    XmlNode tmpNode = XmlNode["color"];
-                    if (null != tmpNode)
+                    XmlNode colourNode = XmlNode["color"];
+                    if (null != colourNode)
                     {
-                        tmpColour = ConversionTools.StringToColour(tmpNode.InnerXml);
+                        colour = ConversionTools.StringToColour(colourNode.InnerXml);
                     }
                 }
-                return tmpColour;
+                return colour;
             }
 
             set
             {
-                XmlNode tmpNode;
-                XmlNode tmpNode2 = XmlNode;
-                if (null != tmpNode2)
+                XmlNode colourNode;
+                if (null != XmlNode)
                 {
-                    tmpNode = tmpNode2["color"];
-                    if (null != tmpNode)
+                    colourNode = XmlNode["color"];
+                    if (null != colourNode)
                     {
-                        tmpNode.InnerXml = ConversionTools.ColourToString(value);
+                        colourNode.InnerXml = ConversionTools.ColourToString(value);
                     }
                     else
                     {
-                        tmpNode = XmlNode.OwnerDocument.CreateElement("color");
-                        tmpNode.InnerXml = ConversionTools.ColourToString(value);
-                        XmlNode.AppendChild(tmpNode);
+                        colourNode = XmlNode.OwnerDocument.CreateElement("color");
+                        colourNode.InnerXml = ConversionTools.ColourToString(value);
+                        XmlNode.AppendChild(colourNode);
                     }
                 }
             }
@@ -302,17 +301,17 @@ namespace nsGARNOTIA
             {
                 // From maps to "startpoint". Any other value, including To, maps to "endpoint".
                 string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
-                XmlNode tmpNode = XmlNode[key];
-                if (null != tmpNode)
+                XmlNode pointNode = XmlNode[key];
+                if (null != pointNode)
                 {
-                    XmlNode tmpNode2 = tmpNode["position"];
-                    if (null != tmpNode2)
+                    XmlNode positionNode = pointNode["position"];
+                    if (null != positionNode)
                     {
-                        XmlAttribute tmpIDAttribute = tmpNode2.Attributes["id"];
-                        if (null != tmpIDAttribute)
+                        XmlAttribute idAttribute = positionNode.Attributes["id"];
+                        if (null != idAttribute)
                         {
                             int id = 0;
-                            if (int.TryParse(tmpIDAttribute.Value, out id))
+                            if (int.TryParse(idAttribute.Value, out id))
                             {
                                 return id;
                             }
@@ -330,15 +329,15 @@ namespace nsGARNOTIA
             // Get name from entity id
             if (0 != id)
             {
-                MapApplication doc = Module1.FindApplication();
-                XmlNode tmpNode = doc.ActiveDocument.FindEntityByInternalID(id);
-                if ((null != tmpNode) && MapDocument.IsEntityNode(tmpNode))
+                MapApplication app = Module1.FindApplication();
+                XmlNode entityNode = app.ActiveDocument.FindEntityByInternalID(id);
+                if ((null != entityNode) && MapDocument.IsEntityNode(entityNode))
                 {
-                    XmlAttribute tmpIDAttribute = tmpNode.Attributes["inmid"];
-                    int entityid = 0;
-                    if (int.TryParse(tmpIDAttribute.Value, out entityid))
+                    XmlAttribute inmidAttribute = entityNode.Attributes["inmid"];
+                    int inmid = 0;
+                    if (int.TryParse(inmidAttribute.Value, out inmid))
                     {
-                        MapEntityListItem entityItem = doc.GetEntityFromID(tmpNode.Name, entityid);
+                        MapEntityListItem entityItem = app.GetEntityFromID(entityNode.Name, inmid);
                         if (null != entityItem)
                         {
                             return entityItem.EntityName;
@@ -356,19 +355,19 @@ namespace nsGARNOTIA
             if (null != XmlNode)
             {
                 string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
-                XmlNode tmpNode = XmlNode[key];
-                if (null != tmpNode)
+                XmlNode pointNode = XmlNode[key];
+                if (null != pointNode)
                 {
-                    XmlNode tmpNode2 = tmpNode["position"];
-                    if (null != tmpNode2)
+                    XmlNode positionNode = pointNode["position"];
+                    if (null != positionNode)
                     {
-                        XmlAttribute tmpAttribute = (tmpNode2.Attributes["x"]);
-                        if (null != tmpAttribute)
+                        XmlAttribute xAttribute = positionNode.Attributes["x"];
+                        if (null != xAttribute)
                         {
-                            int tmpSmall = 0;
-                            if (int.TryParse(tmpAttribute.Value, out tmpSmall))
+                            int x = 0;
+                            if (int.TryParse(xAttribute.Value, out x))
                             {
-                                return tmpSmall;
+                                return x;
                             }
                         }
                     }
@@ -382,32 +381,32 @@ namespace nsGARNOTIA
         {
             if (null != XmlNode)
             {
-                XmlNode tmpNode;
+                XmlNode positionNode;
 
                 string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
-                XmlNode tmpNode3 = XmlNode[key];
-                if (null != tmpNode3)
+                XmlNode pointNode = XmlNode[key];
+                if (null != pointNode)
                 {
-                    tmpNode = (tmpNode3["position"]);
+                    positionNode = pointNode["position"];
 
-                    if (null == tmpNode)
+                    if (null == positionNode)
                     {
-                        tmpNode = XmlNode.OwnerDocument.CreateElement("position");
-                        tmpNode3.AppendChild(tmpNode);
+                        positionNode = XmlNode.OwnerDocument.CreateElement("position");
+                        pointNode.AppendChild(positionNode);
                     }
 
-                    XmlAttribute tmpIdAttr = (tmpNode.Attributes["x"]);
+                    XmlAttribute xAttribute = positionNode.Attributes["x"];
 
-                    if (null == tmpIdAttr)
+                    if (null == xAttribute)
                     {
-                        tmpIdAttr = XmlNode.OwnerDocument.CreateAttribute("x");
-                        tmpNode.Attributes.Append(tmpIdAttr);
+                        xAttribute = XmlNode.OwnerDocument.CreateAttribute("x");
+                        positionNode.Attributes.Append(xAttribute);
                     }
 
-                    tmpIdAttr.Value = x.ToString();
+                    xAttribute.Value = x.ToString();
 
                     // Get rid of the internal ID attribute
-                    tmpNode.Attributes.RemoveNamedItem("id");
+                    positionNode.Attributes.RemoveNamedItem("id");
                 }
             }
         }
@@ -420,22 +419,22 @@ namespace nsGARNOTIA
             {
                 if (null != XmlNode)
                 {
-                    XmlNode tmpNode;
+                    XmlNode positionNode;
 
                     string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
-                    XmlNode tmpNode3 = XmlNode[key];
-                    if (null != tmpNode3)
+                    XmlNode pointNode = XmlNode[key];
+                    if (null != pointNode)
                     {
-                        tmpNode = (tmpNode3["position"]);
-                        if (null != tmpNode)
+                        positionNode = pointNode["position"];
+                        if (null != positionNode)
                         {
-                            XmlAttribute tmpAttribute = (tmpNode.Attributes["y"]);
-                            if (null != tmpAttribute)
+                            XmlAttribute yAttribute = positionNode.Attributes["y"];
+                            if (null != yAttribute)
                             {
-                                int tmpSmall = 0;
-                                if (int.TryParse(tmpAttribute.Value, out tmpSmall))
+                                int y = 0;
+                                if (int.TryParse(yAttribute.Value, out y))
                                 {
-                                    return tmpSmall;
+                                    return y;
                                 }
                             }
                         }
@@ -449,32 +448,32 @@ namespace nsGARNOTIA
             {
                 if (null != XmlNode)
                 {
-                    XmlNode tmpNode;
+                    XmlNode positionNode;
 
                     string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
-                    XmlNode tmpNode3 = XmlNode[key];
-                    if (null != tmpNode3)
+                    XmlNode pointNode = XmlNode[key];
+                    if (null != pointNode)
                     {
-                        tmpNode = tmpNode3["position"];
+                        positionNode = pointNode["position"];
 
-                        if (null == tmpNode)
+                        if (null == positionNode)
                         {
-                            tmpNode = XmlNode.OwnerDocument.CreateElement("position");
-                            tmpNode3.AppendChild(tmpNode);
+                            positionNode = XmlNode.OwnerDocument.CreateElement("position");
+                            pointNode.AppendChild(positionNode);
                         }
 
-                        XmlAttribute tmpIdAttr = tmpNode.Attributes["y"];
+                        XmlAttribute yAttribute = positionNode.Attributes["y"];
 
-                        if (null == tmpIdAttr)
+                        if (null == yAttribute)
                         {
-                            tmpIdAttr = XmlNode.OwnerDocument.CreateAttribute("y");
-                            tmpNode.Attributes.Append(tmpIdAttr);
+                            yAttribute = XmlNode.OwnerDocument.CreateAttribute("y");
+                            positionNode.Attributes.Append(yAttribute);
                         }
 
-                        tmpIdAttr.Value = value.ToString();
+                        yAttribute.Value = value.ToString();
 
                         // Get rid of the internal ID attribute
-                        tmpNode.Attributes.RemoveNamedItem("id");
+                        positionNode.Attributes.RemoveNamedItem("id");
                     }
                 }
             }
@@ -487,25 +486,25 @@ namespace nsGARNOTIA
             {
                 string key = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
 
-                XmlNode tmpNode = XmlNode[key];
+                XmlNode pointNode = XmlNode[key];
 
-                if (null != tmpNode)
+                if (null != pointNode)
                 {
-                    XmlNode tmpNode2 = tmpNode["position"];
-                    if (null != tmpNode2)
+                    XmlNode positionNode = pointNode["position"];
+                    if (null != positionNode)
                     {
-                        XmlAttribute tmpIdAttr = tmpNode2.Attributes["id"];
-                        if (null != tmpIdAttr)
+                        XmlAttribute idAttribute = positionNode.Attributes["id"];
+                        if (null != idAttribute)
                         {
                             MapDocument doc = Module1.FindApplication().ActiveDocument;
 
                             int internalId = 0;
-                            if (int.TryParse(tmpIdAttr.Value, out internalId))
+                            if (int.TryParse(idAttribute.Value, out internalId))
                             {
-                                XmlNode tmpNode3 = doc.FindEntityByInternalID(internalId);
-                                if ((null != tmpNode3) && MapDocument.IsEntityNode(tmpNode3))
+                                XmlNode entityNode = doc.FindEntityByInternalID(internalId);
+                                if ((null != entityNode) && MapDocument.IsEntityNode(entityNode))
                                 {
-                                    return tmpNode3;
+                                    return entityNode;
                                 }
                             }
                         }
@@ -533,29 +532,29 @@ namespace nsGARNOTIA
 
                     string strKey = (direction == LineDirection.LineDirection_From) ? "startpoint" : "endpoint";
 
-                    XmlNode tmpNode = XmlNode[strKey];
-                    if (null != tmpNode)
+                    XmlNode pointNode = XmlNode[strKey];
+                    if (null != pointNode)
                     {
-                        XmlNode tmpNode2 = tmpNode["position"];
-                        if (null != tmpNode2)
+                        XmlNode positionNode = pointNode["position"];
+                        if (null != positionNode)
                         {
-                            XmlAttribute tmpIdAttr = tmpNode2.Attributes["id"];
-                            if (null != tmpIdAttr)
+                            XmlAttribute idAttribute = positionNode.Attributes["id"];
+                            if (null != idAttribute)
                             {
-                                tmpIdAttr.Value = strId;
+                                idAttribute.Value = strId;
                             }
                             else
                             {
-                                tmpIdAttr = doc.XmlDocument.CreateAttribute("id");
-                                tmpIdAttr.Value = strId;
-                                tmpNode2.Attributes.Append(tmpIdAttr);
+                                idAttribute = doc.XmlDocument.CreateAttribute("id");
+                                idAttribute.Value = strId;
+                                positionNode.Attributes.Append(idAttribute);
                             }
 
                             // Tying the endpoint to an entity removes any stored coordinates. The
                             // x and y text boxes are then refilled from 0 the next time the panel
                             // loads with this endpoint.
-                            tmpNode2.Attributes.RemoveNamedItem("x");
-                            tmpNode2.Attributes.RemoveNamedItem("y");
+                            positionNode.Attributes.RemoveNamedItem("x");
+                            positionNode.Attributes.RemoveNamedItem("y");
                         }
                     }
                 }
