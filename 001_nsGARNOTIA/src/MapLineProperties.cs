@@ -577,23 +577,23 @@ namespace nsGARNOTIA
                 // Get devices and add to comboboxes
                 List<XmlNode> deviceList = doc.DeviceNodes;
 
-                foreach (XmlNode current in deviceList)
+                foreach (XmlNode deviceNode in deviceList)
                 {
                     // The same item object is added to both endpoint lists, so from and to share
                     // the instances for each device and group.
-                    ListboxXmlItemObject tmpObj = new ListboxXmlItemObject(current);
-                    m_fromDeviceCombobox.Items.Add(tmpObj);
-                    m_toDeviceCombobox.Items.Add(tmpObj);
+                    ListboxXmlItemObject deviceItem = new ListboxXmlItemObject(deviceNode);
+                    m_fromDeviceCombobox.Items.Add(deviceItem);
+                    m_toDeviceCombobox.Items.Add(deviceItem);
                 }
 
                 // Get groups and add to comboboxes
                 List<XmlNode> groupList = doc.GroupNodes;
 
-                foreach (XmlNode current2 in groupList)
+                foreach (XmlNode groupNode in groupList)
                 {
-                    ListboxXmlItemObject tmpObj2 = new ListboxXmlItemObject(current2);
-                    m_fromGroupCombobox.Items.Add(tmpObj2);
-                    m_toGroupCombobox.Items.Add(tmpObj2);
+                    ListboxXmlItemObject groupItem = new ListboxXmlItemObject(groupNode);
+                    m_fromGroupCombobox.Items.Add(groupItem);
+                    m_toGroupCombobox.Items.Add(groupItem);
                 }
             }
         }
@@ -605,21 +605,21 @@ namespace nsGARNOTIA
             directions[0] = LineDirection.LineDirection_From;
             directions[1] = LineDirection.LineDirection_To;
 
-            ComboBox[] tmpComboBoxes1 = new ComboBox[2];
-            tmpComboBoxes1[0] = m_fromDeviceCombobox;
-            tmpComboBoxes1[1] = m_toDeviceCombobox;
+            ComboBox[] deviceComboboxes = new ComboBox[2];
+            deviceComboboxes[0] = m_fromDeviceCombobox;
+            deviceComboboxes[1] = m_toDeviceCombobox;
 
-            ComboBox[] tmpComboBoxes2 = new ComboBox[2];
-            tmpComboBoxes2[0] = m_fromGroupCombobox;
-            tmpComboBoxes2[1] = m_toGroupCombobox;
+            ComboBox[] groupComboboxes = new ComboBox[2];
+            groupComboboxes[0] = m_fromGroupCombobox;
+            groupComboboxes[1] = m_toGroupCombobox;
 
-            TextBox[] tmpPosXboxes = new TextBox[2];
-            tmpPosXboxes[0] = m_fromXPositionTextbox;
-            tmpPosXboxes[1] = m_toXPositionTextbox;
+            TextBox[] xPositionTextboxes = new TextBox[2];
+            xPositionTextboxes[0] = m_fromXPositionTextbox;
+            xPositionTextboxes[1] = m_toXPositionTextbox;
 
-            TextBox[] tmpPosYboxes = new TextBox[2];
-            tmpPosYboxes[0] = m_fromYPositionTextbox;
-            tmpPosYboxes[1] = m_toYPositionTextbox;
+            TextBox[] yPositionTextboxes = new TextBox[2];
+            yPositionTextboxes[0] = m_fromYPositionTextbox;
+            yPositionTextboxes[1] = m_toYPositionTextbox;
 
             const int Count = 2;
 
@@ -627,11 +627,10 @@ namespace nsGARNOTIA
             // read back into the controls, and the combo boxes are rebuilt first.
             if (saveAndValidate)
             {
-                int tmpPos = 0;
+                int pos = 0;
                 // The colour is written before the endpoints. If a later step throws,
                 // MapLineProperties_ClickOK reports it and the colour stays saved.
-                Color tmpColour1 = ConversionTools.StringToColour(m_colourTextbox.Text);
-                Colour = tmpColour1;
+                Colour = ConversionTools.StringToColour(m_colourTextbox.Text);
 
                 // Per endpoint, a device selection wins over a group selection, and a coordinate
                 // pair is written only when neither combo box has a selection.
@@ -639,70 +638,67 @@ namespace nsGARNOTIA
                 // selection, so only the chosen radio button's input takes effect.
                 for (int i = 0; i < Count; i++)
                 {
-                    int intCombobox1Sel = tmpComboBoxes1[i].SelectedIndex;
-                    int intCombobox2Sel = tmpComboBoxes2[i].SelectedIndex;
-                    if (intCombobox1Sel >= 0)
+                    int deviceIndex = deviceComboboxes[i].SelectedIndex;
+                    int groupIndex = groupComboboxes[i].SelectedIndex;
+                    if (deviceIndex >= 0)
                     {
-                        ListboxXmlItemObject tmpXmlObj = (ListboxXmlItemObject)tmpComboBoxes1[i].Items[intCombobox1Sel];
-                        if (null != tmpXmlObj)
+                        ListboxXmlItemObject selectedItem = (ListboxXmlItemObject)deviceComboboxes[i].Items[deviceIndex];
+                        if (null != selectedItem)
                         {
-                            set_EntityNode(directions[i], tmpXmlObj.XmlNode);
+                            set_EntityNode(directions[i], selectedItem.XmlNode);
                         }
                     }
-                    else if (intCombobox2Sel >= 0)
+                    else if (groupIndex >= 0)
                     {
-                        ListboxXmlItemObject tmpXmlObj = (ListboxXmlItemObject)tmpComboBoxes2[i].Items[intCombobox2Sel];
-                        if (null != tmpXmlObj)
+                        ListboxXmlItemObject selectedItem = (ListboxXmlItemObject)groupComboboxes[i].Items[groupIndex];
+                        if (null != selectedItem)
                         {
-                            set_EntityNode(directions[i], tmpXmlObj.XmlNode);
+                            set_EntityNode(directions[i], selectedItem.XmlNode);
                         }
                     }
                     else
                     {
-                        tmpPos = 0;
+                        pos = 0;
                         // Text that does not parse as an int leaves that coordinate unchanged in
                         // the XML instead of writing 0.
-                        if (int.TryParse(tmpPosXboxes[i].Text, out tmpPos))
+                        if (int.TryParse(xPositionTextboxes[i].Text, out pos))
                         {
-                            set_PosX(directions[i], tmpPos);
+                            set_PosX(directions[i], pos);
                         }
 
-                        tmpPos = 0;
-                        if (int.TryParse(tmpPosYboxes[i].Text, out tmpPos))
+                        pos = 0;
+                        if (int.TryParse(yPositionTextboxes[i].Text, out pos))
                         {
-                            this[directions[i]] = tmpPos;
+                            this[directions[i]] = pos;
                         }
                     }
                 }
             }
             else
             {
-                MapApplication tmpApp = Module1.FindApplication();
-
                 // The combo boxes are refilled on every load, so the selected indices found below
                 // refer to the current device and group lists.
-                PopulateWithMapEntities(tmpApp.ActiveDocument);
+                PopulateWithMapEntities(Module1.FindApplication().ActiveDocument);
 
-                Color tmpColour1 = Colour;
-                m_colourTextbox.Text = ConversionTools.ColourToString(tmpColour1);
+                m_colourTextbox.Text = ConversionTools.ColourToString(Colour);
 
                 // get_EntityID returns 0 when the endpoint has no usable "id". That ID falls
                 // through to the position branch unless a listed item also reports ID 0.
-                int[] elementIDs = new int[2];
-                elementIDs[0] = get_EntityID(directions[0]);
-                elementIDs[1] = get_EntityID(directions[1]);
+                int[] entityIDs = new int[2];
+                entityIDs[0] = get_EntityID(directions[0]);
+                entityIDs[1] = get_EntityID(directions[1]);
 
-                RadioButton[] tmpRadioBtns1 = new RadioButton[2];
-                tmpRadioBtns1[0] = m_fromDeviceRadiobutton;
-                tmpRadioBtns1[1] = m_toDeviceRadiobutton;
+                RadioButton[] deviceRadiobuttons = new RadioButton[2];
+                deviceRadiobuttons[0] = m_fromDeviceRadiobutton;
+                deviceRadiobuttons[1] = m_toDeviceRadiobutton;
 
-                RadioButton[] tmpRadioBtns2 = new RadioButton[2];
-                tmpRadioBtns2[0] = m_fromGroupRadiobutton;
-                tmpRadioBtns2[1] = m_toGroupRadiobutton;
+                RadioButton[] groupRadiobuttons = new RadioButton[2];
+                groupRadiobuttons[0] = m_fromGroupRadiobutton;
+                groupRadiobuttons[1] = m_toGroupRadiobutton;
 
-                RadioButton[] tmpRadioBtns3 = new RadioButton[2];
-                tmpRadioBtns3[0] = m_fromPositionRadiobutton;
-                tmpRadioBtns3[1] = m_toPositionRadiobutton;
+                RadioButton[] positionRadiobuttons = new RadioButton[2];
+                positionRadiobuttons[0] = m_fromPositionRadiobutton;
+                positionRadiobuttons[1] = m_toPositionRadiobutton;
 
                 int[] devices_index = new int[2];
                 devices_index[0] = -1;
@@ -714,18 +710,18 @@ namespace nsGARNOTIA
 
                 for (int i = 0; i < Count; i++)
                 {
-                    int currIdToCheckOff = elementIDs[i];
+                    int entityID = entityIDs[i];
 
-                    int currCount1 = tmpComboBoxes1[i].Items.Count;
-                    int currCount2 = tmpComboBoxes2[i].Items.Count;
+                    int deviceCount = deviceComboboxes[i].Items.Count;
+                    int groupCount = groupComboboxes[i].Items.Count;
 
                     int found_deviceIdx = -1; // start search at beginning
                     // The device list and the group list are searched by the same ID. When both
                     // match, the device branch below is the one used.
-                    for (int j = 0; j < currCount1; j++)
+                    for (int j = 0; j < deviceCount; j++)
                     {
-                        ListboxXmlItemObject deviceItem = ((ListboxXmlItemObject)tmpComboBoxes1[i].Items[j]);
-                        if (deviceItem.ID == currIdToCheckOff)
+                        ListboxXmlItemObject deviceItem = ((ListboxXmlItemObject)deviceComboboxes[i].Items[j]);
+                        if (deviceItem.ID == entityID)
                         {
                             found_deviceIdx = j;
                             break;
@@ -733,10 +729,10 @@ namespace nsGARNOTIA
                     }
 
                     int found_groupIdx = -1; // start search at beginning
-                    for (int j = 0; j < currCount2; j++)
+                    for (int j = 0; j < groupCount; j++)
                     {
-                        ListboxXmlItemObject groupItem = ((ListboxXmlItemObject)tmpComboBoxes2[i].Items[j]);
-                        if (groupItem.ID == currIdToCheckOff)
+                        ListboxXmlItemObject groupItem = ((ListboxXmlItemObject)groupComboboxes[i].Items[j]);
+                        if (groupItem.ID == entityID)
                         {
                             found_groupIdx = j;
                             break;
@@ -745,53 +741,50 @@ namespace nsGARNOTIA
 
                     if (found_deviceIdx >= 0)
                     {
-                        tmpRadioBtns1[i].Checked = true;
-                        tmpRadioBtns2[i].Checked = false;
-                        tmpRadioBtns3[i].Checked = false;
+                        deviceRadiobuttons[i].Checked = true;
+                        groupRadiobuttons[i].Checked = false;
+                        positionRadiobuttons[i].Checked = false;
 
-                        tmpComboBoxes1[i].Enabled = true;
-                        tmpComboBoxes2[i].Enabled = false;
-                        tmpPosXboxes[i].Enabled = false;
-                        tmpPosYboxes[i].Enabled = false;
+                        deviceComboboxes[i].Enabled = true;
+                        groupComboboxes[i].Enabled = false;
+                        xPositionTextboxes[i].Enabled = false;
+                        yPositionTextboxes[i].Enabled = false;
 
                         // SelectedIndex is set in code here, so it does not raise
                         // SelectionChangeCommitted and the duplicate check is not run on load.
-                        tmpComboBoxes1[i].SelectedIndex = found_deviceIdx;
-                        tmpComboBoxes2[i].SelectedItem = null;
+                        deviceComboboxes[i].SelectedIndex = found_deviceIdx;
+                        groupComboboxes[i].SelectedItem = null;
                     }
                     else if (found_groupIdx >= 0)
                     {
-                        tmpRadioBtns1[i].Checked = false;
-                        tmpRadioBtns2[i].Checked = true;
-                        tmpRadioBtns3[i].Checked = false;
+                        deviceRadiobuttons[i].Checked = false;
+                        groupRadiobuttons[i].Checked = true;
+                        positionRadiobuttons[i].Checked = false;
 
-                        tmpComboBoxes1[i].Enabled = false;
-                        tmpComboBoxes2[i].Enabled = true;
-                        tmpPosXboxes[i].Enabled = false;
-                        tmpPosYboxes[i].Enabled = false;
+                        deviceComboboxes[i].Enabled = false;
+                        groupComboboxes[i].Enabled = true;
+                        xPositionTextboxes[i].Enabled = false;
+                        yPositionTextboxes[i].Enabled = false;
 
-                        tmpComboBoxes1[i].SelectedItem = null;
-                        tmpComboBoxes2[i].SelectedIndex = found_groupIdx;
+                        deviceComboboxes[i].SelectedItem = null;
+                        groupComboboxes[i].SelectedIndex = found_groupIdx;
                     }
                     else
                     {
-                        tmpRadioBtns1[i].Checked = false;
-                        tmpRadioBtns2[i].Checked = false;
-                        tmpRadioBtns3[i].Checked = true;
+                        deviceRadiobuttons[i].Checked = false;
+                        groupRadiobuttons[i].Checked = false;
+                        positionRadiobuttons[i].Checked = true;
 
-                        tmpComboBoxes1[i].Enabled = false;
-                        tmpComboBoxes2[i].Enabled = false;
-                        tmpPosXboxes[i].Enabled = true;
-                        tmpPosYboxes[i].Enabled = true;
+                        deviceComboboxes[i].Enabled = false;
+                        groupComboboxes[i].Enabled = false;
+                        xPositionTextboxes[i].Enabled = true;
+                        yPositionTextboxes[i].Enabled = true;
 
-                        tmpComboBoxes1[i].SelectedItem = null;
-                        tmpComboBoxes2[i].SelectedItem = null;
+                        deviceComboboxes[i].SelectedItem = null;
+                        groupComboboxes[i].SelectedItem = null;
 
-                        int currPos = get_PosX(directions[i]);
-                        tmpPosXboxes[i].Text = currPos.ToString();
-
-                        currPos = this[directions[i]];
-                        tmpPosYboxes[i].Text = currPos.ToString();
+                        xPositionTextboxes[i].Text = get_PosX(directions[i]).ToString();
+                        yPositionTextboxes[i].Text = this[directions[i]].ToString();
                     }
 
                     // Both indices are kept, including -1 for no match.
@@ -816,31 +809,28 @@ namespace nsGARNOTIA
         {
             // The chosen colour is written to the XML as soon as the dialog closes with OK, and
             // the views are redrawn, before OK on the panel is pressed.
-            ColorDialog tmpDialog = new ColorDialog();
+            ColorDialog colourDialog = new ColorDialog();
 
-            MapApplication tmpObj = Module1.FindApplication();
-            MapDocument tmpDoc2 = tmpObj[XmlNode];
+            MapDocument doc = Module1.FindApplication()[XmlNode];
 
-            Color tmpColour2 = Colour;
-            tmpDialog.Color = tmpColour2;
+            colourDialog.Color = Colour;
 
-            if (tmpDialog.ShowDialog(m_colourSelectionButton) == DialogResult.OK)
+            if (colourDialog.ShowDialog(m_colourSelectionButton) == DialogResult.OK)
             {
-                Color tmpColour3 = tmpDialog.Color;
-                Colour = tmpColour3;
+                Colour = colourDialog.Color;
 
                 EnableControls(true);
-                tmpDoc2.UpdateAllViews();
+                doc.UpdateAllViews();
             }
-            tmpDialog.Dispose();
+            colourDialog.Dispose();
         }
 
         // ------------------------------------------------------------------------
         private void MapLineProperties_ClickRadio(object sender, EventArgs e)
         {
-            RadioButton tmpRadio = sender as RadioButton;
+            RadioButton radio = sender as RadioButton;
 
-            if (tmpRadio == m_fromDeviceRadiobutton)
+            if (radio == m_fromDeviceRadiobutton)
             {
                 m_fromDeviceCombobox.Enabled = true;
                 m_fromGroupCombobox.Enabled = false;
@@ -848,7 +838,7 @@ namespace nsGARNOTIA
                 m_fromXPositionTextbox.Enabled = false;
                 m_fromYPositionTextbox.Enabled = false;
             }
-            else if (tmpRadio == m_fromGroupRadiobutton)
+            else if (radio == m_fromGroupRadiobutton)
             {
                 m_fromDeviceCombobox.Enabled = false;
                 m_fromDeviceCombobox.SelectedItem = null;
@@ -856,7 +846,7 @@ namespace nsGARNOTIA
                 m_fromXPositionTextbox.Enabled = false;
                 m_fromYPositionTextbox.Enabled = false;
             }
-            else if (tmpRadio == m_fromPositionRadiobutton)
+            else if (radio == m_fromPositionRadiobutton)
             {
                 m_fromDeviceCombobox.Enabled = false;
                 m_fromDeviceCombobox.SelectedItem = null;
@@ -865,7 +855,7 @@ namespace nsGARNOTIA
                 m_fromXPositionTextbox.Enabled = true;
                 m_fromYPositionTextbox.Enabled = true;
             }
-            else if (tmpRadio == m_toDeviceRadiobutton)
+            else if (radio == m_toDeviceRadiobutton)
             {
                 m_toDeviceCombobox.Enabled = true;
                 m_toGroupCombobox.Enabled = false;
@@ -873,7 +863,7 @@ namespace nsGARNOTIA
                 m_toXPositionTextbox.Enabled = false;
                 m_toYPositionTextbox.Enabled = false;
             }
-            else if (tmpRadio == m_toGroupRadiobutton)
+            else if (radio == m_toGroupRadiobutton)
             {
                 m_toDeviceCombobox.Enabled = false;
                 m_toDeviceCombobox.SelectedItem = null;
@@ -881,7 +871,7 @@ namespace nsGARNOTIA
                 m_toXPositionTextbox.Enabled = false;
                 m_toYPositionTextbox.Enabled = false;
             }
-            else if (tmpRadio == m_toPositionRadiobutton)
+            else if (radio == m_toPositionRadiobutton)
             {
                 m_toDeviceCombobox.Enabled = false;
                 m_toDeviceCombobox.SelectedItem = null;
@@ -904,46 +894,42 @@ namespace nsGARNOTIA
             // The left offset is doubled with "<< 1" so the same gap is left on both sides. For
             // example, a parent 300 wide with the group box at X = 3 gives a width of 300 - 6 =
             // 294. The height also leaves room below for the OK button row and m_margin.
-            int tmpSmall = Parent.Width - (m_mapPropertiesGroupbox.Location.X << 1);
-            int tmpHeight = Parent.Height - (m_mapPropertiesGroupbox.Location.Y << 1) - m_okButton.Size.Height - m_margin.Height;
+            int width = Parent.Width - (m_mapPropertiesGroupbox.Location.X << 1);
+            int height = Parent.Height - (m_mapPropertiesGroupbox.Location.Y << 1) - m_okButton.Size.Height - m_margin.Height;
 
-            m_mapPropertiesGroupbox.Size = new Size(tmpSmall, tmpHeight);
+            m_mapPropertiesGroupbox.Size = new Size(width, height);
 
-            tmpSmall = tmpSmall - (m_fromGroupbox.Location.X << 1);
+            width = width - (m_fromGroupbox.Location.X << 1);
             // The space left under the from box's top edge is split in half, one half for the from
             // box and one for the to box. The to box is then placed directly below the from box,
             // so together they fill the outer group box.
-            int tmpHeight2 = (tmpHeight - m_fromGroupbox.Location.Y - m_fromGroupbox.Margin.Top - m_fromGroupbox.Margin.Bottom) / 2;
+            int endpointHeight = (height - m_fromGroupbox.Location.Y - m_fromGroupbox.Margin.Top - m_fromGroupbox.Margin.Bottom) / 2;
 
-            m_fromGroupbox.Size = new Size(tmpSmall, tmpHeight2);
-            int tmpWidth3 = tmpSmall - m_fromDeviceCombobox.Left;
+            m_fromGroupbox.Size = new Size(width, endpointHeight);
             // Each combo box stretches to the right edge of its group box. The radio button's left
             // offset is subtracted again so the right-hand gap matches the left-hand one.
-            m_fromDeviceCombobox.Width = tmpWidth3 - m_fromDeviceRadiobutton.Left;
-            int tmpWidth4 = tmpSmall - m_fromGroupCombobox.Left;
-            m_fromGroupCombobox.Width = tmpWidth4 - m_fromGroupRadiobutton.Left;
+            m_fromDeviceCombobox.Width = width - m_fromDeviceCombobox.Left - m_fromDeviceRadiobutton.Left;
+            m_fromGroupCombobox.Width = width - m_fromGroupCombobox.Left - m_fromGroupRadiobutton.Left;
 
-            m_toGroupbox.Location = new Point(m_fromGroupbox.Location.X, m_fromGroupbox.Location.Y + tmpHeight2);
-            m_toGroupbox.Size = new Size(tmpSmall, tmpHeight2);
+            m_toGroupbox.Location = new Point(m_fromGroupbox.Location.X, m_fromGroupbox.Location.Y + endpointHeight);
+            m_toGroupbox.Size = new Size(width, endpointHeight);
 
-            int tmpWidth2 = tmpSmall - m_toDeviceCombobox.Left;
-            m_toDeviceCombobox.Width = tmpWidth2 - m_toDeviceRadiobutton.Left;
-            tmpWidth2 = tmpSmall - m_toGroupCombobox.Left;
-            m_toGroupCombobox.Width = tmpWidth2 - m_toGroupRadiobutton.Left;
+            m_toDeviceCombobox.Width = width - m_toDeviceCombobox.Left - m_toDeviceRadiobutton.Left;
+            m_toGroupCombobox.Width = width - m_toGroupCombobox.Left - m_toGroupRadiobutton.Left;
         }
 
         // ------------------------------------------------------------------------
         private void MapLineProperties_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            ComboBox tmpCombobox = (ComboBox)sender;
+            ComboBox combobox = (ComboBox)sender;
 
-            int intComboBoxIdx = tmpCombobox.SelectedIndex;
+            int selectedIndex = combobox.SelectedIndex;
             string senderString;
-            if (intComboBoxIdx != -1)
+            if (selectedIndex != -1)
             {
                 // Items are compared by their ToString text, not by reference or ID. Two different
                 // items with identical display text count as the same entity.
-                senderString = tmpCombobox.Items[intComboBoxIdx].ToString();
+                senderString = combobox.Items[selectedIndex].ToString();
             }
             else
             {
@@ -952,50 +938,50 @@ namespace nsGARNOTIA
 
             string otherString = string.Empty; // now, figure out the other one
 
-            if (intComboBoxIdx != -1)
+            if (selectedIndex != -1)
             {
-                if (tmpCombobox == m_fromDeviceCombobox)
+                if (combobox == m_fromDeviceCombobox)
                 {
-                    int i1 = m_toDeviceCombobox.SelectedIndex;
-                    if (i1 != -1)
+                    int otherIndex = m_toDeviceCombobox.SelectedIndex;
+                    if (otherIndex != -1)
                     {
-                        otherString = m_toDeviceCombobox.Items[i1].ToString();
+                        otherString = m_toDeviceCombobox.Items[otherIndex].ToString();
                     }
                     else
                     {
                         otherString = string.Empty;
                     }
                 }
-                else if (tmpCombobox == m_toDeviceCombobox)
+                else if (combobox == m_toDeviceCombobox)
                 {
-                    int i2 = m_fromDeviceCombobox.SelectedIndex;
-                    if (i2 != -1)
+                    int otherIndex = m_fromDeviceCombobox.SelectedIndex;
+                    if (otherIndex != -1)
                     {
-                        otherString = m_fromDeviceCombobox.Items[i2].ToString();
+                        otherString = m_fromDeviceCombobox.Items[otherIndex].ToString();
                     }
                     else
                     {
                         otherString = string.Empty;
                     }
                 }
-                else if (tmpCombobox == m_fromGroupCombobox)
+                else if (combobox == m_fromGroupCombobox)
                 {
-                    int i3 = m_toGroupCombobox.SelectedIndex;
-                    if (i3 != -1)
+                    int otherIndex = m_toGroupCombobox.SelectedIndex;
+                    if (otherIndex != -1)
                     {
-                        otherString = m_toGroupCombobox.Items[i3].ToString();
+                        otherString = m_toGroupCombobox.Items[otherIndex].ToString();
                     }
                     else
                     {
                         otherString = string.Empty;
                     }
                 }
-                else if (tmpCombobox == m_toGroupCombobox)
+                else if (combobox == m_toGroupCombobox)
                 {
-                    int i4 = m_fromGroupCombobox.SelectedIndex;
-                    if (i4 != -1)
+                    int otherIndex = m_fromGroupCombobox.SelectedIndex;
+                    if (otherIndex != -1)
                     {
-                        otherString = m_fromGroupCombobox.Items[i4].ToString();
+                        otherString = m_fromGroupCombobox.Items[otherIndex].ToString();
                     }
                     else
                     {
@@ -1010,23 +996,23 @@ namespace nsGARNOTIA
             {
                 MessageBox.Show("You are not allowed to select the same entity as the start- and endpoint of the line.", "QUARALOR Dashboard Map Editor");
 
-                if (tmpCombobox == m_fromDeviceCombobox)
+                if (combobox == m_fromDeviceCombobox)
                 {
                     // The combo box reverts to the index recorded at the last load. That may be
                     // -1, which leaves it empty.
-                    tmpCombobox.SelectedIndex = m_fromDeviceComboboxInitialIndex;
+                    combobox.SelectedIndex = m_fromDeviceComboboxInitialIndex;
                 }
-                else if (tmpCombobox == m_toDeviceCombobox)
+                else if (combobox == m_toDeviceCombobox)
                 {
-                    tmpCombobox.SelectedIndex = m_toDeviceComboboxInitialIndex;
+                    combobox.SelectedIndex = m_toDeviceComboboxInitialIndex;
                 }
-                else if (tmpCombobox == m_fromGroupCombobox)
+                else if (combobox == m_fromGroupCombobox)
                 {
-                    tmpCombobox.SelectedIndex = m_fromGroupComboboxInitialIndex;
+                    combobox.SelectedIndex = m_fromGroupComboboxInitialIndex;
                 }
-                else if (tmpCombobox == m_toGroupCombobox)
+                else if (combobox == m_toGroupCombobox)
                 {
-                    tmpCombobox.SelectedIndex = m_toGroupComboboxInitialIndex;
+                    combobox.SelectedIndex = m_toGroupComboboxInitialIndex;
                 }
             }
             else
@@ -1046,9 +1032,7 @@ namespace nsGARNOTIA
                 UpdateData(true);
                 EnableControls(false);
 
-                MapApplication tmpApp = Module1.FindApplication();
-                MapDocument tmpDoc = tmpApp[XmlNode];
-                tmpDoc.UpdateAllViews();
+                Module1.FindApplication()[XmlNode].UpdateAllViews();
             }
             catch (Exception exception)
             {
