@@ -16,8 +16,8 @@ namespace nsGARNOTIA
     {
         GroupBox             m_mapPropertiesGroupbox;
         Label             m_monitorLabel;
-        ComboBox         m_toObjectCombobox;
-        ComboBox         m_toMonitorCombobox;
+        ComboBox         m_deviceCombobox;
+        ComboBox         m_monitorCombobox;
 
         #region methods
 
@@ -37,7 +37,7 @@ namespace nsGARNOTIA
             // Set to true only as the last step of the constructor. If any step before it throws,
             // the finally block disposes the half-built panel, and the exception still reaches the
             // caller.
-            bool bDispose = false;
+            bool panelBuilt = false;
             try
             {
                 Name = "MapConnectionProperties";
@@ -56,8 +56,7 @@ namespace nsGARNOTIA
                 m_mapPropertiesGroupbox.Text = "Connection properties";
                 Controls.Add(m_mapPropertiesGroupbox);
 
-                Padding groupBoxMargin = m_mapPropertiesGroupbox.Margin;
-                y = m_mapPropertiesGroupbox.Font.Height + groupBoxMargin.Top;
+                y = m_mapPropertiesGroupbox.Font.Height + m_mapPropertiesGroupbox.Margin.Top;
                 m_monitorLabel = new System.Windows.Forms.Label();
                 m_monitorLabel.Location = new System.Drawing.Point(8, y);
                 m_monitorLabel.AutoSize = true;
@@ -65,34 +64,33 @@ namespace nsGARNOTIA
                 m_monitorLabel.Text = "Monitor:";
                 m_mapPropertiesGroupbox.Controls.Add(m_monitorLabel);
 
-                Padding deviceLabelMargin = m_mapPropertiesGroupbox.Margin;
-                y = m_monitorLabel.Height + deviceLabelMargin.Top + y;
-                m_toObjectCombobox = new System.Windows.Forms.ComboBox();
-                m_toObjectCombobox.Location = new System.Drawing.Point(8, y);
-                m_toObjectCombobox.AutoSize = true;
-                m_toObjectCombobox.Size = new System.Drawing.Size(64, 24);
-                m_toObjectCombobox.Name = "combobox1";
-                m_toObjectCombobox.Text = "";
-                m_toObjectCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
+                y = m_monitorLabel.Height + m_mapPropertiesGroupbox.Margin.Top + y;
+                m_deviceCombobox = new System.Windows.Forms.ComboBox();
+                m_deviceCombobox.Location = new System.Drawing.Point(8, y);
+                m_deviceCombobox.AutoSize = true;
+                m_deviceCombobox.Size = new System.Drawing.Size(64, 24);
+                m_deviceCombobox.Name = "combobox1";
+                m_deviceCombobox.Text = "";
+                m_deviceCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
                 // SelectionChangeCommitted fires only on a user choice, not when SelectedIndex is
                 // set in code. Refilling the lists in PopulateWithMapEntities therefore never
                 // re-enters this handler.
-                m_toObjectCombobox.SelectionChangeCommitted += new EventHandler(MapConnectionProperties_SelectionChangeCommitted);
-                m_mapPropertiesGroupbox.Controls.Add(m_toObjectCombobox);
+                m_deviceCombobox.SelectionChangeCommitted += new EventHandler(MapConnectionProperties_SelectionChangeCommitted);
+                m_mapPropertiesGroupbox.Controls.Add(m_deviceCombobox);
 
-                y = m_toObjectCombobox.Height + y;
-                m_toMonitorCombobox = new System.Windows.Forms.ComboBox();
-                m_toMonitorCombobox.Location = new System.Drawing.Point(8, y);
-                m_toMonitorCombobox.AutoSize = true;
-                m_toMonitorCombobox.Size = new System.Drawing.Size(64, 24);
-                m_toMonitorCombobox.Name = "combobox2";
-                m_toMonitorCombobox.Text = "";
-                m_toMonitorCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
+                y = m_deviceCombobox.Height + y;
+                m_monitorCombobox = new System.Windows.Forms.ComboBox();
+                m_monitorCombobox.Location = new System.Drawing.Point(8, y);
+                m_monitorCombobox.AutoSize = true;
+                m_monitorCombobox.Size = new System.Drawing.Size(64, 24);
+                m_monitorCombobox.Name = "combobox2";
+                m_monitorCombobox.Text = "";
+                m_monitorCombobox.DropDownStyle = ComboBoxStyle.DropDownList;
                 // The monitor list uses the same handler, but that handler refills the lists only
                 // for the device combobox. Picking a monitor only enables the OK and Cancel
                 // controls.
-                m_toMonitorCombobox.SelectionChangeCommitted += new EventHandler(MapConnectionProperties_SelectionChangeCommitted);
-                m_mapPropertiesGroupbox.Controls.Add(m_toMonitorCombobox);
+                m_monitorCombobox.SelectionChangeCommitted += new EventHandler(MapConnectionProperties_SelectionChangeCommitted);
+                m_mapPropertiesGroupbox.Controls.Add(m_monitorCombobox);
 
                 /*
                  * event handlers used
@@ -107,11 +105,11 @@ namespace nsGARNOTIA
                 // disable them again.
                 EnableControls(false);
 
-                bDispose = true;
+                panelBuilt = true;
             }
             finally
             {
-                if (!bDispose)
+                if (!panelBuilt)
                 {
                     Dispose(true);
                 }
@@ -405,27 +403,27 @@ namespace nsGARNOTIA
             if (_bOverride)
             {
                 MapEntityComboboxItem objectCur =  
-                    m_toObjectCombobox.SelectedItem as MapEntityComboboxItem;
+                    m_deviceCombobox.SelectedItem as MapEntityComboboxItem;
                 if (objectCur != null)
                 {
                     objectId = objectCur.ID;
                 }
                 MapEntityComboboxItem monitorCur =  
-                    m_toMonitorCombobox.SelectedItem as MapEntityComboboxItem;
+                    m_monitorCombobox.SelectedItem as MapEntityComboboxItem;
                 if (monitorCur != null)
                 {
                     monitorId = monitorCur.ID;
                 }
             }
             // Both lists are cleared even when doc is null, which leaves them empty.
-            m_toObjectCombobox.Items.Clear();
-            m_toMonitorCombobox.Items.Clear();
+            m_deviceCombobox.Items.Clear();
+            m_monitorCombobox.Items.Clear();
             if (doc != null)
             {
                 app = Module1.FindApplication();
                 // Entry 0 has ID 0, the same value the properties return when nothing is stored. A
                 // connection without a device therefore shows this entry.
-                m_toObjectCombobox.Items.Add(new MapEntityComboboxItem(0, "No monitor selected"));
+                m_deviceCombobox.Items.Add(new MapEntityComboboxItem(0, "No monitor selected"));
                 bool bObjectFound = false;
                 int[] objectIds = app.GetDeviceIDs();
                 for (i = 0; i < objectIds.Length; ++i)
@@ -436,13 +434,13 @@ namespace nsGARNOTIA
                     {
                         MapEntityComboboxItem value = 
                             new MapEntityComboboxItem(obj.ID, obj.DeviceName);
-                        int n = m_toObjectCombobox.Items.Add(value);
+                        int n = m_deviceCombobox.Items.Add(value);
                         // If both ends are the same device, that device is added twice. The later
                         // entry then ends up selected.
                         if (currObjectId == objectId)
                         {
                             bObjectFound = true;
-                            m_toObjectCombobox.SelectedIndex = n;
+                            m_deviceCombobox.SelectedIndex = n;
                         }
                     }
                 }
@@ -450,9 +448,9 @@ namespace nsGARNOTIA
                 // when doc is not null.
                 if (!bObjectFound)
                 {
-                    if (m_toObjectCombobox.Items.Count != 0)
+                    if (m_deviceCombobox.Items.Count != 0)
                     {
-                        m_toObjectCombobox.SelectedIndex = 0;
+                        m_deviceCombobox.SelectedIndex = 0;
                     }
                 }
                 bool bMonitorFound = false;
@@ -469,11 +467,11 @@ namespace nsGARNOTIA
                         // (objectId 0), the monitor list stays empty and SelectedIndex stays -1.
                         if (monitor.GetObjectID() == objectId)
                         {
-                            index = m_toMonitorCombobox.Items.Add(value);
+                            index = m_monitorCombobox.Items.Add(value);
 
                             if (monitor.GetMonitorID() == monitorId)
                             {
-                                m_toMonitorCombobox.SelectedIndex = index;
+                                m_monitorCombobox.SelectedIndex = index;
                                 bMonitorFound = true;
                             }
                         }
@@ -481,9 +479,9 @@ namespace nsGARNOTIA
                 }
                 if (!bMonitorFound)
                 {
-                    if (0 != m_toMonitorCombobox.Items.Count)
+                    if (0 != m_monitorCombobox.Items.Count)
                     {
-                        m_toMonitorCombobox.SelectedIndex = 0;
+                        m_monitorCombobox.SelectedIndex = 0;
                     }
                 }
             }
@@ -504,18 +502,18 @@ namespace nsGARNOTIA
             {
                 int fromID = 0;
                 int toID = 0;
-                int selected = m_toObjectCombobox.SelectedIndex;
+                int selected = m_deviceCombobox.SelectedIndex;
                 if (-1 != selected)
                 {
                     MapEntityComboboxItem item = 
-                        m_toObjectCombobox.Items[selected] as MapEntityComboboxItem;
+                        m_deviceCombobox.Items[selected] as MapEntityComboboxItem;
                     fromID = (item == null) ? 0 : item.ID;
                 }
-                selected = m_toMonitorCombobox.SelectedIndex;
+                selected = m_monitorCombobox.SelectedIndex;
                 if (-1 != selected)
                 {
                     MapEntityComboboxItem item = 
-                        m_toMonitorCombobox.Items[selected] as MapEntityComboboxItem;
+                        m_monitorCombobox.Items[selected] as MapEntityComboboxItem;
                     toID = (item == null) ? 0 : item.ID;
                 }
                 // Object is written first. On a fresh "inmid" this creates "obj;0", and the
@@ -555,14 +553,14 @@ namespace nsGARNOTIA
                 - (m_okButton.Size.Height) - (m_margin.Height);
             m_mapPropertiesGroupbox.Size = new System.Drawing.Size(newWidth, newHeight);
 
-            int newTTWidth = newWidth - (m_toObjectCombobox.Location.X << 1);
+            int newTTWidth = newWidth - (m_deviceCombobox.Location.X << 1);
 
             // Each combobox is narrowed by its own Left on top of the doubled offset, so its right
             // edge stays inside the group box.
-            m_toObjectCombobox.Width = newTTWidth - (
-                m_toObjectCombobox.Left);
-            m_toMonitorCombobox.Width = newTTWidth - (
-                 m_toMonitorCombobox.Left);
+            m_deviceCombobox.Width = newTTWidth - (
+                m_deviceCombobox.Left);
+            m_monitorCombobox.Width = newTTWidth - (
+                 m_monitorCombobox.Left);
 
         }
 
@@ -573,7 +571,7 @@ namespace nsGARNOTIA
             if (target != null)
             {
                 this.EnableControls(true);
-                if (target == m_toObjectCombobox)
+                if (target == m_deviceCombobox)
                 {
                     int fromID = this.get_EntityID(LineDirection.LineDirection_From);
                     int toID = this.get_EntityID(LineDirection.LineDirection_To);
