@@ -125,25 +125,25 @@ namespace nsGARNOTIA
         {
             if (XmlNode != null)
             {
-                String strXpath = (direction == LineDirection.LineDirection_From) ?
+                String key = (direction == LineDirection.LineDirection_From) ?
                     "startpoint" : "endpoint";
-                XmlNode pointNode = XmlNode[strXpath];
+                XmlNode pointNode = XmlNode[key];
                 if (pointNode != null)
                 {
                     XmlNode positionNode = pointNode["position"];
                     if (positionNode != null)
                     {
-                        XmlAttribute idNode = positionNode.Attributes["id"];
-                        if (idNode != null)
+                        XmlAttribute idAttribute = positionNode.Attributes["id"];
+                        if (idAttribute != null)
                         {
                             MapDocument doc = Module1.FindApplication().ActiveDocument;
                             int id = 0;
-                            if (int.TryParse(idNode.Value, out id))
+                            if (int.TryParse(idAttribute.Value, out id))
                             {
-                                XmlNode node = doc.FindEntityByInternalID(id);
-                                if (node != null && MapDocument.IsEntityNode(node))
+                                XmlNode entityNode = doc.FindEntityByInternalID(id);
+                                if (entityNode != null && MapDocument.IsEntityNode(entityNode))
                                 {
-                                    return node;
+                                    return entityNode;
                                 }
                             }
                         }
@@ -163,28 +163,28 @@ namespace nsGARNOTIA
             if (XmlNode != null && entityNode != null)
             {
                 MapDocument doc = Module1.FindApplication().ActiveDocument;
-                XmlAttribute entityInternalIDNode = entityNode.Attributes["id"];
-                if (entityInternalIDNode != null)
+                XmlAttribute internalIdAttribute = entityNode.Attributes["id"];
+                if (internalIdAttribute != null)
                 {
-                    String id = entityInternalIDNode.Value;
-                    String strXpath = (direction == LineDirection.LineDirection_From) ?
+                    String id = internalIdAttribute.Value;
+                    String key = (direction == LineDirection.LineDirection_From) ?
                         "startpoint" : "endpoint";
-                    XmlNode pointNode = XmlNode[strXpath];
+                    XmlNode pointNode = XmlNode[key];
                     if (pointNode != null)
                     {
                         XmlNode positionNode = pointNode["position"];
                         if (positionNode != null)
                         {
-                            XmlAttribute idNode = positionNode.Attributes["id"];
-                            if (idNode != null)
+                            XmlAttribute idAttribute = positionNode.Attributes["id"];
+                            if (idAttribute != null)
                             {
-                                idNode.Value = id;
+                                idAttribute.Value = id;
                             }
                             else
                             {
-                                idNode = doc.XmlDocument.CreateAttribute("id");
-                                idNode.Value = id;
-                                positionNode.Attributes.Append(idNode);
+                                idAttribute = doc.XmlDocument.CreateAttribute("id");
+                                idAttribute.Value = id;
+                                positionNode.Attributes.Append(idAttribute);
                             }
                             // After this the end is located only by id. The fixed "x" and "y"
                             // coordinates are removed so they cannot disagree with the entity's
@@ -207,20 +207,20 @@ namespace nsGARNOTIA
             {
                 if (XmlNode != null)
                 {
-                    XmlNode alertsObjecNode = XmlNode["monitor"];
-                    if (null == alertsObjecNode)
+                    XmlNode monitorNode = XmlNode["monitor"];
+                    if (null == monitorNode)
                     {
                         return 0;
                     }
-                    int objectIndex = 0;
-                    XmlAttribute objecIndextNode = alertsObjecNode.Attributes["inmid"];
-                    if (objecIndextNode != null)
+                    int separatorIndex = 0;
+                    XmlAttribute inmidAttribute = monitorNode.Attributes["inmid"];
+                    if (inmidAttribute != null)
                     {
-                        string value = objecIndextNode.Value;
-                        objectIndex = value.IndexOf(";");
-                        if (objectIndex != -1)
+                        string value = inmidAttribute.Value;
+                        separatorIndex = value.IndexOf(";");
+                        if (separatorIndex != -1)
                         {
-                            return int.Parse(value.Substring(0, objectIndex));
+                            return int.Parse(value.Substring(0, separatorIndex));
                         }
                     }
                 }
@@ -231,31 +231,31 @@ namespace nsGARNOTIA
             {
                 if (XmlNode != null)
                 {
-                    XmlNode objectNode = XmlNode["monitor"];
-                    if (null == objectNode)
+                    XmlNode monitorNode = XmlNode["monitor"];
+                    if (null == monitorNode)
                     {
-                        objectNode = XmlNode.OwnerDocument.CreateElement("monitor");
-                        XmlNode.AppendChild(objectNode);
+                        monitorNode = XmlNode.OwnerDocument.CreateElement("monitor");
+                        XmlNode.AppendChild(monitorNode);
                     }
                     // A new attribute is not yet appended when CurrentMonitor is read, so the
                     // monitor half starts as 0, e.g. "12;0". The rewrite below then keeps that
                     // half.
-                    XmlAttribute objectIndextNode = objectNode.Attributes["inmid"];
-                    if (objectIndextNode == null)
+                    XmlAttribute inmidAttribute = monitorNode.Attributes["inmid"];
+                    if (inmidAttribute == null)
                     {
-                        objectIndextNode = XmlNode.OwnerDocument.CreateAttribute("inmid");
-                        objectIndextNode.Value = string.Format("{0};{1}", value, CurrentMonitor);
-                        objectNode.Attributes.Append(objectIndextNode);
+                        inmidAttribute = XmlNode.OwnerDocument.CreateAttribute("inmid");
+                        inmidAttribute.Value = string.Format("{0};{1}", value, CurrentMonitor);
+                        monitorNode.Attributes.Append(inmidAttribute);
                     }
-                    int objectIndex;
-                    String strValue = objectIndextNode.Value;
-                    objectIndex = strValue.IndexOf(";");
+                    int separatorIndex;
+                    String inmid = inmidAttribute.Value;
+                    separatorIndex = inmid.IndexOf(";");
                     // An existing value without ';' is left unchanged, so the new device id is not
                     // stored.
-                    if (objectIndex != -1)
+                    if (separatorIndex != -1)
                     {
-                        String strMonitorValue = strValue.Substring(objectIndex + 1);
-                        objectIndextNode.Value = string.Format("{0};{1}", value, strMonitorValue);
+                        String strMonitorValue = inmid.Substring(separatorIndex + 1);
+                        inmidAttribute.Value = string.Format("{0};{1}", value, strMonitorValue);
                     }
                 }
             }
@@ -271,20 +271,20 @@ namespace nsGARNOTIA
             {
                 if (XmlNode != null)
                 {
-                    XmlNode alertsObjecNode = XmlNode["monitor"];
-                    if (null == alertsObjecNode)
+                    XmlNode monitorNode = XmlNode["monitor"];
+                    if (null == monitorNode)
                     {
                         return 0;
                     }
-                    int objectIndex = 0;
-                    XmlAttribute objecIndextNode = alertsObjecNode.Attributes["inmid"];
-                    if (objecIndextNode != null)
+                    int separatorIndex = 0;
+                    XmlAttribute inmidAttribute = monitorNode.Attributes["inmid"];
+                    if (inmidAttribute != null)
                     {
-                        String value = objecIndextNode.Value;
-                        objectIndex = value.IndexOf(";");
-                        if (objectIndex != -1)
+                        String value = inmidAttribute.Value;
+                        separatorIndex = value.IndexOf(";");
+                        if (separatorIndex != -1)
                         {
-                            return int.Parse(value.Substring(objectIndex + 1));
+                            return int.Parse(value.Substring(separatorIndex + 1));
                         }
                     }
                 }
@@ -295,28 +295,28 @@ namespace nsGARNOTIA
             {
                 if (XmlNode != null)
                 {
-                    XmlNode objectNode = XmlNode["monitor"];
-                    if (null == objectNode)
+                    XmlNode monitorNode = XmlNode["monitor"];
+                    if (null == monitorNode)
                     {
-                        objectNode = XmlNode.OwnerDocument.CreateElement("monitor");
-                        XmlNode.AppendChild(objectNode);
+                        monitorNode = XmlNode.OwnerDocument.CreateElement("monitor");
+                        XmlNode.AppendChild(monitorNode);
                     }
-                    XmlAttribute objectIndextNode = objectNode.Attributes["inmid"];
-                    if (objectIndextNode == null)
+                    XmlAttribute inmidAttribute = monitorNode.Attributes["inmid"];
+                    if (inmidAttribute == null)
                     {
-                        objectIndextNode = XmlNode.OwnerDocument.CreateAttribute("inmid");
-                        objectIndextNode.Value = string.Format("{0};{1}", CurrentObject, value);
-                        objectNode.Attributes.Append(objectIndextNode);
+                        inmidAttribute = XmlNode.OwnerDocument.CreateAttribute("inmid");
+                        inmidAttribute.Value = string.Format("{0};{1}", CurrentObject, value);
+                        monitorNode.Attributes.Append(inmidAttribute);
                     }
-                    int objectIndex;
-                    String strValue = objectIndextNode.Value;
-                    objectIndex = strValue.IndexOf(";");
+                    int separatorIndex;
+                    String inmid = inmidAttribute.Value;
+                    separatorIndex = inmid.IndexOf(";");
                     // Keeps the device half and replaces only the monitor half. Setting the device
                     // and then the monitor yields "device;monitor".
-                    if (objectIndex != -1)
+                    if (separatorIndex != -1)
                     {
-                        String strMonitorValue = strValue.Substring(0, objectIndex);
-                        objectIndextNode.Value = string.Format("{0};{1}", strMonitorValue, value);
+                        String strObjectValue = inmid.Substring(0, separatorIndex);
+                        inmidAttribute.Value = string.Format("{0};{1}", strObjectValue, value);
                     }
                 }
             }
@@ -331,19 +331,19 @@ namespace nsGARNOTIA
         {
             if (XmlNode != null)
             {
-                String strXpath = (direction == LineDirection.LineDirection_From) ?
+                String key = (direction == LineDirection.LineDirection_From) ?
                     "startpoint" : "endpoint";
-                XmlNode pointNode = XmlNode[strXpath];
+                XmlNode pointNode = XmlNode[key];
                 if (pointNode != null)
                 {
                     XmlNode positionNode = pointNode["position"];
                     if (positionNode != null)
                     {
-                        XmlAttribute idNode = positionNode.Attributes["id"];
-                        if (idNode != null)
+                        XmlAttribute idAttribute = positionNode.Attributes["id"];
+                        if (idAttribute != null)
                         {
                             int id = 0;
-                            if (int.TryParse(idNode.Value, out id))
+                            if (int.TryParse(idAttribute.Value, out id))
                             {
                                 return id;
                             }
@@ -367,17 +367,17 @@ namespace nsGARNOTIA
                 if (0 != id)
                 {
                     MapApplication app = Module1.FindApplication();
-                    XmlNode node = app.ActiveDocument.FindEntityByInternalID(id);
-                    if (node != null && MapDocument.IsEntityNode(node))
+                    XmlNode entityNode = app.ActiveDocument.FindEntityByInternalID(id);
+                    if (entityNode != null && MapDocument.IsEntityNode(entityNode))
                     {
-                        XmlAttribute idNode = node.Attributes["inmid"];
-                        int objId = 0;
-                        if (int.TryParse(idNode.Value, out objId))
+                        XmlAttribute inmidAttribute = entityNode.Attributes["inmid"];
+                        int inmid = 0;
+                        if (int.TryParse(inmidAttribute.Value, out inmid))
                         {
-                            MapEntityListItem obj = app.GetEntityFromID(node.Name, objId);
-                            if (obj != null)
+                            MapEntityListItem entity = app.GetEntityFromID(entityNode.Name, inmid);
+                            if (entity != null)
                             {
-                                return obj.EntityName;
+                                return entity.EntityName;
                             }
                         }
                     }
