@@ -388,31 +388,31 @@ namespace nsGARNOTIA
 
         /// <summary>
         /// Refills both lists. Devices are limited to those at either end of the connection
-        /// (_fromID, _toID), and monitors to those of the selected device. With _bOverride, the
-        /// selections currently in the comboboxes win over the values stored in XML, so a choice
-        /// the user has not yet saved survives the refill.
+        /// (fromDeviceID, toDeviceID), and monitors to those of the selected device. With
+        /// keepSelection, the selections currently in the comboboxes win over the values stored in
+        /// XML, so a choice the user has not yet saved survives the refill.
         /// </summary>
         void PopulateWithMapEntities(
-            MapDocument doc, int _fromID, int _toID, bool _bOverride)
+            MapDocument doc, int fromDeviceID, int toDeviceID, bool keepSelection)
         {
             int i;
             int index;
             MapApplication app;
             int objectId = CurrentObject;
             int monitorId = CurrentMonitor;
-            if (_bOverride)
+            if (keepSelection)
             {
-                MapEntityComboboxItem objectCur =  
+                MapEntityComboboxItem selectedObject =  
                     m_deviceCombobox.SelectedItem as MapEntityComboboxItem;
-                if (objectCur != null)
+                if (selectedObject != null)
                 {
-                    objectId = objectCur.ID;
+                    objectId = selectedObject.ID;
                 }
-                MapEntityComboboxItem monitorCur =  
+                MapEntityComboboxItem selectedMonitor =  
                     m_monitorCombobox.SelectedItem as MapEntityComboboxItem;
-                if (monitorCur != null)
+                if (selectedMonitor != null)
                 {
-                    monitorId = monitorCur.ID;
+                    monitorId = selectedMonitor.ID;
                 }
             }
             // Both lists are cleared even when doc is null, which leaves them empty.
@@ -429,18 +429,18 @@ namespace nsGARNOTIA
                 for (i = 0; i < objectIds.Length; ++i)
                 {
                     int currObjectId = objectIds[i];
-                    DeviceListItem obj = app.GetDeviceFromID(currObjectId);
-                    if (currObjectId == _fromID || currObjectId == _toID)
+                    DeviceListItem device = app.GetDeviceFromID(currObjectId);
+                    if (currObjectId == fromDeviceID || currObjectId == toDeviceID)
                     {
-                        MapEntityComboboxItem value = 
-                            new MapEntityComboboxItem(obj.ID, obj.DeviceName);
-                        int n = m_deviceCombobox.Items.Add(value);
+                        MapEntityComboboxItem item = 
+                            new MapEntityComboboxItem(device.ID, device.DeviceName);
+                        int itemIndex = m_deviceCombobox.Items.Add(item);
                         // If both ends are the same device, that device is added twice. The later
                         // entry then ends up selected.
                         if (currObjectId == objectId)
                         {
                             bObjectFound = true;
-                            m_deviceCombobox.SelectedIndex = n;
+                            m_deviceCombobox.SelectedIndex = itemIndex;
                         }
                     }
                 }
@@ -459,15 +459,15 @@ namespace nsGARNOTIA
                 {
                     int currMonitorId = monitorIds[i];
                     MonitorListItem monitor = app.GetMonitorFromID(currMonitorId);
-                    if (monitor.GetObjectID() == _fromID || monitor.GetObjectID() == _toID)
+                    if (monitor.GetObjectID() == fromDeviceID || monitor.GetObjectID() == toDeviceID)
                     {
-                        MapEntityComboboxItem value = 
+                        MapEntityComboboxItem item = 
                             new MapEntityComboboxItem(monitor.ID , monitor.MonitorName);
                         // Only monitors of the chosen device are listed. When entry 0 is chosen
                         // (objectId 0), the monitor list stays empty and SelectedIndex stays -1.
                         if (monitor.GetObjectID() == objectId)
                         {
-                            index = m_monitorCombobox.Items.Add(value);
+                            index = m_monitorCombobox.Items.Add(item);
 
                             if (monitor.GetMonitorID() == monitorId)
                             {
@@ -500,48 +500,48 @@ namespace nsGARNOTIA
         {
             if (saveAndValidate)
             {
-                int fromID = 0;
-                int toID = 0;
+                int objectID = 0;
+                int monitorID = 0;
                 int selected = m_deviceCombobox.SelectedIndex;
                 if (-1 != selected)
                 {
                     MapEntityComboboxItem item = 
                         m_deviceCombobox.Items[selected] as MapEntityComboboxItem;
-                    fromID = (item == null) ? 0 : item.ID;
+                    objectID = (item == null) ? 0 : item.ID;
                 }
                 selected = m_monitorCombobox.SelectedIndex;
                 if (-1 != selected)
                 {
                     MapEntityComboboxItem item = 
                         m_monitorCombobox.Items[selected] as MapEntityComboboxItem;
-                    toID = (item == null) ? 0 : item.ID;
+                    monitorID = (item == null) ? 0 : item.ID;
                 }
                 // Object is written first. On a fresh "inmid" this creates "obj;0", and the
                 // monitor setter then replaces the 0.
-                CurrentObject = fromID;
-                CurrentMonitor = toID;
+                CurrentObject = objectID;
+                CurrentMonitor = monitorID;
             }
             else
             {
                 MapDocument doc = Module1.FindApplication().ActiveDocument;
-                int entityID1 = this.get_EntityID(LineDirection.LineDirection_From);
-                int entityID2 = this.get_EntityID(LineDirection.LineDirection_To);
-                XmlNode entityNode1 = doc.FindEntityByInternalID(entityID1);
-                XmlNode entityNode2 = doc.FindEntityByInternalID(entityID2);
+                int fromEntityID = this.get_EntityID(LineDirection.LineDirection_From);
+                int toEntityID = this.get_EntityID(LineDirection.LineDirection_To);
+                XmlNode fromEntityNode = doc.FindEntityByInternalID(fromEntityID);
+                XmlNode toEntityNode = doc.FindEntityByInternalID(toEntityID);
                 // If either end does not resolve to a node, the lists are left as they were.
-                if (entityNode1 != null && entityNode2 != null) {
-                    XmlAttribute entityNode1Id = entityNode1.Attributes["inmid"];
-                    XmlAttribute entityNode2Id = entityNode2.Attributes["inmid"];
+                if (fromEntityNode != null && toEntityNode != null) {
+                    XmlAttribute fromInmidAttribute = fromEntityNode.Attributes["inmid"];
+                    XmlAttribute toInmidAttribute = toEntityNode.Attributes["inmid"];
                     // Exceptions from parsing here reach the caller. When this runs from OK, the
                     // caller shows them as a validation failure.
-                    int itemIndex1 = int.Parse(entityNode1Id.Value);
-                    int itemIndex2 = int.Parse(entityNode2Id.Value);
-                    PopulateWithMapEntities(doc, itemIndex1, itemIndex2, false);
+                    int fromDeviceID = int.Parse(fromInmidAttribute.Value);
+                    int toDeviceID = int.Parse(toInmidAttribute.Value);
+                    PopulateWithMapEntities(doc, fromDeviceID, toDeviceID, false);
                 }
             }
         }
 
-        void MapConnectionProperties_SizeChanged(Object e, EventArgs g)
+        void MapConnectionProperties_SizeChanged(Object sender, EventArgs e)
         {
             PositionSelectionButtons();
 
@@ -553,13 +553,13 @@ namespace nsGARNOTIA
                 - (m_okButton.Size.Height) - (m_margin.Height);
             m_mapPropertiesGroupbox.Size = new System.Drawing.Size(newWidth, newHeight);
 
-            int newTTWidth = newWidth - (m_deviceCombobox.Location.X << 1);
+            int innerWidth = newWidth - (m_deviceCombobox.Location.X << 1);
 
             // Each combobox is narrowed by its own Left on top of the doubled offset, so its right
             // edge stays inside the group box.
-            m_deviceCombobox.Width = newTTWidth - (
+            m_deviceCombobox.Width = innerWidth - (
                 m_deviceCombobox.Left);
-            m_monitorCombobox.Width = newTTWidth - (
+            m_monitorCombobox.Width = innerWidth - (
                  m_monitorCombobox.Left);
 
         }
@@ -573,18 +573,18 @@ namespace nsGARNOTIA
                 this.EnableControls(true);
                 if (target == m_deviceCombobox)
                 {
-                    int fromID = this.get_EntityID(LineDirection.LineDirection_From);
-                    int toID = this.get_EntityID(LineDirection.LineDirection_To);
-                    XmlNode entityNode1 = doc.FindEntityByInternalID(fromID);
-                    XmlNode entityNode2 = doc.FindEntityByInternalID(toID);
-                    if (entityNode1 != null && entityNode2 != null) {
-                        XmlAttribute idNode1 = entityNode1.Attributes["inmid"];
-                        XmlAttribute idNode2 = entityNode2.Attributes["inmid"];
-                        int itemIndex1 = int.Parse(idNode1.Value);
-                        int itemIndex2 = int.Parse(idNode2.Value);
+                    int fromEntityID = this.get_EntityID(LineDirection.LineDirection_From);
+                    int toEntityID = this.get_EntityID(LineDirection.LineDirection_To);
+                    XmlNode fromEntityNode = doc.FindEntityByInternalID(fromEntityID);
+                    XmlNode toEntityNode = doc.FindEntityByInternalID(toEntityID);
+                    if (fromEntityNode != null && toEntityNode != null) {
+                        XmlAttribute fromInmidAttribute = fromEntityNode.Attributes["inmid"];
+                        XmlAttribute toInmidAttribute = toEntityNode.Attributes["inmid"];
+                        int fromDeviceID = int.Parse(fromInmidAttribute.Value);
+                        int toDeviceID = int.Parse(toInmidAttribute.Value);
                         // Passing true keeps the device just picked as the selection and lists
                         // only its monitors.
-                        PopulateWithMapEntities(doc, itemIndex1, itemIndex2, true);
+                        PopulateWithMapEntities(doc, fromDeviceID, toDeviceID, true);
                     }
                 }
             }
@@ -618,7 +618,7 @@ namespace nsGARNOTIA
         /// <summary>
         /// Cancel discards unsaved choices by rebuilding the lists from the XML.
         /// </summary>
-        void MapConnectionProperties_ClickCancel(Object e, EventArgs g)
+        void MapConnectionProperties_ClickCancel(Object sender, EventArgs e)
         {
             this.UpdateData(false);
             EnableControls(false);
