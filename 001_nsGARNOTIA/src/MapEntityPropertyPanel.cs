@@ -242,7 +242,7 @@ namespace nsGARNOTIA
 		public MapEntityPropertyPanel(ref List<MapEmptyPanel> panelCollection, string entityTypeName, bool useDefaultOkButtonEventHandler, bool useComboTreeBoxForEntityName) : base(panelCollection)
 		{
 			uint top;
-			uint mid;
+			uint linkTop;
 
 			try
 			{
@@ -370,26 +370,26 @@ namespace nsGARNOTIA
 				m_linkGroupbox.Text = "Link Properties";
 				m_mapPropertiesGroupbox.Controls.Add(m_linkGroupbox);
 
-				mid = (uint)m_linkGroupbox.Font.Height;
+				linkTop = (uint)m_linkGroupbox.Font.Height;
 
 				m_noLinkRadiobutton = new RadioButton();
-				m_noLinkRadiobutton.Location = new Point(8, (int)mid);
+				m_noLinkRadiobutton.Location = new Point(8, (int)linkTop);
 				m_noLinkRadiobutton.Name = "radiobutton1";
 				m_noLinkRadiobutton.Text = "No link";
 				m_noLinkRadiobutton.AutoCheck = true;
 				m_linkGroupbox.Controls.Add(m_noLinkRadiobutton);
-				mid = (uint)m_noLinkRadiobutton.Height + (uint)m_linkGroupbox.Margin.Top + mid;
+				linkTop = (uint)m_noLinkRadiobutton.Height + (uint)m_linkGroupbox.Margin.Top + linkTop;
 
 				m_linkToEntityRadiobutton = new RadioButton();
-				m_linkToEntityRadiobutton.Location = new Point(8, (int)mid);
+				m_linkToEntityRadiobutton.Location = new Point(8, (int)linkTop);
 				m_linkToEntityRadiobutton.Name = "radiobutton2";
 				m_linkToEntityRadiobutton.Text = "Link to " + entityTypeName.ToLower();
 				m_linkToEntityRadiobutton.AutoCheck = true;
 				m_linkGroupbox.Controls.Add(m_linkToEntityRadiobutton);
-				uint xpos = (uint)m_linkGroupbox.Margin.Left + (uint)m_linkToEntityRadiobutton.Width + 8;
+				uint entityLinkLeft = (uint)m_linkGroupbox.Margin.Left + (uint)m_linkToEntityRadiobutton.Width + 8;
 
 				m_entityLinkCombobox = new ComboBox();
-				m_entityLinkCombobox.Location = new Point((int)xpos, (int)mid);
+				m_entityLinkCombobox.Location = new Point((int)entityLinkLeft, (int)linkTop);
 				m_entityLinkCombobox.AutoSize = true;
 				m_entityLinkCombobox.Size = new Size(64, m_linkToEntityRadiobutton.Height);
 				m_entityLinkCombobox.Name = "combobox4";
@@ -398,18 +398,18 @@ namespace nsGARNOTIA
 				m_entityLinkCombobox.Sorted = true;
 				m_entityLinkCombobox.SelectionChangeCommitted += MapOptionsPanel_SelectionChangeCommitted;
 				m_linkGroupbox.Controls.Add(m_entityLinkCombobox);
-				mid = (uint)m_linkToEntityRadiobutton.Height + (uint)m_linkGroupbox.Margin.Top + mid;
+				linkTop = (uint)m_linkToEntityRadiobutton.Height + (uint)m_linkGroupbox.Margin.Top + linkTop;
 
 				m_linkToMapRadiobutton = new RadioButton();
-				m_linkToMapRadiobutton.Location = new Point(8, (int)mid);
+				m_linkToMapRadiobutton.Location = new Point(8, (int)linkTop);
 				m_linkToMapRadiobutton.Name = "radiobutton3";
 				m_linkToMapRadiobutton.Text = "Link to map";
 				m_linkToMapRadiobutton.AutoCheck = true;
 				m_linkGroupbox.Controls.Add(m_linkToMapRadiobutton);
-				uint ypos = (uint)m_linkGroupbox.Margin.Left + (uint)m_linkToMapRadiobutton.Width + 8;
+				uint mapLinkLeft = (uint)m_linkGroupbox.Margin.Left + (uint)m_linkToMapRadiobutton.Width + 8;
 
 				m_mapLinkCombobox = new ComboBox();
-				m_mapLinkCombobox.Location = new Point((int)ypos, (int)mid);
+				m_mapLinkCombobox.Location = new Point((int)mapLinkLeft, (int)linkTop);
 				m_mapLinkCombobox.AutoSize = true;
 				m_mapLinkCombobox.Size = new Size(64, m_linkToEntityRadiobutton.Height);
 				m_mapLinkCombobox.Name = "combobox5";
@@ -455,14 +455,12 @@ namespace nsGARNOTIA
 
 		protected void AddEntityLinkToComboBox(int entityParentID, int entityID, string entityName)
 		{
-			MapEntityComboboxItem item = new MapEntityComboboxItem(entityParentID, entityID, entityName);
-			m_entityLinkCombobox.Items.Add(item);
+			m_entityLinkCombobox.Items.Add(new MapEntityComboboxItem(entityParentID, entityID, entityName));
 		}
 
 		protected void AddEntityLinkToComboBox(int entityID, string entityName)
 		{
-			MapEntityComboboxItem item = new MapEntityComboboxItem(entityID, entityName);
-			m_entityLinkCombobox.Items.Add(item);
+			m_entityLinkCombobox.Items.Add(new MapEntityComboboxItem(entityID, entityName));
 		}
 
 		protected int GetEntityLink(string xmlTag)
@@ -576,11 +574,11 @@ namespace nsGARNOTIA
 				}
 			}
 
-			string[] icons = app.GetIconIDs();
-			for (int i = 0; i < icons.Length; ++i)
+			string[] iconIDs = app.GetIconIDs();
+			for (int i = 0; i < iconIDs.Length; ++i)
 			{
-				string icon = icons[i];
-				IconListItem iconItem = app.GetIconFromID(icon);
+				string iconID = iconIDs[i];
+				IconListItem iconItem = app.GetIconFromID(iconID);
 				if (!IconFlags.HasFlag(iconItem.Flags, IconFlags.FlagKeys.FlagKeys_isBackgroundIcon))
 				{
 					m_iconFileNameCombobox.Items.Add(iconItem.FileName);
@@ -614,8 +612,7 @@ namespace nsGARNOTIA
 						MapDocument doc = docEnum.Current;
 						if (doc != theApp.ActiveDocument)
 						{
-							MapEntityComboboxItem item = new MapEntityComboboxItem(doc.ID, doc.Name);
-							m_mapLinkCombobox.Items.Add(item);
+							m_mapLinkCombobox.Items.Add(new MapEntityComboboxItem(doc.ID, doc.Name));
 						}
 					} while (docEnum.MoveNext());
 				}
@@ -661,10 +658,8 @@ namespace nsGARNOTIA
 					do
 					{
 						int groupID = groupIDs[i];
-						GroupListItem item = theApp.GetGroupFromID(groupID);
-						string itemName = item.EntityName;
-						MapEntityComboboxItem entItem = new MapEntityComboboxItem(item.ID, itemName);
-						m_groupNameCombobox.Items.Add(entItem);
+						GroupListItem groupItem = theApp.GetGroupFromID(groupID);
+						m_groupNameCombobox.Items.Add(new MapEntityComboboxItem(groupItem.ID, groupItem.EntityName));
 						++i;
 					} while (i < groupIDs.Length);
 				}
@@ -679,8 +674,7 @@ namespace nsGARNOTIA
 						if (group != null)
 						{
 							string groupName = group.EntityName;
-							int index = m_groupNameCombobox.FindStringExact(groupName);
-							m_groupNameCombobox.SelectedIndex = index;
+							m_groupNameCombobox.SelectedIndex = m_groupNameCombobox.FindStringExact(groupName);
 						}
 					}
 				}
@@ -730,15 +724,15 @@ namespace nsGARNOTIA
 				m_entityNameCombotreebox.Width = width - (m_entityNameCombotreebox.Left << 1);
 
 				int numItems = m_entityNameCombotreebox.TreeNodes.Count;
-				int height8k1 = m_entityNameCombotreebox.Font.Height;
+				int fontHeight = m_entityNameCombotreebox.Font.Height;
 				int dropWidth = m_entityNameCombotreebox.Width;
-				int dropHeight = height8k1 * 16;
-				int otherHeight = height8k1 * numItems;
+				int minDropDownHeight = fontHeight * 16;
+				int dropDownHeight = fontHeight * numItems;
 
-				if (otherHeight < dropHeight) otherHeight = dropHeight;
-				if (otherHeight > height) otherHeight = height;
+				if (dropDownHeight < minDropDownHeight) dropDownHeight = minDropDownHeight;
+				if (dropDownHeight > height) dropDownHeight = height;
 				m_entityNameCombotreebox.DropDownWidth = dropWidth;
-				m_entityNameCombotreebox.DropDownHeight = otherHeight;
+				m_entityNameCombotreebox.DropDownHeight = dropDownHeight;
 			}
 			m_iconFileNameCombobox.Width = width - (m_iconFileNameCombobox.Left << 1);
 
@@ -751,9 +745,9 @@ namespace nsGARNOTIA
 			int heightOffset = m_noLinkRadiobutton.Location.Y + (3 * m_linkGroupbox.Margin.Top);
 			height = (m_linkToEntityRadiobutton.Height + m_linkToMapRadiobutton.Height) + m_noLinkRadiobutton.Height + heightOffset;
 			m_linkGroupbox.Size = new Size(width, height);
-			int xRight = m_linkGroupbox.Width - xLeft - m_linkToEntityRadiobutton.Left - m_linkToEntityRadiobutton.Width - m_linkGroupbox.Margin.Left;
-			m_entityLinkCombobox.Width = xRight;
-			m_mapLinkCombobox.Width = xRight;
+			int linkComboboxWidth = m_linkGroupbox.Width - xLeft - m_linkToEntityRadiobutton.Left - m_linkToEntityRadiobutton.Width - m_linkGroupbox.Margin.Left;
+			m_entityLinkCombobox.Width = linkComboboxWidth;
+			m_mapLinkCombobox.Width = linkComboboxWidth;
 		}
 
 		void MapEntityPropertyPanel_ClickRadio(object sender, EventArgs args)
@@ -857,8 +851,7 @@ namespace nsGARNOTIA
 			}
 			else
 			{
-				int myEntityID = EntityID;
-				m_entityIDLabel.Text = "[id=" + myEntityID.ToString() + "]";
+				m_entityIDLabel.Text = "[id=" + EntityID.ToString() + "]";
 
 				PopulateWithIconItems();
 				PopulateWithMapItems();
