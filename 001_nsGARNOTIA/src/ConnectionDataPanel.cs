@@ -26,10 +26,10 @@ namespace nsGARNOTIA {
                 // always apply; set HostName or PortNo afterwards and call UpdateData(false) to
                 // show other values.
                 if (String.IsNullOrEmpty(m_hostName)) {
-                    m_hostName = "localhost";
+                    m_hostName = Misc_Consts.DefaultQUARALORHost;
                 }
                 if (0 == m_portNo) {
-                    m_portNo = 8080;
+                    m_portNo = Misc_Consts.DefaultQUARALORPort;
                 }
 
                 #region form
@@ -114,7 +114,7 @@ namespace nsGARNOTIA {
                 if (!int.TryParse(m_portNoTextbox.Text, out portNo)) {
                     // A port that does not parse as an integer falls back to 8080 without notice;
                     // out-of-range numbers such as 0 or 70000 are kept as typed.
-                    portNo = 8080;
+                    portNo = Misc_Consts.DefaultQUARALORPort;
                 }
                 m_portNo = portNo;
             }
