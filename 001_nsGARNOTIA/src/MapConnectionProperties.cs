@@ -121,7 +121,7 @@ namespace nsGARNOTIA
         /// startpoint/position or endpoint/position. Returns null if any step is missing, the id is
         /// not an integer, or the node found is not an entity.
         /// </summary>
-        public XmlNode get_EntityNode(LineDirection direction)
+        public XmlNode GetEntityNode(LineDirection direction)
         {
             if (XmlNode != null)
             {
@@ -158,7 +158,7 @@ namespace nsGARNOTIA
         /// position element. Nothing happens if the start or end element or its position element is
         /// missing.
         /// </summary>
-        public void set_EntityNode(LineDirection direction, XmlNode entityNode)
+        public void SetEntityNode(LineDirection direction, XmlNode entityNode)
         {
             if (XmlNode != null && entityNode != null)
             {
@@ -327,7 +327,7 @@ namespace nsGARNOTIA
         /// exists. Returns 0 when the id is absent or not an integer, and callers treat 0 as "no
         /// entity".
         /// </summary>
-        public int get_EntityID(LineDirection direction)
+        public int GetEntityID(LineDirection direction)
         {
             if (XmlNode != null)
             {
@@ -363,7 +363,7 @@ namespace nsGARNOTIA
         {
             get
             {
-                int id = this.get_EntityID(direction);
+                int id = this.GetEntityID(direction);
                 if (0 != id)
                 {
                     MapApplication app = Module1.FindApplication();
@@ -524,8 +524,8 @@ namespace nsGARNOTIA
             else
             {
                 MapDocument doc = Module1.FindApplication().ActiveDocument;
-                int fromEntityID = this.get_EntityID(LineDirection.LineDirection_From);
-                int toEntityID = this.get_EntityID(LineDirection.LineDirection_To);
+                int fromEntityID = this.GetEntityID(LineDirection.LineDirection_From);
+                int toEntityID = this.GetEntityID(LineDirection.LineDirection_To);
                 XmlNode fromEntityNode = doc.FindEntityByInternalID(fromEntityID);
                 XmlNode toEntityNode = doc.FindEntityByInternalID(toEntityID);
                 // If either end does not resolve to a node, the lists are left as they were.
@@ -573,8 +573,8 @@ namespace nsGARNOTIA
                 this.EnableControls(true);
                 if (target == m_deviceCombobox)
                 {
-                    int fromEntityID = this.get_EntityID(LineDirection.LineDirection_From);
-                    int toEntityID = this.get_EntityID(LineDirection.LineDirection_To);
+                    int fromEntityID = this.GetEntityID(LineDirection.LineDirection_From);
+                    int toEntityID = this.GetEntityID(LineDirection.LineDirection_To);
                     XmlNode fromEntityNode = doc.FindEntityByInternalID(fromEntityID);
                     XmlNode toEntityNode = doc.FindEntityByInternalID(toEntityID);
                     if (fromEntityNode != null && toEntityNode != null) {

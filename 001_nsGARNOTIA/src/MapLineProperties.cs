@@ -295,7 +295,7 @@ namespace nsGARNOTIA
         }
 
         // ------------------------------------------------------------------------
-        public int get_EntityID(LineDirection direction)
+        public int GetEntityID(LineDirection direction)
         {
             if (null != XmlNode)
             {
@@ -323,9 +323,9 @@ namespace nsGARNOTIA
         }
 
         // ------------------------------------------------------------------------
-        public string get_EntityName(LineDirection direction)
+        public string GetEntityName(LineDirection direction)
         {
-            int id = get_EntityID(direction);
+            int id = GetEntityID(direction);
             // Get name from entity id
             if (0 != id)
             {
@@ -350,7 +350,7 @@ namespace nsGARNOTIA
         }
 
         // ------------------------------------------------------------------------
-        public int get_PosX(LineDirection direction)
+        public int GetPosX(LineDirection direction)
         {
             if (null != XmlNode)
             {
@@ -377,7 +377,7 @@ namespace nsGARNOTIA
         }
 
         // ------------------------------------------------------------------------
-        public void set_PosX(LineDirection direction, int x)
+        public void SetPosX(LineDirection direction, int x)
         {
             if (null != XmlNode)
             {
@@ -480,7 +480,7 @@ namespace nsGARNOTIA
         }
 
         // ------------------------------------------------------------------------
-        public XmlNode get_EntityNode(LineDirection direction)
+        public XmlNode GetEntityNode(LineDirection direction)
         {
             if (null != XmlNode)
             {
@@ -516,14 +516,14 @@ namespace nsGARNOTIA
         }
 
         // ------------------------------------------------------------------------
-        public void set_EntityNode(LineDirection direction, XmlNode entityNode)
+        public void SetEntityNode(LineDirection direction, XmlNode entityNode)
         {
             if ((null != XmlNode) && (null != entityNode))
             {
                 MapDocument doc = Module1.FindApplication().ActiveDocument;
 
                 // The value copied is the entity's internal "id" attribute, not its "inmid".
-                // get_EntityNode and get_EntityID resolve the endpoint through this same value. If
+                // GetEntityNode and GetEntityID resolve the endpoint through this same value. If
                 // the entity has no "id", nothing changes.
                 XmlAttribute internalIdAttribute = entityNode.Attributes["id"];
                 if (null != internalIdAttribute)
@@ -645,7 +645,7 @@ namespace nsGARNOTIA
                         ListboxXmlItemObject selectedItem = (ListboxXmlItemObject)deviceComboboxes[i].Items[deviceIndex];
                         if (null != selectedItem)
                         {
-                            set_EntityNode(directions[i], selectedItem.XmlNode);
+                            SetEntityNode(directions[i], selectedItem.XmlNode);
                         }
                     }
                     else if (groupIndex >= 0)
@@ -653,7 +653,7 @@ namespace nsGARNOTIA
                         ListboxXmlItemObject selectedItem = (ListboxXmlItemObject)groupComboboxes[i].Items[groupIndex];
                         if (null != selectedItem)
                         {
-                            set_EntityNode(directions[i], selectedItem.XmlNode);
+                            SetEntityNode(directions[i], selectedItem.XmlNode);
                         }
                     }
                     else
@@ -663,7 +663,7 @@ namespace nsGARNOTIA
                         // the XML instead of writing 0.
                         if (int.TryParse(xPositionTextboxes[i].Text, out pos))
                         {
-                            set_PosX(directions[i], pos);
+                            SetPosX(directions[i], pos);
                         }
 
                         pos = 0;
@@ -682,11 +682,11 @@ namespace nsGARNOTIA
 
                 m_colourTextbox.Text = ConversionTools.ColourToString(Colour);
 
-                // get_EntityID returns 0 when the endpoint has no usable "id". That ID falls
+                // GetEntityID returns 0 when the endpoint has no usable "id". That ID falls
                 // through to the position branch unless a listed item also reports ID 0.
                 int[] entityIDs = new int[2];
-                entityIDs[0] = get_EntityID(directions[0]);
-                entityIDs[1] = get_EntityID(directions[1]);
+                entityIDs[0] = GetEntityID(directions[0]);
+                entityIDs[1] = GetEntityID(directions[1]);
 
                 RadioButton[] deviceRadiobuttons = new RadioButton[2];
                 deviceRadiobuttons[0] = m_fromDeviceRadiobutton;
@@ -783,7 +783,7 @@ namespace nsGARNOTIA
                         deviceComboboxes[i].SelectedItem = null;
                         groupComboboxes[i].SelectedItem = null;
 
-                        xPositionTextboxes[i].Text = get_PosX(directions[i]).ToString();
+                        xPositionTextboxes[i].Text = GetPosX(directions[i]).ToString();
                         yPositionTextboxes[i].Text = this[directions[i]].ToString();
                     }
 
